@@ -1,0 +1,13 @@
+namespace CYLATRO.WMS.MobileApp.Core
+{
+    /// <summary>
+    /// Sound kinds the app can play.
+    /// </summary>
+    public enum SoundPlaySound
+    {
+        Control,
+        Ready,
+        Error,
+        Success
+    }
+}

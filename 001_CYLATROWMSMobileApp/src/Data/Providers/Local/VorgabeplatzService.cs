@@ -1,0 +1,112 @@
+using CYLATRO.MobileApp.Shared.Core.Localization;
+using CYLATRO.WMS.MobileApp.Data.Services;
+using CYLATRO.WMS.MobileApp.Model.Vorgabe;
+using CYLATRO.WMS.MobileApp.Service;
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.WMS.MobileApp.Model;
+using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
+
+namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
+{
+    /// <summary>
+    /// Simulated default-place service that edits the in-memory storage places of the data provider
+    /// directly.
+    /// </summary>
+    public class VorgabeplatzService : Service, IVorgabeplatzService
+    {
+        public VorgabeplatzService(IServiceProvider serviceProvider, ISettingsData settingsData, ILocalizationProvider localizationProvider)
+            : base(serviceProvider, settingsData, localizationProvider)
+        {
+        }
+
+        public async Task<Vorgabe> FindVorgabeplatzByArtikelAsync(
+            CancellationToken cancellationToken,
+            int artikelId)
+        {
+            return await DelayedTaskAsync(cancellationToken, () =>
+            {
+                return DataProvider.GetVorgabeByArtikel(artikelId);
+            });
+        }
+
+        public async Task<Vorgabe> ChangeVorgabeplatzAsync(
+            CancellationToken cancellationToken,
+            int artikelId,
+            Vorgabe vorgabe,
+            Guid identifier)
+        {
+            return await DelayedTaskAsync(cancellationToken, () =>
+            {
+                // Clears every place that holds the article as a default. The whole VorgabeArtikel
+                // list is replaced, so other articles' defaults on that place are dropped too. The
+                // inner loop keeps going over the old list because reassigning the property does
+                // not change the enumerator already in use.
+                foreach (var lagerPlatz in DataProvider.Lagerplaetze)
+                {
+                    foreach (var artikel in lagerPlatz.VorgabeArtikel)
+                    {
+                        if (artikel.Key == artikelId)
+                        {
+                            lagerPlatz.VorgabeArtikel = new();
+                        }
+                    }
+                }
+
+                // First throws when artikelId is unknown, and this happens after the old defaults
+                // have already been cleared.
+                var vorgabeArtikel = DataProvider.ArtikelList
+                    .First(a => a.Key == artikelId);
+
+                // A place name takes priority over a storage area. If neither a name nor a
+                // non-zero area key is given, the call only clears the article's defaults.
+                if (!string.IsNullOrEmpty(vorgabe.LagerPlatzName))
+                {
+                    var lagerPlatz = DataProvider.Lagerplaetze
+                        .First(l => l.Name == vorgabe.LagerPlatzName);
+
+                    lagerPlatz.VorgabeArtikel.Add(vorgabeArtikel);
+                }
+                else if ((vorgabe.LagerBereich?.Key ?? 0) != 0)
+                {
+                    var lagerBereich = DataProvider.WarenLagerBereiche
+                        .First(w => w.Key == vorgabe.LagerBereich?.Key);
+
+                    // An area default is stored by adding the article to every place in that area.
+                    foreach (var lagerplatz in lagerBereich.LagerPlaetze)
+                    {
+                        lagerplatz.VorgabeArtikel.Add(vorgabeArtikel);
+                    }
+                }
+
+                return DataProvider.GetVorgabeByArtikel(artikelId);
+            });
+        }
+
+        public async Task<bool> DeleteVorgabeplatzAsync(
+            CancellationToken cancellationToken,
+            int artikelId)
+        {
+            return await DelayedTaskAsync(cancellationToken, () =>
+            {
+                // Deleting uses the same clearing rule as ChangeVorgabeplatzAsync and always
+                // returns true, even when no place held the article.
+                foreach (var lagerPlatz in DataProvider.Lagerplaetze)
+                {
+                    foreach (var artikel in lagerPlatz.VorgabeArtikel)
+                    {
+                        if (artikel.Key == artikelId)
+                        {
+                            lagerPlatz.VorgabeArtikel = new();
+                        }
+                    }
+                }
+
+                return true;
+            });
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CYLATRO.WMS.MobileApp.Model.Bestellung;
+
+public class Bestellung : KeyObject
+{
+    public string BestellNr { get; set; }
+}

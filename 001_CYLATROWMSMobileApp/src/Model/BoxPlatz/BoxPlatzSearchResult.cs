@@ -1,0 +1,6 @@
+namespace CYLATRO.WMS.MobileApp.Model.BoxPlatz;
+
+public class BoxPlatzSearchResult : BoxPlatz
+{
+    public string WarenlagerPlatz { get; set; }
+}

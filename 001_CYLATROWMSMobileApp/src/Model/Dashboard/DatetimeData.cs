@@ -1,0 +1,9 @@
+using System;
+
+namespace CYLATRO.WMS.MobileApp.Model.Dashboard;
+
+public class DatetimeData
+{
+    public DateTime Date { get; set; }
+    public int NumberOfItems { get; set; }
+}

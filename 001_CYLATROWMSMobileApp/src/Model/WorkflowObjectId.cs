@@ -1,0 +1,32 @@
+namespace CYLATRO.WMS.MobileApp.Model
+{
+    public enum WorkflowObjectId
+    {
+        /// <summary>
+        /// Values are explicit. NichtVorhanden is -1 and Unbekannt is 0, so
+        /// default(WorkflowObjectId) is Unbekannt.
+        /// </summary>
+        NichtVorhanden = -1,
+        Unbekannt = 0,
+        Artikel = 1,
+        WarenlagerAusgang = 2,
+        Lieferantenbestellung = 3,
+        Eingangsrechnung = 4,
+        Kunde = 5,
+        Auftrag = 6,
+        Lieferschein = 7,
+        Rechnung = 8,
+        Gutschrift = 9,
+        Pickliste = 10,
+        WarenlagerEingang = 11,
+        Angebot = 12,
+        Kategorie = 13,
+        RetourePosition = 14,
+        Retoure = 15,
+        Versand = 16,
+        Umlagerung = 17,
+        Pick = 18,
+        Lagerplatz = 19,
+        Ticket = 20
+    }
+}

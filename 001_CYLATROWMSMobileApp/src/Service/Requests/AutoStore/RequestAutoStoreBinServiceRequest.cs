@@ -1,0 +1,40 @@
+using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Service.Requests;
+using CYLATRO.WMS.MobileApp.Data.Services;
+using CYLATRO.WMS.MobileApp.Model.AutoStore;
+using System.Threading.Tasks;
+
+#nullable enable
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.AutoStore
+{
+    /// <summary>
+    /// Asks for a bin at a port using the given options and returns the port state.
+    /// </summary>
+    public class RequestAutoStoreBinServiceRequest : ServiceObjectRequest<AutoStorePortState>, IRequestAutoStoreBinServiceRequest
+    {
+        private int _portId;
+
+        public AutoStoreRequestBinOptions Options { get; set; } = new AutoStoreRequestBinOptions();
+
+        public RequestAutoStoreBinServiceRequest(IServiceProvider serviceProvider) : base(serviceProvider)
+        {
+        }
+
+        public int PortId
+        {
+            get => _portId;
+            // Every assignment marks the parameters changed, even when the value stays the same.
+            set
+            {
+                _portId = value;
+                ParameterChanged();
+            }
+        }
+
+        protected override async Task<AutoStorePortState?> FetchObjectAsync()
+        {
+            return await GetService<IAutoStoreService>().RequestBinAsync(CancellationTokenSource.Token, PortId, Options, RequestId); ;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using CYLATRO.MobileApp.Shared.Core.Localization;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base.Formatter;
+using CYLATRO.WMS.MobileApp.Model.AutoStore;
+
+namespace CYLATRO.WMS.MobileApp.ViewModel.Base.Formatter
+{
+    /// <summary>
+    /// Localizes port modes of the automated storage using only the base enum formatting.
+    /// </summary>
+    public class AutoStorePortModeFormatter : EnumFormatter<AutoStorePortMode>, IAutoStorePortModeFormatter
+    {
+        public AutoStorePortModeFormatter(ILocalizationProvider localizationProvider) : base(localizationProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using CYLATRO.Framework.CQRS.Commands.Abstractions;
+using CYLATRO.WMS.Domain.Contracts.WarehouseZone.Commands;
+using CYLATRO.WMS.Domain.Contracts.WarehouseZone.Models;
+
+namespace CYLATRO.WMS.Domain.WarehouseZone.Commands.Contexts;
+
+/// <summary>
+/// Stores resolved state for DeleteWarehouseZoneCommand validation.
+/// </summary>
+public sealed class DeleteWarehouseZoneContext : ICommandContext<DeleteWarehouseZoneCommand>
+{
+    /// <summary>
+    /// Gets or sets the target zone.
+    /// </summary>
+    public IWarehouseZoneListItem? Zone { get; set; }
+}

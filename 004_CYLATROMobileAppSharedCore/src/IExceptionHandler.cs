@@ -1,0 +1,9 @@
+using System;
+
+namespace CYLATRO.MobileApp.Shared.Core
+{
+    public interface IExceptionHandler
+    {
+        void HandleException(Exception exception);
+    }
+}

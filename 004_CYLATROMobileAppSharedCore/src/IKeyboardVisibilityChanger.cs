@@ -1,0 +1,9 @@
+namespace CYLATRO.MobileApp.Shared.Core
+{
+    public interface IKeyboardVisibilityChanger
+    {
+        void HideKeyboard();
+
+        void ShowKeyboard();
+    }
+}

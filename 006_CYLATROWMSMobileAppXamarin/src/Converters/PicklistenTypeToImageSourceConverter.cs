@@ -1,0 +1,47 @@
+using FFImageLoading.Svg.Forms;
+using System;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
+{
+    public class PicklistenTypeToImageSourceConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            ImageSource converted = null;
+            if (value is Model.Picklisten.PicklistenVorlageTyp model)
+            {
+                var imageName = string.Empty;
+                // Picklist and Relocation share the box icon; unlisted values end up as null
+                // through the catch.
+                switch (model)
+                {
+                    case Model.Picklisten.PicklistenVorlageTyp.Picklist:
+                        imageName = "box-24px";
+                        break;
+                    case Model.Picklisten.PicklistenVorlageTyp.Shipment:
+                        imageName = "eazyshipping-24px";
+                        break;
+                    case Model.Picklisten.PicklistenVorlageTyp.Relocation:
+                        imageName = "box-24px";
+                        break;
+                }
+                var resourceString = $"CYLATRO.WMS.MobileApp.Xamarin.Resources.Picklistenvorlagen.{imageName}.svg";
+                try
+                {
+                    converted = CustomSvgImageSource.FromResource(resourceString, null);
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return converted;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

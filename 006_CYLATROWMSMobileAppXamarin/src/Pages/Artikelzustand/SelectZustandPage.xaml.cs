@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+using CYLATRO.WMS.MobileApp.ViewModel.Artikelzustand;
+using CYLATRO.WMS.MobileApp.ViewModel.Base;
+using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
+using CYLATRO.WMS.MobileApp.Xamarin.Services;
+using CYLATRO.WMS.MobileApp.Xamarin.Services.Contracts;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Artikelzustand
+{
+    [DesignTimeVisible(false)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectZustandPage : ViewModelContentPage
+    {
+        public SelectZustandPage() => InitializeComponent();
+
+    }
+}

@@ -1,0 +1,16 @@
+using CYLATRO.MobileApp.Shared.Xamarin.Models;
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class CheckLagerPlatzPopupPage : ViewModelPopupPage
+	{
+		public CheckLagerPlatzPopupPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

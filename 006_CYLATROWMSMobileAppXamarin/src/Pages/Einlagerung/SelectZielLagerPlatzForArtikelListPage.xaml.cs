@@ -1,0 +1,36 @@
+using Xamarin.Forms.Xaml;
+
+using CYLATRO.MobileApp.Shared.Xamarin;
+using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
+using CYLATRO.WMS.MobileApp.ViewModel.Components;
+using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Einlagerung
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectZielLagerPlatzForArtikelListPage : ViewModelContentPage
+    {
+        private readonly OnDemandViewController<IArtikelEingabeViewModel> _artikelEingabeOnDemandViewController;
+
+        public SelectZielLagerPlatzForArtikelListPage()
+        {
+            InitializeComponent();
+            _artikelEingabeOnDemandViewController = OnDemandViewControllerFactory.CreateArtikelEingabeController(InputStack, 1);
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            _artikelEingabeOnDemandViewController.ViewModel = (BindingContext as ISelectLagerPlatzForArtikelListViewModel)?.ArtikelEingabeViewModel;
+        }
+
+        protected override void UpdateResponsiveLayout(ResponsiveLayoutInfo info)
+        {
+            base.UpdateResponsiveLayout(info);
+
+            InstructionLabel.IsVisible = !info.IsLowHeight;
+            LagerplatzLists.UpdateResponsiveLayout(info);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AndererLagerplatzPopupPage : ViewModelPopupPage
+    {
+        #region Constructor
+
+        public AndererLagerplatzPopupPage()
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+    }
+}

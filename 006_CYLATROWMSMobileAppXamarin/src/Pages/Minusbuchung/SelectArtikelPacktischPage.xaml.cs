@@ -1,0 +1,16 @@
+using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using CYLATRO.WMS.MobileApp.ViewModel.Pages.Minusbuchung;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Minusbuchung
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectArtikelPacktischPage : ViewModelContentPage
+    {
+        public SelectArtikelPacktischPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

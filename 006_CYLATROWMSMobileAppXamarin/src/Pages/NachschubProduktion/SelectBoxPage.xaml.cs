@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.NachschubProduktion
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectBoxPage
+    {
+        public SelectBoxPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

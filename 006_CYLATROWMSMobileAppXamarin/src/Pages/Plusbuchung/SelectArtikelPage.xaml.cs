@@ -1,0 +1,15 @@
+using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Plusbuchung
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectArtikelPage
+    {
+        public SelectArtikelPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using CYLATRO.MobileApp.Shared.Xamarin.Enums.Styles;
+using CYLATRO.MobileApp.Shared.Xamarin.Pages;
+using CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.SammelUmlagerung
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectArtikelForZielPlatzPage: ViewModelContentPage
+    {
+        public SelectArtikelForZielPlatzPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Sammelkommissionierung
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class SelectPicklistePage : ViewModelContentPage
+	{
+	    public SelectPicklistePage ()
+	    {
+			InitializeComponent ();
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using CYLATRO.WMS.MobileApp.Xamarin.Controller;
+using CYLATRO.WMS.MobileApp.Xamarin.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using CYLATRO.WMS.MobileApp.Xamarin.Helper;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Settings
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LogPage : ViewModelContentPage
+    {
+        public LogPage() : base()
+        {
+            // Builds the controls declared in LogPage.xaml; without it the page stays empty.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
+using CYLATRO.MobileApp.Shared.Xamarin.Pages;
+using CYLATRO.WMS.MobileApp.ViewModel.Settings;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Settings
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MobileServerListPage : ViewModelContentPage
+    {
+        public MobileServerListPage()
+        {
+            InitializeComponent();
+            TimeoutGrid.SetToCompressedLayout();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Settings
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class TransferSettingsPage : ViewModelContentPage
+    {
+        public TransferSettingsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
+using CYLATRO.WMS.MobileApp.Xamarin.Controls.Wareneingang;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Wareneingang
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectBestellungOrLieferantPage : ViewModelContentPage
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using CYLATRO.MobileApp.Core.ViewModels.Wareneingang;
+using CYLATRO.MobileApp.PresentationHandlers.Xamarin.Forms.Pages;
+using Xamarin.Forms.Xaml;
+
+namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Wareneingang
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SelectBestellungOrLieferantPage : ViewModelContentPage
+    {
+        public SelectBestellungOrLieferantPage()
+        {
+            InitializeComponent();
+        }
+
+    }
+}
