@@ -233,7 +233,7 @@ namespace CYLATRO.MobileApp.Shared.Core
                 return true;
             }
 
-            bool handled = _navigationService.GoBack(resetOnRootView: false);
+            bool handled = _navigationService.GoBack();
             if (!toggleMenu || handled)
             {
                 return handled;

@@ -5,7 +5,7 @@ namespace CYLATRO.MobileApp.Shared.Core
     /// </summary>
     public enum NavigationOptions
     {
-        Root,
+        SetRoot,
         Push,
         PushModal
     }

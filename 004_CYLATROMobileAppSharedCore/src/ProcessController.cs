@@ -1,6 +1,5 @@
 using System;
 using CYLATRO.MobileApp.Shared.Core.Domain;
-using CYLATRO.MobileApp.Shared.Core.Error;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;

@@ -1,5 +1,6 @@
 using System;
 using CYLATRO.MobileApp.Shared.Core.Localization;
+using CYLATRO.MobileApp.Shared.Core.Domain;
 using CYLATRO.MobileApp.Shared.Core.Logging;
 
 namespace CYLATRO.MobileApp.Shared.Core

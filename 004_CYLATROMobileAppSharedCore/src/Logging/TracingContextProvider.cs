@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Text;
-using CYLATRO.MobileApp.Shared.Core.BackgroundTask;
 
 namespace CYLATRO.MobileApp.Shared.Core.Logging;
 

@@ -511,7 +511,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Inventur
                 this,
                 "Inventur.InventurBuchen",
                 inventurBuchenViewModel,
-                NavigationOptions.Root,
+                NavigationOptions.SetRoot,
                 _pageIdBeforeInventur
             );
         }

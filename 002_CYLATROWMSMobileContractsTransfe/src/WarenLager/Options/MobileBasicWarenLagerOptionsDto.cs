@@ -1,4 +1,3 @@
-using CYLATRO.Wawi.Lagerverwaltung.Types.LieferscheinEingabeStatus;
 
 namespace CYLATRO.WMS.Mobile.Contracts.TransferObjects.WarenLager.Options;
 

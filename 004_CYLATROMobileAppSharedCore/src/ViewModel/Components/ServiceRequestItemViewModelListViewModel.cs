@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Generic;
 
 namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Components
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using CYLATRO.MobileApp.Shared.Core.Model;
-using CYLATRO.MobileApp.Shared.Core.Service.Enums;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 
 namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Generic

@@ -7,6 +7,7 @@ using System.Linq;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 
 namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Generic
 {

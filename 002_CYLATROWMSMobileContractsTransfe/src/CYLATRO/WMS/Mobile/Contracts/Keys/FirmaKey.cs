@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using CYLATRO.Wawi.Lagerverwaltung.Types;
 
 namespace CYLATRO.WMS.Mobile.Contracts.Keys;
 
