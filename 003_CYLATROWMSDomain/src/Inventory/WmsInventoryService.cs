@@ -10,7 +10,6 @@ using CYLATRO.WMS.Domain.Contracts.Domain.Entities;
 using CYLATRO.WMS.Domain.Contracts.Inventory;
 using CYLATRO.WMS.Domain.Contracts.Inventory.Operation.DataContainer;
 using CYLATRO.WMS.Domain.Contracts.WMS.ApplicationService;
-using CYLATRO.WMS.Domain.Model.Inventory;
 
 namespace CYLATRO.WMS.Domain.Inventory;
 

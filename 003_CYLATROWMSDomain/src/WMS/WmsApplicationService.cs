@@ -6,7 +6,6 @@ using CYLATRO.Infrastructure.Ioc;
 using CYLATRO.Shared;
 using CYLATRO.Shared.Extensions;
 using CYLATRO.Shared.Threading;
-using CYLATRO.Identity.Abstractions;
 using CYLATRO.WMS.Domain.Contracts.Domain;
 using CYLATRO.WMS.Domain.Contracts.Domain.Entities;
 using CYLATRO.WMS.Domain.Contracts.Pickliste;

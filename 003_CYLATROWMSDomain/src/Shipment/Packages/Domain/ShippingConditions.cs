@@ -76,7 +76,7 @@ public class ShippingConditions : IShippingConditions
     public string VersandartName { get; set; }
     public bool IsAmazonPrime => _cylatroVersandart?.AmazonPrime ?? false;
     public bool IsCylatroShipping => _cylatroVersandart != null && _cylatroVersandart.kShippingServiceProviderType > 0 &&
-                                 _cylatroVersandart.nVersandSchnittstelle == cylatroVersandartBase.VersandSchnittstelle.JTLWAWI;
+                                 _cylatroVersandart.nVersandSchnittstelle == VersandSchnittstelle.Wawi;
 
     /// <summary>
     /// Throws if no method has been set.

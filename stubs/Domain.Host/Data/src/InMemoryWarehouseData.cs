@@ -1,0 +1,418 @@
+// Stand-in for the WMS data layer: bin locations, zones and SSCC settings kept in memory instead of a database.
+using CYLATRO.Data.Contracts.Keys;
+using CYLATRO.WMS.Domain.Contracts.BinLocationManagement;
+using CYLATRO.WMS.Domain.Contracts.BinLocationManagement.Models;
+using CYLATRO.WMS.Domain.Contracts.BinLocationManagement.Queries;
+using CYLATRO.WMS.Domain.Contracts.Shipment.Freight;
+using CYLATRO.WMS.Domain.Contracts.Shipment.Freight.Repositories;
+using CYLATRO.WMS.Domain.Contracts.WarehouseZone;
+using CYLATRO.WMS.Domain.Contracts.WarehouseZone.Models;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace CYLATRO.WMS.Domain.Data.InMemory;
+
+public sealed class BinLocationRecord : IBinLocationListItem
+{
+    public WarenLagerPlatzKey BinLocationId { get; set; } = new WarenLagerPlatzKey();
+
+    public WarenlagerKey WarehouseId { get; set; } = new WarenlagerKey();
+
+    public string Name { get; set; } = string.Empty;
+
+    public BinLocationStatus Status { get; set; }
+
+    public int Type { get; set; }
+
+    public int? Sort { get; set; }
+
+    public bool LockedForAvailableStock { get; set; }
+
+    public bool? HasAvailableStock { get; set; } = false;
+
+    public bool? HasReservedStock { get; set; } = false;
+
+    public bool IsInventoryManaged { get; set; }
+}
+
+public sealed class ZoneRecord : IWarehouseZoneListItem
+{
+    public WarenLagerBereichKey ZoneId { get; set; } = new WarenLagerBereichKey();
+
+    public WarenlagerKey WarehouseId { get; set; } = new WarenlagerKey();
+
+    public string Code { get; set; } = string.Empty;
+
+    public string Description { get; set; } = string.Empty;
+
+    public int ZoneType { get; set; }
+}
+
+public sealed class ZoneBinLocationRecord : IZoneBinLocationItem
+{
+    public WarenLagerBereichKey ZoneId { get; set; } = new WarenLagerBereichKey();
+
+    public WarenLagerPlatzKey BinLocationId { get; set; } = new WarenLagerPlatzKey();
+
+    public string Name { get; set; } = string.Empty;
+}
+
+public sealed class SsccNumberConfiguration : ISsccNumberConfiguration
+{
+    public bool IsValid { get; set; }
+
+    public int ExtensionDigit { get; set; }
+
+    public string GlnBaseNumber { get; set; } = string.Empty;
+}
+
+/// <summary>
+/// The warehouses, bin locations, zones and SSCC settings of a host without a database. Names and codes
+/// compare without regard to case, as the database does.
+/// </summary>
+public sealed class InMemoryWarehouseData :
+    IBinLocationRepository,
+    IBinLocationQueryRepository,
+    IWarehouseZoneCommandRepository,
+    IWarehouseZoneQueryRepository,
+    ILoadSsccNumberRepository
+{
+    private readonly object _lock = new object();
+    private readonly HashSet<int> _warehouses = new HashSet<int>();
+    private readonly List<BinLocationRecord> _binLocations = new List<BinLocationRecord>();
+    private readonly Dictionary<int, string> _binLocationTypes = new Dictionary<int, string>();
+    private readonly List<ZoneRecord> _zones = new List<ZoneRecord>();
+    private readonly Dictionary<int, string> _zoneTypes = new Dictionary<int, string>();
+    private readonly List<(int ZoneId, int BinLocationId)> _zoneBinLocations = new List<(int, int)>();
+    private readonly Dictionary<(int Company, int Warehouse), SsccNumberConfiguration> _ssccConfigurations = new Dictionary<(int, int), SsccNumberConfiguration>();
+    private int _lastBinLocationId;
+    private int _lastZoneId;
+
+    public void AddWarehouse(int warehouseId)
+    {
+        lock (_lock)
+        {
+            _warehouses.Add(warehouseId);
+        }
+    }
+
+    public void AddBinLocationType(int typeId, string name)
+    {
+        lock (_lock)
+        {
+            _binLocationTypes[typeId] = name;
+        }
+    }
+
+    public void AddZoneType(int typeId, string name)
+    {
+        lock (_lock)
+        {
+            _zoneTypes[typeId] = name;
+        }
+    }
+
+    /// <summary>Stores a bin location as it is; a new one (id 0) gets the next id.</summary>
+    public BinLocationRecord AddBinLocation(BinLocationRecord binLocation)
+    {
+        lock (_lock)
+        {
+            if (binLocation.BinLocationId.IsNew())
+            {
+                binLocation.BinLocationId = new WarenLagerPlatzKey(++_lastBinLocationId);
+            }
+            else
+            {
+                _lastBinLocationId = Math.Max(_lastBinLocationId, binLocation.BinLocationId.kWarenLagerPlatz);
+            }
+
+            _binLocations.Add(binLocation);
+            return binLocation;
+        }
+    }
+
+    public void SetSsccNumberConfiguration(int companyId, int warehouseId, SsccNumberConfiguration configuration)
+    {
+        lock (_lock)
+        {
+            _ssccConfigurations[(companyId, warehouseId)] = configuration;
+        }
+    }
+
+    public IReadOnlyList<BinLocationRecord> BinLocations
+    {
+        get
+        {
+            lock (_lock)
+            {
+                return _binLocations.ToList();
+            }
+        }
+    }
+
+    public IReadOnlyList<ZoneRecord> Zones
+    {
+        get
+        {
+            lock (_lock)
+            {
+                return _zones.ToList();
+            }
+        }
+    }
+
+    private BinLocationRecord? FindBinLocation(int id) => _binLocations.FirstOrDefault(b => b.BinLocationId.kWarenLagerPlatz == id);
+
+    private ZoneRecord? FindZone(int id) => _zones.FirstOrDefault(z => z.ZoneId.kWarenLagerBereich == id);
+
+    private static bool SameText(string left, string right) => string.Equals(left, right, StringComparison.OrdinalIgnoreCase);
+
+    // Bin locations, write side.
+
+    public Task<int> CreateAsync(BinLocationDto binLocation, CancellationToken cancellationToken)
+    {
+        BinLocationRecord record = AddBinLocation(new BinLocationRecord
+        {
+            WarehouseId = new WarenlagerKey(binLocation.WarehouseId),
+            Name = binLocation.Name,
+            Status = binLocation.Status,
+            Type = binLocation.Type,
+            Sort = binLocation.Sort,
+            LockedForAvailableStock = binLocation.LockedForAvailableStock
+        });
+        return Task.FromResult(record.BinLocationId.kWarenLagerPlatz);
+    }
+
+    public Task SaveAsync(BinLocationDto binLocation, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            BinLocationRecord record = FindBinLocation(binLocation.Id) ?? throw new InvalidOperationException($"Bin location {binLocation.Id} does not exist.");
+            record.Name = binLocation.Name;
+            record.Status = binLocation.Status;
+            record.Type = binLocation.Type;
+            record.Sort = binLocation.Sort;
+            record.LockedForAvailableStock = binLocation.LockedForAvailableStock;
+        }
+
+        return Task.CompletedTask;
+    }
+
+    public Task DeleteAsync(WarenLagerPlatzKey binLocationId, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            _binLocations.RemoveAll(b => b.BinLocationId.kWarenLagerPlatz == binLocationId.kWarenLagerPlatz);
+            _zoneBinLocations.RemoveAll(z => z.BinLocationId == binLocationId.kWarenLagerPlatz);
+        }
+
+        return Task.CompletedTask;
+    }
+
+    // Bin locations, read side.
+
+    public IBinLocationListItem? GetBinLocationById(WarenLagerPlatzKey binLocationId)
+    {
+        lock (_lock)
+        {
+            return FindBinLocation(binLocationId.kWarenLagerPlatz);
+        }
+    }
+
+    public IQueryable<BinLocationStatusDto>? GetBinLocationStatuses(GetBinLocationStatusesQuery query)
+    {
+        return Enum.GetValues<BinLocationStatus>()
+            .Select(status => new BinLocationStatusDto { Id = status, Name = status.ToString() })
+            .AsQueryable();
+    }
+
+    public IQueryable<BinLocationTypeDto>? GetBinLocationTypes(GetBinLocationTypesQuery query)
+    {
+        lock (_lock)
+        {
+            return _binLocationTypes.Select(t => new BinLocationTypeDto { Id = t.Key, Name = t.Value }).ToList().AsQueryable();
+        }
+    }
+
+    public bool IsNameInUse(WarenlagerKey warehouseId, string name, WarenLagerPlatzKey? excludeBinLocationId)
+    {
+        lock (_lock)
+        {
+            return _binLocations.Any(b => b.WarehouseId.kWarenlager == warehouseId.kWarenlager
+                                          && SameText(b.Name, name)
+                                          && (excludeBinLocationId == null || b.BinLocationId.kWarenLagerPlatz != excludeBinLocationId.kWarenLagerPlatz));
+        }
+    }
+
+    public IQueryable<IBinLocationListItem>? QueryBinLocations(QueryBinLocationsQuery query)
+    {
+        lock (_lock)
+        {
+            return _binLocations
+                .Where(b => query.WarehouseId == null || b.WarehouseId.kWarenlager == query.WarehouseId.kWarenlager)
+                .Cast<IBinLocationListItem>()
+                .ToList()
+                .AsQueryable();
+        }
+    }
+
+    // Zones, write side.
+
+    public Task<bool> WarehouseExistsAsync(WarenlagerKey warehouseId, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            return Task.FromResult(_warehouses.Contains(warehouseId.kWarenlager));
+        }
+    }
+
+    public Task<bool> CodeExistsAsync(WarenlagerKey warehouseId, string code, WarenLagerBereichKey? excludeZoneId, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            return Task.FromResult(_zones.Any(z => z.WarehouseId.kWarenlager == warehouseId.kWarenlager
+                                                   && SameText(z.Code, code)
+                                                   && (excludeZoneId == null || z.ZoneId.kWarenLagerBereich != excludeZoneId.kWarenLagerBereich)));
+        }
+    }
+
+    public Task<WarenLagerBereichKey> AddAsync(WarehouseZoneDto zone, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            var record = new ZoneRecord
+            {
+                ZoneId = new WarenLagerBereichKey(++_lastZoneId),
+                WarehouseId = new WarenlagerKey(zone.WarehouseId.kWarenlager),
+                Code = zone.Code,
+                Description = zone.Description,
+                ZoneType = zone.ZoneType
+            };
+            _zones.Add(record);
+            return Task.FromResult(new WarenLagerBereichKey(record.ZoneId.kWarenLagerBereich));
+        }
+    }
+
+    public Task SaveAsync(WarehouseZoneDto zone, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            ZoneRecord record = FindZone(zone.Id.kWarenLagerBereich) ?? throw new InvalidOperationException($"Zone {zone.Id.kWarenLagerBereich} does not exist.");
+            record.Code = zone.Code;
+            record.Description = zone.Description;
+            record.ZoneType = zone.ZoneType;
+        }
+
+        return Task.CompletedTask;
+    }
+
+    public Task DeleteAsync(WarenLagerBereichKey zoneId, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            _zones.RemoveAll(z => z.ZoneId.kWarenLagerBereich == zoneId.kWarenLagerBereich);
+            _zoneBinLocations.RemoveAll(z => z.ZoneId == zoneId.kWarenLagerBereich);
+        }
+
+        return Task.CompletedTask;
+    }
+
+    public Task AddBinLocationsAsync(WarenLagerBereichKey zoneId, IReadOnlyList<WarenLagerPlatzKey> binLocationIds, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            foreach (WarenLagerPlatzKey binLocationId in binLocationIds)
+            {
+                if (!_zoneBinLocations.Contains((zoneId.kWarenLagerBereich, binLocationId.kWarenLagerPlatz)))
+                {
+                    _zoneBinLocations.Add((zoneId.kWarenLagerBereich, binLocationId.kWarenLagerPlatz));
+                }
+            }
+        }
+
+        return Task.CompletedTask;
+    }
+
+    public Task RemoveBinLocationsAsync(WarenLagerBereichKey zoneId, IReadOnlyList<WarenLagerPlatzKey> binLocationIds, CancellationToken cancellationToken)
+    {
+        lock (_lock)
+        {
+            foreach (WarenLagerPlatzKey binLocationId in binLocationIds)
+            {
+                _zoneBinLocations.Remove((zoneId.kWarenLagerBereich, binLocationId.kWarenLagerPlatz));
+            }
+        }
+
+        return Task.CompletedTask;
+    }
+
+    // Zones, read side.
+
+    public IWarehouseZoneListItem? GetZoneById(WarenLagerBereichKey zoneId)
+    {
+        lock (_lock)
+        {
+            return FindZone(zoneId.kWarenLagerBereich);
+        }
+    }
+
+    public IQueryable<ZoneTypeDto> GetZoneTypes()
+    {
+        lock (_lock)
+        {
+            return _zoneTypes.Select(t => new ZoneTypeDto { Id = t.Key, Name = t.Value }).ToList().AsQueryable();
+        }
+    }
+
+    public IQueryable<IWarehouseZoneListItem> QueryWarehouseZones(WarenlagerKey warehouseId)
+    {
+        lock (_lock)
+        {
+            return _zones.Where(z => z.WarehouseId.kWarenlager == warehouseId.kWarenlager).Cast<IWarehouseZoneListItem>().ToList().AsQueryable();
+        }
+    }
+
+    public IQueryable<IZoneBinLocationItem> QueryZoneBinLocations(WarenLagerBereichKey zoneId)
+    {
+        lock (_lock)
+        {
+            return _zoneBinLocations
+                .Where(z => z.ZoneId == zoneId.kWarenLagerBereich)
+                .Select(z => (IZoneBinLocationItem)new ZoneBinLocationRecord
+                {
+                    ZoneId = new WarenLagerBereichKey(z.ZoneId),
+                    BinLocationId = new WarenLagerPlatzKey(z.BinLocationId),
+                    Name = FindBinLocation(z.BinLocationId)?.Name ?? string.Empty
+                })
+                .ToList()
+                .AsQueryable();
+        }
+    }
+
+    // SSCC settings.
+
+    public Task<ISsccNumberConfiguration> LoadSsccNumberConfigurationAsync(FirmaKey firmaKey, WarenlagerKey warenlagerKey)
+    {
+        lock (_lock)
+        {
+            ISsccNumberConfiguration configuration = _ssccConfigurations.TryGetValue((firmaKey.kFirma, warenlagerKey.kWarenlager), out SsccNumberConfiguration found)
+                ? found
+                : new SsccNumberConfiguration { IsValid = false };
+            return Task.FromResult(configuration);
+        }
+    }
+}
+
+public static class InMemoryDataLayer
+{
+    /// <summary>Registers the in-memory repositories, all served by the one given data set.</summary>
+    public static IServiceCollection AddInMemoryDataLayer(this IServiceCollection services, InMemoryWarehouseData data)
+    {
+        services.AddSingleton(data);
+        services.AddSingleton<IBinLocationRepository>(data);
+        services.AddSingleton<IBinLocationQueryRepository>(data);
+        services.AddSingleton<IWarehouseZoneCommandRepository>(data);
+        services.AddSingleton<IWarehouseZoneQueryRepository>(data);
+        services.AddSingleton<ILoadSsccNumberRepository>(data);
+        return services;
+    }
+}

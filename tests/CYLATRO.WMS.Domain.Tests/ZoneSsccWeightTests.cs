@@ -1,0 +1,65 @@
+using CYLATRO.Data.Contracts.Keys;
+using CYLATRO.WMS.Domain.Contracts.Exceptions.WarehouseZone;
+using CYLATRO.WMS.Domain.Contracts.Shipment.Freight.Commands;
+using CYLATRO.WMS.Domain.Contracts.Shipment.WeightCalculation.Domain;
+using CYLATRO.WMS.Domain.Contracts.Shipment.WeightCalculation.Services;
+using CYLATRO.WMS.Domain.Contracts.WarehouseZone.Commands;
+using CYLATRO.WMS.Domain.Data.InMemory;
+using CYLATRO.WMS.Domain.Shipment.Packages.Domain;
+using CYLATRO.WMS.Domain.Shipment.WeightCalculation;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace CYLATRO.WMS.Domain.Tests;
+
+public class ZoneSsccWeightTests
+{
+    [Fact]
+    public async Task ZoneCodeInUseInTheWarehouseIsRefused()
+    {
+        var host = new ModuleHost();
+        var create = new CreateWarehouseZoneCommand { WarehouseId = new WarenlagerKey(ModuleHost.WarehouseId), Code = "KOMM", ZoneType = 1 };
+        WarenLagerBereichKey zoneId = await host.Commands.SendAsync(create);
+
+        var error = await Assert.ThrowsAsync<WarehouseZoneException>(() => host.Commands.SendAsync(create));
+
+        Assert.Equal("WAREHOUSE_ZONE_CODE_DUPLICATE", error.ErrorCode);
+        var zone = Assert.Single(host.Data.Zones);
+        Assert.Equal(zoneId.kWarenLagerBereich, zone.ZoneId.kWarenLagerBereich);
+    }
+
+    [Fact]
+    public async Task SsccNumbersCarryTheirCheckDigit()
+    {
+        var host = new ModuleHost();
+        host.Data.SetSsccNumberConfiguration(1, ModuleHost.WarehouseId, new SsccNumberConfiguration { IsValid = true, ExtensionDigit = 3, GlnBaseNumber = "4012345" });
+        var command = new CreateSsccNumberCommand { WarenlagerKey = new WarenlagerKey(ModuleHost.WarehouseId) };
+
+        string first = await host.Commands.SendAsync(command);
+        string second = await host.Commands.SendAsync(command);
+
+        // extension digit, base number, serial reference from the number range padded to 17 digits,
+        // then the mod-10 check digit (weights 3,1,3,... from the right).
+        Assert.Equal("340123450000000017", first);
+        Assert.Equal("340123450000000024", second);
+    }
+
+    [Fact]
+    public void SmallPackageWeighsItsContentsPlusAdditionalWeight()
+    {
+        var host = new ModuleHost();
+        var service = host.Provider.GetRequiredService<IWeightCalculationService>();
+
+        var result = service
+            .SetConfig(new CalculatorConfig { WeightObligation = WeightObligation.Recorded, AdditionalWeight = 0.2m })
+            .SetPackageContents(new[]
+            {
+                new PackageContentItem { PosId = 1, ContentType = ContentType.Normal, ShippingWeight = 0.5m, Quantity = 2 },
+                // no shipping weight: the fallback weight counts
+                new PackageContentItem { PosId = 2, ContentType = ContentType.Normal, FallbackWeight = 0.3m, Quantity = 1 }
+            })
+            .Invoke();
+
+        Assert.Equal(1.5m, result.CalculatedWeight);
+        Assert.Equal(1.5m, result.FinalWeight);
+    }
+}
