@@ -1,10 +1,12 @@
-// Stand-in for the WMS data layer: bin locations, zones and SSCC settings kept in memory instead of a database.
+// Stand-in for the WMS data layer: bin locations, zones, SSCC settings, shipping boxes and pick lists kept in memory instead of a database.
 using CYLATRO.Data.Contracts.Keys;
 using CYLATRO.WMS.Domain.Contracts.BinLocationManagement;
 using CYLATRO.WMS.Domain.Contracts.BinLocationManagement.Models;
 using CYLATRO.WMS.Domain.Contracts.BinLocationManagement.Queries;
 using CYLATRO.WMS.Domain.Contracts.Shipment.Freight;
 using CYLATRO.WMS.Domain.Contracts.Shipment.Freight.Repositories;
+using CYLATRO.WMS.Domain.Contracts.ShippingBox;
+using CYLATRO.WMS.Domain.Contracts.Verpacken;
 using CYLATRO.WMS.Domain.Contracts.WarehouseZone;
 using CYLATRO.WMS.Domain.Contracts.WarehouseZone.Models;
 using Microsoft.Extensions.DependencyInjection;
@@ -66,10 +68,10 @@ public sealed class SsccNumberConfiguration : ISsccNumberConfiguration
 }
 
 /// <summary>
-/// The warehouses, bin locations, zones and SSCC settings of a host without a database. Names and codes
+/// The warehouses, bin locations, zones, SSCC settings, shipping boxes and pick lists of a host without a database. Names and codes
 /// compare without regard to case, as the database does.
 /// </summary>
-public sealed class InMemoryWarehouseData :
+public sealed partial class InMemoryWarehouseData :
     IBinLocationRepository,
     IBinLocationQueryRepository,
     IWarehouseZoneCommandRepository,
@@ -413,6 +415,9 @@ public static class InMemoryDataLayer
         services.AddSingleton<IWarehouseZoneCommandRepository>(data);
         services.AddSingleton<IWarehouseZoneQueryRepository>(data);
         services.AddSingleton<ILoadSsccNumberRepository>(data);
+        services.AddSingleton<IShippingBoxRepository>(data);
+        services.AddSingleton<IShippingBoxQueryRepository>(data);
+        services.AddSingleton<IBoxenRepository>(data);
         return services;
     }
 }
