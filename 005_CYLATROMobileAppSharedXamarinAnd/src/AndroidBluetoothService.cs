@@ -83,34 +83,34 @@ namespace CYLATRO.MobileApp.Shared.Xamarin.Android
         {
             if (_bluetoothAdapter == null)
             {
-                _bluetoothService.BluetoothState = BluetoothService.ServiceBluetoothState.Unavailable;
+                _bluetoothService.BluetoothState = BluetoothService.ServiceBluetoothState.NotAvailable;
                 return;
             }
 
             if (Build.VERSION.SdkInt >= BuildVersionCodes.S &&
                 _context.CheckSelfPermission(global::Android.Manifest.Permission.BluetoothConnect) != Permission.Granted)
             {
-                _bluetoothService.BluetoothState = BluetoothService.ServiceBluetoothState.PermissionNotGranted;
+                _bluetoothService.BluetoothState = BluetoothService.ServiceBluetoothState.PermissionDenied;
                 return;
             }
 
             _bluetoothService.BluetoothState = _bluetoothAdapter.IsEnabled
-                ? BluetoothService.ServiceBluetoothState.Available
+                ? BluetoothService.ServiceBluetoothState.Enabled
                 : BluetoothService.ServiceBluetoothState.Disabled;
         }
 
         private void UpdateBoundedDevices()
         {
-            if (_bluetoothService.BluetoothState != BluetoothService.ServiceBluetoothState.Available)
+            if (_bluetoothService.BluetoothState != BluetoothService.ServiceBluetoothState.Enabled)
             {
                 _bluetoothService.BoundedDeviceList.Clear();
-                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.ListNotLoaded;
+                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.Blank;
                 return;
             }
 
             try
             {
-                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.ListLoading;
+                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.Loading;
 
                 _bluetoothService.BoundedDeviceList.Clear();
 
@@ -130,11 +130,11 @@ namespace CYLATRO.MobileApp.Shared.Xamarin.Android
                     }
                 }
 
-                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.ListLoaded;
+                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.Loaded;
             }
             catch (Exception ex)
             {
-                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.ListException;
+                _bluetoothService.BoundedDeviceListState = BluetoothService.ServiceBoundedDeviceListState.Error;
                 _logger.Log(ex, "{0}.{1}", nameof(AndroidBluetoothService), nameof(UpdateBoundedDevices));
                 _bluetoothService.HandleExceptionLoadingBoundedDeviceListThrewException(ex);
             }

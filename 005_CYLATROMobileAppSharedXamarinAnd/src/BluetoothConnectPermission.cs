@@ -5,7 +5,7 @@ namespace CYLATRO.MobileApp.Shared.Xamarin.Android
 {
     public class BluetoothConnectPermission : Permissions.BasePlatformPermission
     {
-        public override (string androidPermission, bool isRuntime)[] RequiredPermissions
+        public virtual (string androidPermission, bool isRuntime)[] RequiredPermissions
         {
             get
             {

@@ -12,6 +12,7 @@ using CYLATRO.MobileApp.Shared.Core.Data.Providers.Servers;
 using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Xamarin.Android.Native;
 using CYLATRO.MobileApp.Shared.Xamarin.Android.Extensions;
+using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using Rg.Plugins.Popup;
 using System;
 using System.Threading.Tasks;
@@ -21,6 +22,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using static Rg.Plugins.Popup.Popup;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
+using IApplicationController = CYLATRO.MobileApp.Shared.Core.IApplicationController;
 
 namespace CYLATRO.MobileApp.Shared.Xamarin.Android
 {

@@ -25,7 +25,7 @@ public static class PackageManagerExtensions
     /// <summary>
     /// The two paths differ: API 33 and above pass flags 0, older versions request MetaData.
     /// </summary>
-    public static IList<ApplicationInfo> GetInstalledApplicationsCompat(this PackageManager packageManager)
+    public static IList<global::Android.Content.PM.ApplicationInfo> GetInstalledApplicationsCompat(this PackageManager packageManager)
     {
         if ((int)Build.VERSION.SdkInt >= 33)
         {
