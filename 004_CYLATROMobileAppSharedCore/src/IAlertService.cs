@@ -9,7 +9,7 @@ namespace CYLATRO.MobileApp.Shared.Core
         /// <summary>
         /// One-button form; cancelAction runs when it is dismissed.
         /// </summary>
-        void DisplayAlert(string title, string message, string cancel, Action cancelAction);
+        void DisplayAlert(string title, string message, string cancel, Action cancelAction = null);
 
         void DisplayAlert(
             string title, 
@@ -17,6 +17,6 @@ namespace CYLATRO.MobileApp.Shared.Core
             string accept, 
             Action acceptAction, 
             string cancel, 
-            Action cancelAction);
+            Action cancelAction = null);
     }
 }

@@ -7,7 +7,7 @@ namespace CYLATRO.MobileApp.Shared.Core
     /// </summary>
     public interface IViewModelFactory
     {
-        TViewModelType CreateViewModel<TViewModelType>(object model) where TViewModelType : BaseViewModel;
+        TViewModelType CreateViewModel<TViewModelType>(object model = null) where TViewModelType : BaseViewModel;
 
         /// <summary>
         /// constructorTypes selects which constructor signature is used.

@@ -14,7 +14,7 @@ namespace CYLATRO.MobileApp.Shared.Core
         /// Uses the first public constructor that reflection returns. That choice is not defined
         /// when a view model has more than one constructor.
         /// </summary>
-        public TViewModelType CreateViewModel<TViewModelType>(object model) where TViewModelType : BaseViewModel
+        public TViewModelType CreateViewModel<TViewModelType>(object model = null) where TViewModelType : BaseViewModel
         {
             var constructor = typeof(TViewModelType).GetConstructors().First();
             return this.CreateInstanceWithoutParameterCaching<TViewModelType>(model, constructor);

@@ -9,6 +9,10 @@ using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung;
+using CYLATRO.WMS.MobileApp.Domain;
+using PickArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.PickArtikelViewModel;
+using SelectPicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.SelectPicklisteViewModel;
+using CreatePicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.CreatePicklisteViewModel;
 
 namespace CYLATRO.WMS.MobileApp.Controller
 {
@@ -28,6 +32,7 @@ namespace CYLATRO.WMS.MobileApp.Controller
         private Guid _selectPicklistePageId;
         private Guid _pickArtikelPageId;
         private PickArtikelViewModel _pickArtikelViewModel;
+        private SelectPicklisteViewModel _selectPicklisteViewModel;
 
         public SammelkommissionierungController(IProcessControllerParams parameters, IRequestPicklisteBinServiceRequest requestBinServiceRequest) : base(parameters)
         {

@@ -3,6 +3,7 @@ using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Core.Service;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
+using CYLATRO.WMS.MobileApp.Controller;
 using CYLATRO.WMS.MobileApp.Diagnostics;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Domain.BoxenFuellen;
@@ -23,6 +24,7 @@ using System;
 using System.Linq;
 using System.Timers;
 using System.Web;
+using ProcessController = CYLATRO.WMS.MobileApp.Domain.ProcessController;
 
 namespace CYLATRO.WMS.MobileApp.Core
 {

@@ -120,7 +120,7 @@ namespace CYLATRO.WMS.MobileApp.Core
         /// <summary>
         /// Defaultkonfigurationswert: Modus für Bugreport versenden
         /// </summary>
-        public const BugReportSendMode BugReportSendModeDefault = BugReportSendMode.NEVER;
+        public const BugReportSendMode BugReportSendModeDefault = BugReportSendMode.Never;
 
         /// <summary>
         /// Defaultkonfigurationswert HerstellerLogoSize

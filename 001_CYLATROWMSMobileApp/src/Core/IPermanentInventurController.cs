@@ -1,5 +1,4 @@
 using CYLATRO.WMS.MobileApp.Domain;
-using CYLATRO.WMS.MobileApp.Model.InventurStock;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.ViewModel;

@@ -10,6 +10,7 @@ namespace CYLATRO.WMS.MobileApp.Core
     public partial class PackageManagerService : IPackageManagerService
     {
         private readonly IPackageManagePresenter _packageManagePresenter;
+        private readonly IApplicationInfo _applicationInfo;
 
         public PackageManagerService(IPackageManagePresenter packageManagePresenter,
             IApplicationInfo applicationInfo)

@@ -8,6 +8,16 @@ namespace CYLATRO.WMS.MobileApp.Core
         Control,
         Ready,
         Error,
-        Success
+        Success,
+
+        // Further names used by the controls and by the platform's sound table; each stands for
+        // one of the four sounds above.
+        Click = Control,
+        Select = Control,
+        Send = Control,
+        Neutral = Control,
+        Notification = Ready,
+        Negative = Error,
+        Positive = Success
     }
 }

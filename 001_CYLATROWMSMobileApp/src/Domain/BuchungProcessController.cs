@@ -49,7 +49,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
 				{
 					BroadcastBuchungSuccessBinQuantity(result);
 				}
-				else if (SettingsData.BuchungSuccessBroadcast == BuchungSuccessBroadcastOption.Bestand)
+				else if (SettingsData.BuchungSuccessBroadcast == BuchungSuccessBroadcastOption.Post)
 				{
 					BroadcastBuchungSuccessTotalQuantity(
 						total,

@@ -3,10 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CYLATRO.MobileApp.Shared.Core.Domain;
-using CYLATRO.MobileApp.Shared.Core.IoC;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Dashboard;
-using CYLATRO.WMS.MobileApp.Model.Expressions.VisibilityOption;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.ViewModel.Dashboard;
 

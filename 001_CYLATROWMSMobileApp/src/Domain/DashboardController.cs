@@ -29,7 +29,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
 
 			// Start runs after the base start, which is expected to have created CurrentDashboard.
 			_dashboardViewModel = ViewModelFactory.CreateViewModel<DashboardViewModel>(CurrentDashboard);
-			NavigateTo(CYLATROPage.Dashboard, _dashboardViewModel);
+			NavigateTo(Core.PageKeys.Dashboard, _dashboardViewModel);
 		}
 
 		protected override void CreateDomainModel()
@@ -94,7 +94,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
 		private void OnDashboardWidgetSelected()
 		{
 			var viewModel = ViewModelFactory.CreateViewModel<SelectDashboardWidgetPositionViewModel>(CurrentDashboard);
-			PopupNavigationService.DisplayPopup(CYLATROPage.SelectDashboardWidgetPosition, viewModel);
+			PopupNavigationService.DisplayPopup(Core.PageKeys.SelectDashboardWidgetPosition, viewModel);
 		}
 
 		private void OnPlaceholderSelected()

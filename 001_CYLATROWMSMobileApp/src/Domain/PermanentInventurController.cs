@@ -5,9 +5,10 @@ using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 
 namespace CYLATRO.WMS.MobileApp.Domain
 {

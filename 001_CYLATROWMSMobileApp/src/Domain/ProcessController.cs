@@ -6,6 +6,7 @@ using CYLATRO.WMS.MobileApp.Model.Benutzer;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 
 namespace CYLATRO.WMS.MobileApp.Domain
 {
@@ -13,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
     /// Collects the app-specific services on top of the shared parameters; every added service is
     /// required and rejects null.
     /// </summary>
-    public class ProcessControllerParams : CYLATRO.MobileApp.Shared.Core.Domain.ProcessControllerParams, IProcessControllerParams
+    public class ProcessControllerParams : CYLATRO.MobileApp.Shared.Core.ProcessControllerParams, IProcessControllerParams
     {
         public ProcessControllerParams(IViewModelFactory viewModelFactory, IDomainModelFactory domainModelFactory, INavigationService navigationService,
             IPopupService popupNavigationService, ILocalizationProvider localizationProvider, ITextBroadcastService textBroadcastService,
@@ -120,12 +121,12 @@ namespace CYLATRO.WMS.MobileApp.Domain
         }
 
         /// <summary>
-        /// Without replaceRoot the page goes after the root page instead of replacing it;
+        /// Without root the page is pushed instead of replacing the root page;
         /// insertAfterPageId is handed to the base unchanged.
         /// </summary>
-        protected Guid NavigateTo(string pageKey, BaseViewModel viewModel, bool replaceRoot = false, Guid? insertAfterPageId = null)
+        protected Guid NavigateTo(string pageKey, BaseViewModel viewModel, bool root = false, Guid? insertAfterPageId = null)
         {
-            return base.NavigateTo(pageKey, viewModel, replaceRoot ? NavigationOptions.ReplaceRootPage : NavigationOptions.AddPageAfterRoot, insertAfterPageId);
+            return base.NavigateTo(pageKey, viewModel, root ? NavigationOptions.SetRoot : NavigationOptions.Push, insertAfterPageId);
         }
     }
 }

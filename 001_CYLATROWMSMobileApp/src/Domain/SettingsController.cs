@@ -1,6 +1,5 @@
 using CYLATRO.MobileApp.Shared.Core.Model.Legal;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-using CYLATRO.MobileApp.Shared.Core.ViewModel.Controls;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.ViewModel.Settings;
 

@@ -1,4 +1,7 @@
+using System;
 using System.Text;
+using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Service;
@@ -9,9 +12,15 @@ namespace CYLATRO.WMS.MobileApp.Logging
     /// Adds user, server and settings details to diagnostic reports; the personal lines are left
     /// out when the user chose anonymous reporting.
     /// </summary>
-    public class TracingContextProvider : MobileApp.Shared.Core.Logging.TracingContextProvider
+    public class TracingContextProvider : CYLATRO.MobileApp.Shared.Core.Logging.TracingContextProvider
     {
         private readonly ISettingsData _settingsData;
+
+        public TracingContextProvider(ILogManager logManager, IApplicationInfo applicationInfo, ISettingsData settingsData)
+            : base(logManager, applicationInfo)
+        {
+            _settingsData = settingsData ?? throw new ArgumentNullException(nameof(settingsData));
+        }
         
         /// <summary>
         /// Like the other user getters, returns an empty string when no server is current or

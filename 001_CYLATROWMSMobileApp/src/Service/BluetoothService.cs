@@ -1,4 +1,6 @@
 using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Localization;
+using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.WMS.Domain;
@@ -18,6 +20,19 @@ namespace CYLATRO.WMS.MobileApp.Service
         private readonly ISettingsData _settingsData;
 
         private readonly ITextBroadcastService _textBroadcastService;
+
+        public BluetoothService(
+            ITextBroadcastService textBroadcastService,
+            ILocalizationProvider localizationProvider,
+            ILogger logger,
+            IApplicationInfo applicationInfo,
+            ISettingsData settingsData)
+            : base(textBroadcastService, localizationProvider, logger, applicationInfo)
+        {
+            _textBroadcastService = textBroadcastService;
+            _settingsData = settingsData ?? throw new ArgumentNullException(nameof(settingsData));
+            _settingsData.PropertyChanged += SettingsData_PropertyChanged;
+        }
 
         public override void HandleConnectException(Exception exception, BluetoothBoundedDevice device)
         {
@@ -62,7 +77,7 @@ namespace CYLATRO.WMS.MobileApp.Service
         }
 
         /// <summary>
-        /// Each guard ends without connecting: when the setting is off, the list is not Ready, a
+        /// Each guard ends without connecting: when the setting is off, the list is not Loaded, a
         /// device is already connected, or no device is disconnected.
         /// </summary>
         private void AutoConnect()
@@ -71,7 +86,7 @@ namespace CYLATRO.WMS.MobileApp.Service
             {
                 return;
             }
-            if (BoundedDeviceListState != ServiceBoundedDeviceListState.Ready)
+            if (BoundedDeviceListState != ServiceBoundedDeviceListState.Loaded)
             {
                 return;
             }

@@ -20,6 +20,7 @@ namespace CYLATRO.WMS.MobileApp.Service
         public int LoadVorschauBildCounter { get; set; }
 
         private readonly CYLATRO.MobileApp.Shared.Core.IServiceProvider _serviceProvider;
+        private readonly IApplicationInfo _applicationInfo;
 
         public ImageProvider(CYLATRO.MobileApp.Shared.Core.IServiceProvider serviceProvider, IApplicationInfo applicationInfo)
         {

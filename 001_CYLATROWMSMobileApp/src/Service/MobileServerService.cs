@@ -38,14 +38,7 @@ namespace CYLATRO.WMS.MobileApp.Service
                 return await DelayedTaskAsync(cancellationToken, () => new MobileServer
                 {
                     Url              = url,
-                    RestPath         = new RestPath(),
-                    Version          = ServiceProvider.GetInstanceOrNull<IApplicationInfo>()?.GetTechnicalVersion(),
-                    CertificateHash  = null,
-                    DbStatus         = MobileServer.DatabaseStatus.UpdateNeeded,
-                    LicenseCheck     = null,
-                    LicenseDetails   = null,
-                    SchemaVersion    = null,
-                    RequiredVersion  = null
+                    Version          = ServiceProvider.GetInstanceOrNull<IApplicationInfo>()?.GetTechnicalVersion()
                 }).ConfigureAwait(false);
             }
 

@@ -1,6 +1,6 @@
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Properties;
-using CYLATRO.MobileApp.Shared.Core.Resources;
+using SettingsKeys = CYLATRO.WMS.MobileApp.Core.Config.StorageKeys;
 using CYLATRO.MobileApp.Shared.Core.Service;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.WMS.MobileApp.Core;
@@ -47,12 +47,12 @@ namespace CYLATRO.WMS.MobileApp.Service
             _vibrationService = vibrationService;
             // The dashboard tiles form a two-column grid (column 0 or 1, rows 0 to 2). They must
             // exist before LoadFromStorage runs, because it calls LoadFromStorage on each of them.
-            Pickliste = new CategoryWidget(storage: storage, identifier: "Pickliste", columnIndex: 0, rowIndex: 0, widgetType: WidgetType.Bar);
-            Paket = new DateTimeWidget(storage: storage, identifier: "Paket", columnIndex: 1, rowIndex: 0, numberOfLastDays: 7, timeInterval: TimeInterval.Day);
-            Auftrag = new DateTimeWidget(storage: storage, identifier: "Auftrag", columnIndex: 0, rowIndex: 1, numberOfLastDays: 7, timeInterval: TimeInterval.Day);
-            Inventur = new Widget(storage: storage, identifier: "Inventur", columnIndex: 1, rowIndex: 1);
-            Versandboxen = new CategoryWidget(storage: storage, identifier: "Versandboxen", columnIndex: 0, rowIndex: 2, widgetType: WidgetType.Pie);
-            Pickwagen = new CategoryWidget(storage: storage, identifier: "Pickwagen", columnIndex: 1, rowIndex: 2, widgetType: WidgetType.Pie);
+            Pickliste = new CategoryWidget(storage: storage, storageKey: "Pickliste", defaultColumnValue: 0, defaultRowValue: 0, defaultWidgetTypeValue: WidgetType.Bar);
+            Paket = new DateTimeWidget(storage: storage, storageKey: "Paket", defaultColumnValue: 1, defaultRowValue: 0, defaultIntervalValue: 7, defaultStepValue: TimeInterval.Day);
+            Auftrag = new DateTimeWidget(storage: storage, storageKey: "Auftrag", defaultColumnValue: 0, defaultRowValue: 1, defaultIntervalValue: 7, defaultStepValue: TimeInterval.Day);
+            Inventur = new Widget(storage: storage, storageKey: "Inventur", defaultColumnValue: 1, defaultRowValue: 1);
+            Versandboxen = new CategoryWidget(storage: storage, storageKey: "Versandboxen", defaultColumnValue: 0, defaultRowValue: 2, defaultWidgetTypeValue: WidgetType.Pie);
+            Pickwagen = new CategoryWidget(storage: storage, storageKey: "Pickwagen", defaultColumnValue: 1, defaultRowValue: 2, defaultWidgetTypeValue: WidgetType.Pie);
 
             // Runs while the object is still being built. OnCurrentMobileServerChanged cannot be
             // set yet, so loading fires no server-change callback here.
@@ -345,7 +345,7 @@ namespace CYLATRO.WMS.MobileApp.Service
             get => _sendDiagnosticsAnonymous;
             set {
                 if (Set(ref _sendDiagnosticsAnonymous, value)) {
-                    _storage.SaveBool(SettingsKeys.FeedbackSendAnonymisedEnabled, value);
+                    _storage.SaveBool(SettingsKeys.SendDiagnosticsAnonymous, value);
                 }
             }
         }
@@ -845,31 +845,31 @@ namespace CYLATRO.WMS.MobileApp.Service
             _keyboardVisible = _storage.LoadBool(SettingsKeys.KeyboardVisible, true);
             _quantityPrefixEnabled = _storage.LoadBool(SettingsKeys.QuantityPrefixEnabled, true);
             _numPadAutoOpenEnabled = _storage.LoadBool(SettingsKeys.NumPadAutoOpenEnabled, false);
-            _eingabeLayout = (MengenEingabeLayout)_storage.LoadInt(SettingsKeys.EingabeLayout, (int)MengenEingabeLayout.ItemDetails);
+            _eingabeLayout = (MengenEingabeLayout)_storage.LoadInt(SettingsKeys.EingabeLayout, (int)MengenEingabeLayout.Layout1);
 
-            _nachschubSortierung = (NachschubSortierung)_storage.LoadInt(SettingsKeys.NachschubSortierung, (int)NachschubSortierung.PlatzArtikelName);
+            _nachschubSortierung = (NachschubSortierung)_storage.LoadInt(SettingsKeys.NachschubSortierung, (int)NachschubSortierung.Lagerplatzsortierung);
             _nachschubSortierungReihenfolge = (SortDirection)_storage.LoadInt(SettingsKeys.NachschubSortierungReihenfolge, (int)SortDirection.Asc);
             _nachschubPlatzSortEinlagerungsdatumEnabled = _storage.LoadBool(SettingsKeys.NachschubPlatzSortEinlagerungsdatumEnabled, false);
             _nachschubMhdEnabled = _storage.LoadBool(SettingsKeys.NachschubMhdEnabled, false);
 
-            _sendDiagnosticsAnonymous = _storage.LoadBool(SettingsKeys.FeedbackSendAnonymisedEnabled, false);
+            _sendDiagnosticsAnonymous = _storage.LoadBool(SettingsKeys.SendDiagnosticsAnonymous, false);
 
             _camScanEnabled = _storage.LoadBool(SettingsKeys.CamScanEnabled, false);
             _autoCamScanEnabled = _storage.LoadBool(SettingsKeys.AutoCamScanEnabled, false);
             _autoCamScanDuration = _storage.LoadInt(SettingsKeys.AutoCamScanDuration, 3000);
 
-            _infoSearchType = (SearchTypeId)_storage.LoadInt(SettingsKeys.InfoSearchType, (int)SearchTypeId.Scan);
-            _infoSearchOption = (SearchOptionId)_storage.LoadInt(SettingsKeys.InfoSearchOption, (int)SearchOptionId.Artikel);
-            _buchungSearchOption = (SearchOptionId)_storage.LoadInt(SettingsKeys.BuchungSearchOption, (int)SearchOptionId.Artikel);
+            _infoSearchType = (SearchTypeId)_storage.LoadInt(SettingsKeys.InfoSearchType, (int)SearchTypeId.Artikel);
+            _infoSearchOption = (SearchOptionId)_storage.LoadInt(SettingsKeys.InfoSearchOption, (int)SearchOptionId.Gleich);
+            _buchungSearchOption = (SearchOptionId)_storage.LoadInt(SettingsKeys.BuchungSearchOption, (int)SearchOptionId.Gleich);
             _herstellerLogoVisible = _storage.LoadBool(SettingsKeys.HerstellerLogoVisible, false);
             // The defaults are in tenths: 3 reads as 30 and 7 reads as 70.
             _herstellerLogoSize = _storage.LoadInt(SettingsKeys.HerstellerLogoSize, 3);
             _herstellerLogoOpacity = _storage.LoadInt(SettingsKeys.HerstellerLogoOpacity, 7);
 
-            _retoureSearchType = (SearchTypeId)_storage.LoadInt(SettingsKeys.RetoureSearchType, (int)SearchTypeId.WarenkorbTracking);
-            _retoureSearchOption = (SearchOptionId)_storage.LoadInt(SettingsKeys.RetoureSearchOption, (int)SearchOptionId.GoodReturn);
+            _retoureSearchType = (SearchTypeId)_storage.LoadInt(SettingsKeys.RetoureSearchType, (int)SearchTypeId.Auftrag);
+            _retoureSearchOption = (SearchOptionId)_storage.LoadInt(SettingsKeys.RetoureSearchOption, (int)SearchOptionId.Gleich);
 
-            _bugReportSendMode = (BugReportSendMode)_storage.LoadInt(SettingsKeys.BugReportSendMode, (int)BugReportSendMode.NeverSend);
+            _bugReportSendMode = (BugReportSendMode)_storage.LoadInt(SettingsKeys.BugReportSendMode, (int)BugReportSendMode.Never);
 
 
             _numberOfIdentifiers = _storage.LoadInt(SettingsKeys.NumberOfIdentifiers, 3);
@@ -877,7 +877,7 @@ namespace CYLATRO.WMS.MobileApp.Service
             _identifierRange = _storage.LoadInt(SettingsKeys.IdentifierRange, 2);
             _isSetMatchPicklistenVorlageFilter = _storage.LoadBool(SettingsKeys.IsSetMatchPicklistenVorlageFilter, false);
             _isSetMhdFilter = _storage.LoadBool(SettingsKeys.IsSetMhdFilter, false);
-            _pickSort = (PicklisteSortierung)_storage.LoadInt("PicklistenSortierung", (int)PicklisteSortierung.LieferterminAsc);
+            _pickSort = (PicklisteSortierung)_storage.LoadInt("PicklistenSortierung", (int)PicklisteSortierung.Artikelnummer);
 
             _saveToGaleryEnabled = _storage.LoadBool(SettingsKeys.SaveToGaleryEnabled, true);
             _searchBoxEnabled = _storage.LoadBool(SettingsKeys.SearchBoxEnabled, false);
@@ -888,7 +888,7 @@ namespace CYLATRO.WMS.MobileApp.Service
             _broadcastLagerPlatzInKommissionierung = _storage.LoadBool(SettingsKeys.BroadcastLagerPlatzInKommissionierung, false);
 
             _isVibrationEnabled = _storage.LoadBool(SettingsKeys.IsVibrationEnabled, true);
-            _buchungSuccessBroadcast = (BuchungSuccessBroadcastOption)_storage.LoadInt(SettingsKeys.BuchungSuccessBroadcast, (int)BuchungSuccessBroadcastOption.OnBuchungSuccess);
+            _buchungSuccessBroadcast = (BuchungSuccessBroadcastOption)_storage.LoadInt(SettingsKeys.BuchungSuccessBroadcast, (int)BuchungSuccessBroadcastOption.Bin);
 
             // The widgets load their own state from the same storage.
             Pickliste.LoadFromStorage();

@@ -15,18 +15,18 @@ namespace CYLATRO.WMS.MobileApp.Utils
             return Math.Abs(menge % 1m) >= Tolerance;
         }
 
-        public static bool IsMengeBestaetigungspflichtig(decimal menge)
+        public static bool IsMengeBestaetigungspflichtig(this decimal menge)
         {
             // Every quantity other than 1 needs confirmation.
             return !MengenUtils.IsMengeEqualTo(menge, 1m);
         }
 
-        public static bool IsMengeEqualTo(decimal menge, decimal value)
+        public static bool IsMengeEqualTo(this decimal menge, decimal value)
         {
             return Math.Abs(menge - value) < Tolerance;
         }
 
-        public static bool IsZero(decimal menge)
+        public static bool IsZero(this decimal menge)
         {
             return MengenUtils.IsMengeEqualTo(menge, 0m);
         }
@@ -34,7 +34,7 @@ namespace CYLATRO.WMS.MobileApp.Utils
         /// <summary>
         /// The piece count wins unless it is practically zero; only then the quantity is used.
         /// </summary>
-        public static decimal GetAnzahl(decimal stueckzahl, decimal menge)
+        public static decimal GetAnzahl(this decimal stueckzahl, decimal menge)
         {
             if (!MengenUtils.IsZero(stueckzahl))
             {

@@ -12,6 +12,8 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
 using System.Collections.Specialized;
 using System.Linq;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
+using IAuthorizationDomain = CYLATRO.WMS.MobileApp.Domain.IAuthorizationDomain;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel
 {
@@ -381,7 +383,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel
         /// This is computed from the service state on each read, so it always reflects the current
         /// state.
         /// </summary>
-        public bool IsBluetoothButtonVisible => _bluetoothService.BluetoothState != BluetoothService.ServiceBluetoothState.Disable;
+        public bool IsBluetoothButtonVisible => _bluetoothService.BluetoothState != BluetoothService.ServiceBluetoothState.NotAvailable;
 
         public string KeyboardIconStateResource
         {
@@ -704,23 +706,22 @@ namespace CYLATRO.WMS.MobileApp.ViewModel
         /// </summary>
         private void UpdateBluetoothStateIcon()
         {
-            // When Bluetooth is disabled, an empty resource means no icon is shown. This matches
-            // IsBluetoothButtonVisible, which hides the button in the same state.
-            if (_bluetoothService.BluetoothState == BluetoothService.ServiceBluetoothState.Disable)
+            // When Bluetooth is not available, an empty resource means no icon is shown. This
+            // matches IsBluetoothButtonVisible, which hides the button in the same state.
+            if (_bluetoothService.BluetoothState == BluetoothService.ServiceBluetoothState.NotAvailable)
             {
                 BluetoothIconStateResource = string.Empty;
                 return;
             }
 
-            // In the Enable state the "disabled" icon is shown on purpose. Keep this mapping if
-            // the state names change, because the icon names do not match the state names.
-            if (_bluetoothService.BluetoothState == BluetoothService.ServiceBluetoothState.Enable)
+            // While Bluetooth is switched off the "disabled" icon is shown.
+            if (_bluetoothService.BluetoothState == BluetoothService.ServiceBluetoothState.Disabled)
             {
                 BluetoothIconStateResource = "Menu.bluetooth_disabled-24px";
                 return;
             }
 
-            // This runs only for states other than Disable and Enable. It reads BoundedDeviceList
+            // This runs only for states other than NotAvailable and Disabled. It reads BoundedDeviceList
             // without a null check, unlike the constructor and Dispose, which both check it first.
             if (_bluetoothService.BoundedDeviceList.Count == 0)
             {
@@ -759,7 +760,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel
         private void SettingsData_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Only the keyboard setting affects this page, so other setting changes are ignored.
-            if (e.PropertyName.Equals(nameof(IApplicationSettings.KeyboardVisible)))
+            if (e.PropertyName.Equals(nameof(Service.ISettingsData.KeyboardVisible)))
             {
                 UpdateKeyboardStateIcon();
             }

@@ -16,6 +16,14 @@ namespace CYLATRO.MobileApp.Shared.Core.Domain
         /// Führt den Logout mit dem Intent der Appschließung aus.
         /// Für den Standard-Intent wird eine nicht interaktive Anmeldung bis nach der Appschließung zurückgestellt.
         /// </summary>
-        QuitApp
+        QuitApp,
+
+        // Further names the callers use: closing the app quits like QuitApp; the others are
+        // ordinary logouts that return to the start page.
+        AppClose = QuitApp,
+        None = Default,
+        UserAction = Default,
+        SwitchUser = Default,
+        EndBenutzerSitzung = Default
     }
 }

@@ -7,7 +7,6 @@ using CYLATRO.WMS.MobileApp.Model.Drucken;
 using CYLATRO.WMS.MobileApp.Model.Image;
 using CYLATRO.WMS.MobileApp.Model.Info;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
-using CYLATRO.WMS.MobileApp.Model.Kategorie;
 using CYLATRO.WMS.MobileApp.Model.LieferAvis;
 using CYLATRO.WMS.MobileApp.Model.Lieferant;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;

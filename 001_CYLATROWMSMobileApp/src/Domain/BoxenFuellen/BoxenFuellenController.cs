@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Service.Progress;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.BoxenFuellen;
 
@@ -94,7 +93,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.BoxenFuellen
 		private void NavigateToSelectPickliste()
 		{
 			NavigateTo(
-				PageViewModelKeys.BoxenFuellenSelectPickliste,
+				Core.PageKeys.BoxenFuellen.SelectPickliste,
 				ViewModelFactory.CreateViewModel<SelectPicklisteViewModel>(CurrentBoxenFuellen));
 		}
 		

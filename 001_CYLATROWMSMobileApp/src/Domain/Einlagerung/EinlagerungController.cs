@@ -4,12 +4,8 @@ using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Domain;
-using CYLATRO.WMS.MobileApp.Model.Common;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
-using CYLATRO.WMS.MobileApp.Service.Requests.Abstraction.Container;
-using CYLATRO.WMS.MobileApp.Service.Requests.Meta;
-using CYLATRO.WMS.MobileApp.Service.Requests.Transactions;
 using CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung;
 using CYLATRO.WMS.MobileApp.ViewModel;
 using CYLATRO.WMS.MobileApp.ViewModel.Einlagerung;
@@ -196,7 +192,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Einlagerung
                 BroadcastBuchungSuccess(result, "Einlagerung_PlatzBuchung_Success", "Einlagerung_PlatzBuchung_Success_Speech");
                 // The reset runs before going back, so the article page shows no values from the
                 // finished booking.
-                CurrentEinlagerung.ResetAfterUmlagerung();
+                CurrentEinlagerung.ResetAfterUmlagerung(false);
                 _selectArtikelViewModel.Reset();
                 NavigationService.GoBackTo(_selectArtikelPageId);
 
@@ -218,7 +214,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Einlagerung
         private void CurrentEinlagerung_OnPlatzUmlagerungSucceeded()
         {
             BroadcastEinlagerungSuccessForKomplettenPlatz();
-            CurrentEinlagerung.ResetAfterUmlagerung();
+            CurrentEinlagerung.ResetAfterUmlagerung(true);
             _selectArtikelViewModel.Reset();
             NavigationService.GoBackTo(_selectWarenEingangsPlatzPageId);
             AutoStoreController.AutoStoreDomain.UpdateState();

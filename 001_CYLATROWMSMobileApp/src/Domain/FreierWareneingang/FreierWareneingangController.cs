@@ -17,6 +17,8 @@ using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests.FreierWareneingang;
 using CYLATRO.WMS.MobileApp.ViewModel.FreierWareneingang;
 using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
+using SelectArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.FreierWareneingang.SelectArtikelViewModel;
+using SelectLagerPlatzViewModel = CYLATRO.WMS.MobileApp.ViewModel.FreierWareneingang.SelectLagerPlatzViewModel;
 
 namespace CYLATRO.WMS.MobileApp.Domain.FreierWareneingang
 {

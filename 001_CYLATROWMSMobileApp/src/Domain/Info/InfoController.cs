@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
+using Shared = CYLATRO.MobileApp.Shared;
 
 namespace CYLATRO.WMS.MobileApp.Domain.Info
 {
@@ -397,7 +398,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Info
                 return;
 
             // Opens the stock count by location, not by item.
-            ApplicationController.ShowInventur(inventur, countByArtikel: false);
+            ApplicationController.ShowInventur(inventur, isPermanentInventur: false);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.Domain;
-using CYLATRO.MobileApp.Shared.Core.Extensions;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Properties;
@@ -19,11 +18,10 @@ using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.Utils;
-using OperationState = CYLATRO.MobileApp.Shared.Core.Service.Requests.OperationState;
 
 namespace CYLATRO.WMS.MobileApp.Domain.Inventur
 {
-    public sealed class InventurDomain : DomainModel, IInventurDomain
+    public sealed class InventurDomain : DomainModel, IInventurDomain, ILoadedArtikelContainer<CYLATRO.WMS.MobileApp.Model.Artikel.Artikel>
     {
         private readonly ILocalizationProvider _localizationProvider;
         private readonly ITextBroadcastService _textBroadcastService;
@@ -573,7 +571,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Inventur
                 CloseBinOptions = new AutoStoreCloseBinOptions(),
                 NextBinOptions = new AutoStoreRequestBinOptions
                 {
-                    Purpose = IsPermanentInventur ? AutoStoreRequestBinPurpose.PermanentInventory : AutoStoreRequestBinPurpose.Inventory
+                    Purpose = IsPermanentInventur ? AutoStoreRequestBinPurpose.PermanenteInventur : AutoStoreRequestBinPurpose.Inventur
                 },
                 PortId = _autoStoreState.PortId,
                 BinId = _autoStoreState.PortState?.Bin?.BinId ?? 0

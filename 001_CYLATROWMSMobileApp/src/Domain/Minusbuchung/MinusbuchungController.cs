@@ -1,5 +1,3 @@
-using CYLATRO.MobileApp.Shared.Core.Controller;
-using CYLATRO.MobileApp.Shared.Core.Exceptions;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.ViewModel.Minusbuchung;
 using System;

@@ -1,4 +1,3 @@
-using CYLATRO.MobileApp.Shared.Core.Controller;
 using CYLATRO.WMS.MobileApp.ViewModel.Minusbuchung.Packtisch;
 using System;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Properties;
 using CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung;
-using CYLATRO.WMS.MobileApp.Extensions;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung;
@@ -21,6 +20,8 @@ namespace CYLATRO.WMS.MobileApp.Domain.Nachschub
         Model.Nachschubliste SelectedNachschublisteType { get; set; }
 
         ArtikelAufNachschubliste CurrendArtikel { get; }
+
+        void NextArtikel();
 
         event System.Action OnNachschubTypeSelected;
 

@@ -129,11 +129,11 @@ namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion {
                 return true;
 
             // The area key must always match; workplace and location keys are compared only when
-            // the selected area's type is at least WithArbeitsplatz or WithPlatz, so the enum
+            // the selected area's type is at least Workbench or WarenLagerPlatz, so the enum
             // order defines how specific a match must be.
             return zielbereich.ZielLagerBereichKey == value.BereichKey
-                   && (value.BereichType < LagerBereichType.WithArbeitsplatz || zielbereich.ZielArbeitsPlatzKey == value.ArbeitsPlatzKey)
-                   && (value.BereichType < LagerBereichType.WithPlatz || zielbereich.ZielLagerPlatzKey == value.LagerPlatzKey);
+                   && (value.BereichType < NachschubBereichType.Workbench || zielbereich.ZielArbeitsPlatzKey == value.ArbeitsPlatzKey)
+                   && (value.BereichType < NachschubBereichType.WarenLagerPlatz || zielbereich.ZielLagerPlatzKey == value.LagerPlatzKey);
         }
     }
 }

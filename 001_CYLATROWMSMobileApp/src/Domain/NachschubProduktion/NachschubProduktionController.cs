@@ -1,9 +1,9 @@
-using CYLATRO.MobileApp.Shared.Core.Controller;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Model.Picklisten.Nachschub;
 using CYLATRO.WMS.MobileApp.ViewModel.NachschubProduktion;
 using System;
 using System.Linq;
+using Shared = CYLATRO.MobileApp.Shared;
 
 namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion
 {
@@ -84,8 +84,8 @@ namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion
         private void BereichSelected()
         {
             CurrentDomain.Positionen = null;
-            // Lists whose result type is Bins skip box selection and go straight to distribution.
-            if (CurrentDomain.Pickliste.ResultTyp == ReplenishmentPickListResultType.Bins)
+            // Lists whose result type is Pickwagen skip box selection and go straight to distribution.
+            if (CurrentDomain.Pickliste.ResultTyp == NachschubSearchResultType.Pickwagen)
             {
                 NavigateToDistributeArtikel();
             }

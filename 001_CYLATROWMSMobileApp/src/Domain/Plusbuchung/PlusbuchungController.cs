@@ -1,6 +1,4 @@
 using System;
-using CYLATRO.WMS.MobileApp.Extensions;
-using CYLATRO.WMS.MobileApp.Model.Lagerplatz;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Resources.Strings;

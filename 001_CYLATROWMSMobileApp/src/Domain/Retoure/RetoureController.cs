@@ -1,4 +1,3 @@
-using CYLATRO.WMS.MobileApp.Domain.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.WMS.MobileApp.Domain.Kommissionierung;
 using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Service.Requests.RollendeKommissionierung;

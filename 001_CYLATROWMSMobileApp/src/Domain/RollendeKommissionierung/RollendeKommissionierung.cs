@@ -8,9 +8,10 @@ using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Kommissionierung;
 using CYLATRO.WMS.MobileApp.Service.Requests.RollendeKommissionierung;
+using IPickArtikelServiceRequest = CYLATRO.WMS.MobileApp.Service.Requests.RollendeKommissionierung.IPickArtikelServiceRequest;
 
 namespace CYLATRO.WMS.MobileApp.Domain.RollendeKommissionierung
 {
@@ -84,8 +85,8 @@ namespace CYLATRO.WMS.MobileApp.Domain.RollendeKommissionierung
         public bool IsPositionPooled(PicklistenPosition pickDaten)
         {
             // A position counts as pooled only while a picked quantity is pending and at least one
-            // of its boxes has a status above NichtVollstaendig; a null position is never pooled.
-            return PickedMenge > 0 && pickDaten?.BoxPlatz.Any(b => b.Status > PickBoxStatus.NichtVollstaendig) == true;
+            // of its boxes has a status above Angelegt; a null position is never pooled.
+            return PickedMenge > 0 && pickDaten?.BoxPlatz.Any(b => b.Status > PicklistenPositionStatus.Angelegt) == true;
         }
 
         public override string GetNextLagerPlatzName()

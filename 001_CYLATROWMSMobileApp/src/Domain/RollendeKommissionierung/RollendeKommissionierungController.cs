@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Extensions;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel;
 using CYLATRO.WMS.MobileApp.Core;
@@ -9,7 +8,6 @@ using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
-using CYLATRO.WMS.MobileApp.Validation;
 using CYLATRO.WMS.MobileApp.ViewModel.RollendeKommissionierung;
 using System;
 using System.Collections.Generic;
@@ -48,6 +46,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.RollendeKommissionierung
         private Guid _selectBoxId;
         private SelectBoxViewModel _selectBoxViewModel;
         private Guid _selectPickwagenPageId;
+        private SelectPickwagenViewModel _selectPickwagenViewModel;
 
         /// <summary>
         /// Hooks are attached in RegisterEvents and detached in UnRegisterEvents, which must remain

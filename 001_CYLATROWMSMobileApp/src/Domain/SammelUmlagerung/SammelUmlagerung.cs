@@ -3,7 +3,6 @@ using System;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Domain;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Umlagerung;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLager;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
@@ -21,8 +20,8 @@ namespace CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung
         #region Private members
 
         private WarenLagerPlatzWithMenge _umlagerungsplatz;
-        private WarenLagerPlatz.WarenLagerPlatz _quellLagerPlatz;
-        private WarenLagerPlatz.WarenLagerPlatz _zielLagerPlatz;
+        private Model.WarenLagerPlatz.WarenLagerPlatz _quellLagerPlatz;
+        private Model.WarenLagerPlatz.WarenLagerPlatz _zielLagerPlatz;
 
         #endregion
 
@@ -69,7 +68,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung
             }
         }
 
-        public WarenLagerPlatz.WarenLagerPlatz QuellLagerPlatz
+        public Model.WarenLagerPlatz.WarenLagerPlatz QuellLagerPlatz
         {
             get => this._quellLagerPlatz;
             set
@@ -80,7 +79,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung
             }
         }
 
-        public WarenLagerPlatz.WarenLagerPlatz ZielLagerPlatz
+        public Model.WarenLagerPlatz.WarenLagerPlatz ZielLagerPlatz
         {
             get => this._zielLagerPlatz;
             set
@@ -189,7 +188,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung
             this.UmlagerungAufZielPlatz.KompletterPlatz();
         }
 
-        public void KomplettenPlatzDirektAufZielPlatzUmlagern(WarenLagerPlatz.WarenLagerPlatz zielLagerPlatz)
+        public void KomplettenPlatzDirektAufZielPlatzUmlagern(Model.WarenLagerPlatz.WarenLagerPlatz zielLagerPlatz)
         {
             this.Reset();
             // Writes the field directly, which skips the setter forwarding; the target is passed

@@ -6,15 +6,9 @@ using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
-using CYLATRO.WMS.MobileApp.ScanObject;
-using CYLATRO.WMS.MobileApp.ScanObject.StorageType;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung;
 using CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung;
-using CYLATRO.MobileApp.Shared.Core.Services;
-using CYLATRO.WMS.Domain.Services.Workers.ExceptionHandling;
-using CYLATRO.WMS.MobileApp.Model.WarenEinAusgang;
-using CYLATRO.WMS.MobileApp.Model.Warning;
 
 namespace CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung
 {
@@ -282,7 +276,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung
 
             BroadcastUmlagerungAufZielPlatzSuccess();
 
-            CurrentSammelUmlagerung.ResetAfterUmlagerungAufZielPlatz();
+            CurrentSammelUmlagerung.ResetAfterUmlagerungAufZielPlatz(false);
             // This is not null-checked, because this handler is only reached after
             // NavigateToSelectArtikelForZielPlatz has created the view model.
             _selectArtikelForZielPlatzViewModel.Reset();

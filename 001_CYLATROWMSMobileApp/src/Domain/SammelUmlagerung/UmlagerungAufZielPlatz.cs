@@ -1,7 +1,6 @@
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.WMS.MobileApp.Domain.Umlagerung;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Exceptions;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung;
 using CYLATRO.WMS.MobileApp.Utils;

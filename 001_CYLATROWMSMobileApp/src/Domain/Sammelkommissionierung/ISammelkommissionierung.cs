@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.WMS.MobileApp.Domain.Kommissionierung;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
 

@@ -4,13 +4,9 @@ using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.WMS.Domain.Enums;
-using CYLATRO.WMS.Domain.Features.Customization;
 using CYLATRO.WMS.MobileApp.Data;
-using CYLATRO.WMS.MobileApp.Extensions;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
-using CYLATRO.WMS.MobileApp.Model.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung;
@@ -191,7 +187,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Sammelkommissionierung
         /// be positive, so an unknown user never triggers it, and an active parallel pick
         /// suppresses it.
         /// </summary>
-        protected bool ShowIsProcessedDialog(PickDaten pickDaten, bool isAutostoreActive)
+        protected bool ShowIsProcessedDialog(PickDaten pickDaten, bool isAutostoreActive = false)
         {
             if (pickDaten.ActiveUserKey > 0 &&
                 AuthorizationDomain.UserState?.UserKey > 0 &&

@@ -6,11 +6,12 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Kommissionierung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
+using IPickArtikelServiceRequest = CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung.IPickArtikelServiceRequest;
 
 namespace CYLATRO.WMS.MobileApp.Domain.Sammelkommissionierung
 {

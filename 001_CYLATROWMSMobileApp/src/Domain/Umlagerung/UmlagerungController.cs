@@ -3,7 +3,6 @@ using System;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Umlagerung;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung;
@@ -41,7 +40,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Umlagerung
         /// <summary>
         /// Starts with the given artikel and it's info
         /// </summary>
-        public void StartWithArtikel(Artikel.Artikel artikel)
+        public void StartWithArtikel(Model.Artikel.Artikel artikel)
         {
             // Runs the base start first so the domain model exists before CurrentUmlagerung is
             // handed to the view model factory.
@@ -56,7 +55,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Umlagerung
         /// <summary>
         /// Starts with the given Platz
         /// </summary>
-        public void StartWithArtikel(WarenBuchungArtikelAufWarenLagerPlatzItem artikel, WarenLagerPlatz.WarenLagerPlatz warenLagerPlatz)
+        public void StartWithArtikel(WarenBuchungArtikelAufWarenLagerPlatzItem artikel, Model.WarenLagerPlatz.WarenLagerPlatz warenLagerPlatz)
         {
             // Sets the source bin directly, so the source-bin selection event fires and navigation
             // continues at article selection.

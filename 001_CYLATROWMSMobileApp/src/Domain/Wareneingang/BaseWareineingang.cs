@@ -6,12 +6,13 @@ using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Lieferant;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
-using CYLATRO.WMS.MobileApp.Service.Requests.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang;
 using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
 
 namespace CYLATRO.WMS.MobileApp.Domain.Wareneingang
 {
+    using Einlagerung = CYLATRO.WMS.MobileApp.Model.WarenBuchung.Einlagerung;
+
     /// <summary>
     /// Shared goods receipt flow: storage location, delivery note and comment, with a callback
     /// chain for purchase price entry and notes before continuing.

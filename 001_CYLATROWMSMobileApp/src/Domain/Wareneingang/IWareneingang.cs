@@ -23,7 +23,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Wareneingang
         Lieferant
     }
 
-    public interface ISelectBestellungOrLieferant : IDomainModel, INotifyPropertyChanged
+    public interface ISelectBestellungOrLieferant : IDomainModel, INotifyPropertyChanged, IDisposable
     {
         /// <summary>
         /// Raised when an article number that is already in ArtikelNummern is added.

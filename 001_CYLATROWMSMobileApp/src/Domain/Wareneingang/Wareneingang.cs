@@ -11,6 +11,8 @@ using System.Linq;
 
 namespace CYLATRO.WMS.MobileApp.Domain.Wareneingang
 {
+    using Einlagerung = CYLATRO.WMS.MobileApp.Model.WarenBuchung.Einlagerung;
+
     /// <summary>
     /// Goods receipt against either one supplier order or a supplier as a whole. Selecting one
     /// clears the other and discards the entered lines.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CYLATRO.WMS.MobileApp.Model.DescriptionEntity;
 using CYLATRO.WMS.MobileApp.Model.Image;
 
 namespace CYLATRO.WMS.MobileApp.Model.Artikel

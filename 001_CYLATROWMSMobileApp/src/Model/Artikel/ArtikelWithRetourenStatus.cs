@@ -24,13 +24,13 @@ namespace CYLATRO.WMS.MobileApp.Model.Artikel
         public decimal MengeRetourniert { get; set; }
 
         /// <summary>
-        /// Only statuses ordered after WarteAufWareneingang count as returned, so positions still
+        /// Only statuses ordered after Angelegt count as returned, so positions still
         /// awaiting receipt are listed but do not raise MengeRetourniert. This depends on the enum
         /// order.
         /// </summary>
         public void AddRetourenStatus(RetourenStatusInfo retourenStatus)
         {
-            if (retourenStatus.RetourenPosStatus > RetourenStatusTyp.WarteAufWareneingang)
+            if (retourenStatus.RetourenPosStatus > RetourenStatusTyp.Angelegt)
                 MengeRetourniert += retourenStatus.MengeAktuell;
 
             Children.Add(retourenStatus);

@@ -9,7 +9,7 @@ namespace CYLATRO.WMS.MobileApp.Model.AutoStore
     {
         public int BinId { get; set; }
 
-        public WarenLagerPlatz WarenLagerPlatz { get; set; }
+        public WarenLagerPlatz.WarenLagerPlatz WarenLagerPlatz { get; set; }
 
         public AutoStoreBinMode Mode { get; set; }
     }

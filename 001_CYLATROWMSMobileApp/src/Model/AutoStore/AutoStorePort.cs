@@ -9,6 +9,6 @@ namespace CYLATRO.WMS.MobileApp.Model.AutoStore
     {
         public int PortId { get; set; }
 
-        public WarenLagerPlatz WarenLagerPlatz { get; set; }
+        public WarenLagerPlatz.WarenLagerPlatz WarenLagerPlatz { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Lizenz;
 using CYLATRO.WMS.MobileApp.Model.WarenLager.Options;
 using System.Collections.Generic;

@@ -17,7 +17,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings
                 GroupKey = source.GroupKey,
                 GroupName = source.GroupName,
                 Id = source.Id,
-                ObjectId = source.ObjectId,
+                ObjectId = (global::CYLATRO.WMS.MobileApp.Model.WorkflowObjectId)source.ObjectId,
                 DisplayName = source.DisplayName
             };
         }

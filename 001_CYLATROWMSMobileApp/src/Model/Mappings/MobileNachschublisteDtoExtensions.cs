@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings
             // value.
             return new Nachschubliste(NachschublisteType.Nachschub, -1)
             {
-                Type = source.Type,
+                Type = (global::CYLATRO.WMS.MobileApp.Model.NachschublisteType)source.Type,
                 Menge = source.Menge,
                 BereitsInBearbeitung = source.BereitsInBearbeitung
             };

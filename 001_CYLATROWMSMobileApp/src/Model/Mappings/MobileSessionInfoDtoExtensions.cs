@@ -6,11 +6,9 @@ using CYLATRO.WMS.MobileApp.Model.Mappings.Dashboard;
 using CYLATRO.WMS.MobileApp.Model.Mappings.Lizenz;
 using CYLATRO.WMS.MobileApp.Model.Mappings.WarenLager.Options;
 using CYLATRO.WMS.MobileApp.Model.WarenLager.Options;
-using CYLATRO.WMS.MobileApp.Berechtigung;
 using System.Linq;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Lizenz;
-using CYLATRO.WMS.MobileApp.Lizenz;
 
 namespace CYLATRO.WMS.MobileApp.Model.Mappings
 {

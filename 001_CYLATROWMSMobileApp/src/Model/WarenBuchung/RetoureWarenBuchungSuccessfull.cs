@@ -7,6 +7,6 @@ namespace CYLATRO.WMS.MobileApp.Model.WarenBuchung
     /// </summary>
     public class RetoureWarenBuchungSuccessfull : WarenBuchungSuccessfull
     {
-        public Retoure Retoure { get; set; }
+        public Auftrag.Retoure Retoure { get; set; }
     }
 }

@@ -1,9 +1,7 @@
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Extension;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.ViewModel.Artikel;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 

@@ -1,5 +1,4 @@
 using CYLATRO.WMS.MobileApp.Data.Services;
-using CYLATRO.WMS.MobileApp.ViewModel.Filter.BasisEmbedded;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests

@@ -3,8 +3,6 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.Mobile.Contracts.Keys;
-using CYLATRO.WMS.Extension;
-using CYLATRO.WMS.MobileApp.ViewModel.Workflow;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests

@@ -1,5 +1,4 @@
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.ViewModel.Artikel;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Image;
-using CYLATRO.WMS.MobileApp.ViewModel.Filter;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests

@@ -4,11 +4,10 @@ using System.Threading.Tasks;
 
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Implementation;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Image;
-using CYLATRO.WMS.MobileApp.RequestParameter;
+using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests
 {
@@ -16,6 +15,9 @@ namespace CYLATRO.WMS.MobileApp.Service.Requests
         ServiceListRequest<Image>,
         IImageServiceRequest
     {
+        private readonly IApplicationInfo _applicationInfo;
+        private Artikel _artikel;
+
         #region Constructors
 
         /// <summary>

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
-using CYLATRO.WMS.MobileApp.ViewModel.Filter.BasisEmbedded;
-using CYLATRO.WMS.MobileApp.ViewModel.WarenLagerPlatz;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests

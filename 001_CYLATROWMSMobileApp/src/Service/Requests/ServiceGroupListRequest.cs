@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CYLATRO.MobileApp.Shared.Core.Extension;
 using CYLATRO.MobileApp.Shared.Core.Service;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Model;

@@ -8,12 +8,6 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Artikelzustand
     using CYLATRO.WMS.MobileApp.ViewModel.Base;
     using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 
-    public interface IArtikelWithZustandPreviewModel
-    {
-        ArtikelWithZustandAufWarenLagerPlatzItem DefinedModel { get; }
-        string RetoureDetail { get; }
-    }
-
     /// <summary>
     /// Child row of the condition list showing condition comment, return reason and condition
     /// colour.

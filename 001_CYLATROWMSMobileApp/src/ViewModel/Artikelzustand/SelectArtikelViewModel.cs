@@ -8,7 +8,6 @@ using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Artikelzustand;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
-using CYLATRO.WMS.MobileApp.ViewModel.Model;
 using System.Linq;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Artikelzustand

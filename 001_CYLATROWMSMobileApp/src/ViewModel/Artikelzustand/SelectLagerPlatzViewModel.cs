@@ -1,6 +1,5 @@
 using System;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.ViewModel.Messages;
 using CYLATRO.WMS.MobileApp.Domain.Artikelzustand;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
 using CYLATRO.WMS.MobileApp.Service.Requests;

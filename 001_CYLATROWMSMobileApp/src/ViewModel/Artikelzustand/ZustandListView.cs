@@ -21,8 +21,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Artikelzustand
 
         public void SetItems(List<ZustandViewModel> newItems)
         {
-            // Replaces the items without selecting one automatically.
-            this.SetItems(newItems, autoSelect: false);
+            // Replaces the items instead of appending to them.
+            this.SetItems(newItems, append: false);
         }
     }
 }

@@ -4,10 +4,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.AutoStore
     using System.ComponentModel;
 
     using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-    using CYLATRO.MobileApp.Shared.Core.TextToSpeech;
     using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
     using CYLATRO.WMS.MobileApp.Core;
-    using CYLATRO.WMS.MobileApp.Core.Exceptions;
     using CYLATRO.WMS.MobileApp.Domain;
     using CYLATRO.WMS.MobileApp.Model;
     using CYLATRO.WMS.MobileApp.Model.AutoStore;
@@ -20,7 +18,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.AutoStore
     /// View model for the port and bin state popup; it shows port, bin and their modes, and drives
     /// request, close, assess-and-close and label printing for the bin at the port.
     /// </summary>
-    public class AutoStoreStateViewModel : AdditionalOptionsPage, IPopupViewModel
+    public partial class AutoStoreStateViewModel : AdditionalOptionsPage, IPopupViewModel
     {
         private const string UpdateStateProgressDialogId = nameof(AutoStoreStateViewModel) + ".UpdateStateProgress";
         private const string ProgressDialogId = nameof(AutoStoreStateViewModel) + ".Progress";
@@ -232,7 +230,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.AutoStore
         {
             // Bin printing requires both the general print command to be available and a current
             // storage place.
-            this.OpenDruckVorlagenForBinCommand.Enabled = this.OpenDruckVorlagenCommand.CanExecute() && this._currentLagerPlatz != null;
+            this.OpenDruckVorlagenForBinCommand.Enabled = this.OpenDruckVorlagenCommand.CanExecute(null) && this._currentLagerPlatz != null;
         }
 
         private void OpenDruckVorlagenCommand_CanExecuteChanged(object sender, EventArgs e)

@@ -5,7 +5,6 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.AutoStore
 
     using CYLATRO.MobileApp.Shared.Core;
     using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-    using CYLATRO.WMS.Domain.AutoStore;
     using CYLATRO.WMS.MobileApp.Model.AutoStore;
     using CYLATRO.WMS.MobileApp.ViewModel.Base;
 

@@ -1,9 +1,7 @@
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.Core.Settings;
-using CYLATRO.WMS.MobileApp.Data.Services.Base;
 using CYLATRO.WMS.MobileApp.Model;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
 using CYLATRO.WMS.MobileApp.ViewModel.Base.Drucken;
 using CYLATRO.WMS.MobileApp.ViewModel.Base.Workflows;
@@ -29,7 +27,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
 
         protected AdditionalOptionsPage(IPageViewModelParams parameters,
             VorlagensetTyp[] druckVorlagensetTyp = null,
-            WorkflowObjectId[] workflowObjectIds = null)
+            params WorkflowObjectId[] mode)
             : base(parameters)
         {
             OpenDruckVorlagenCommand =
@@ -39,7 +37,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
                 "OpenWorkflowsCommand");
 
             _druckVorlagensetTyps = druckVorlagensetTyp;
-            _workflowObjectIds = workflowObjectIds;
+            _workflowObjectIds = mode;
         }
 
         public RelayCommand OpenDruckVorlagenCommand { get; set; }
@@ -87,7 +85,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
             PopupNavigationService.DisplayPopup("DisplayWorkflowsPage", model);
         }
 
-        public void SetObjectKeys(WorkflowObjectId[] workflowObjectId, VorlagensetTyp[] druckVorlagensetTyp)
+        public void SetObjectKeys(WorkflowObjectId[] workflowObjectId, VorlagensetTyp[] druckVorlagensetTyp = null)
         {
             // Ids of zero or below are dropped; a null array leaves the flag false because a null
             // Length compared with 0 is false.

@@ -1,13 +1,9 @@
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Core;
-using CYLATRO.WMS.MobileApp.Core.Device.Scanner;
-using CYLATRO.WMS.MobileApp.Data.Broadcast;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Localization;
 using CYLATRO.WMS.MobileApp.Service;
-using CYLATRO.WMS.MobileApp.View;
-using CYLATRO.WMS.MobileApp.ViewHost;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
 using System.Runtime.CompilerServices;

@@ -46,7 +46,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
 
             // The user state view model is always the first nested part, so it appears,
             // disappears, resets and is disposed together with every page.
-            SubViewModels = new ObservableCollection<BaseViewModel>
+            SubViewModels = new ObservableCollection<CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel>
             {
                 UserStateViewModel
             };
@@ -60,7 +60,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
         public IGetAdditionalOptionsServiceRequest GetAdditionalOptionsServiceRequest { get; }
         public IAutoStoreDomain AutoStoreDomain { get; }
         public IPermissionPresenter PermissionPresenter { get; }
-        public ObservableCollection<BaseViewModel> SubViewModels { get; }
+        public ObservableCollection<CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel> SubViewModels { get; }
 
         // Commands
         public RelayCommand OpenScanPageCommand { get; }
@@ -281,7 +281,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
         /// lifecycle even when the page is already showing.
         /// </summary>
         protected TViewModelType CreateSubViewModel<TViewModelType>(object model = null)
-            where TViewModelType : BaseViewModel
+            where TViewModelType : CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel
         {
             var subviewModel = CreateViewModel<TViewModelType>(model);
 
@@ -294,7 +294,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
         /// When the page is already showing, the new part gets its appearing call and event hook-up
         /// before it is added, and focus is then set again without the delayed pushed behaviour.
         /// </summary>
-        protected void AddSubViewModel(BaseViewModel subViewModel)
+        protected void AddSubViewModel(CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel subViewModel)
         {
             if (HasAppearance)
             {
@@ -313,7 +313,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
         /// A part removed while the page is showing is first sent its disappearing call, which also
         /// detaches the article choice handler.
         /// </summary>
-        protected void RemoveSubViewModel(BaseViewModel subViewModel)
+        protected void RemoveSubViewModel(CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel subViewModel)
         {
             if (HasAppearance)
             {
@@ -368,7 +368,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
                 buttons.Add(button);
             }
             
-            ActionSheetService.DisplayActionSheet(title, cancelButton, actionSheetButtons: buttons.ToArray());
+            ActionSheetService.DisplayActionSheet(title, cancelButton, null, buttons.ToArray());
         }
 
         protected virtual bool ShouldAutoStoreBeVisible()
@@ -389,7 +389,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
         /// Unhooking here matches the hook-up in the appearing call, so the choice dialog cannot be
         /// shown twice after the page reappears.
         /// </summary>
-        private void OnSubviewDisappearing(BaseViewModel subViewModel)
+        private void OnSubviewDisappearing(CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel subViewModel)
         {
             subViewModel.OnDisappearing();
             
@@ -400,7 +400,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
             }
         }
 
-        private void OnSubviewAppearing(BaseViewModel subViewModel)
+        private void OnSubviewAppearing(CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel subViewModel)
         {
             subViewModel?.OnAppearing();
 
@@ -476,7 +476,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
         /// Iterates over a copy and skips null entries, so an action may change the list without
         /// breaking the loop.
         /// </summary>
-        private void CallForEachSubViewModel(Action<BaseViewModel> action)
+        private void CallForEachSubViewModel(Action<CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel> action)
         {
             foreach (var subViewModel in SubViewModels.ToList())
             {

@@ -1,4 +1,3 @@
-using CYLATRO.MobileApp.Shared.Commands;
 using CYLATRO.MobileApp.Shared.Core;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Base

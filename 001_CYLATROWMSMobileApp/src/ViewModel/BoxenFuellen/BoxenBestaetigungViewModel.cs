@@ -1,8 +1,6 @@
 using CYLATRO.WMS.MobileApp.Service.Requests.Informationen;
 using CYLATRO.WMS.MobileApp.Service.Requests.RollendeKommissionierung;
-using CYLATRO.MobileApp.Shared.Core.LayoutMode.Layout;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.Service.Properties;
 using CYLATRO.WMS.MobileApp.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
@@ -12,13 +10,12 @@ using System.Collections.Generic;
 using System.Linq;
 using CYLATRO.WMS.Domain.EAN128;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
-using CYLATRO.MobileApp.Shared.Core.ViewModel.Base.Validation;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.ViewModel.Barcode;
 using System.Timers;
 using CYLATRO.WMS.MobileApp.Domain.BoxenFuellen;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.MobileApp.Shared.Core;
+using IBoxenTauschenServiceRequest = CYLATRO.WMS.MobileApp.Service.Requests.RollendeKommissionierung.IBoxenTauschenServiceRequest;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.BoxenFuellen
 {

@@ -1,8 +1,6 @@
 using System;
 
-using CYLATRO.MobileApp.Shared.Commands;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.WMS.Domain.Picklisten;
 using CYLATRO.WMS.MobileApp.Domain.BoxenFuellen;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Service.Requests.BoxenFuellen;

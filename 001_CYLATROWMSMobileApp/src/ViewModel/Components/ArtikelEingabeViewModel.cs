@@ -5,8 +5,6 @@ using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.Domain.EAN128;
-using CYLATRO.WMS.Localization;
-using CYLATRO.WMS.MobileApp.Factory;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
@@ -18,18 +16,15 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
-using CYLATRO.WMS.MobileApp.ViewModel.Lieferung;
-using CYLATRO.WMS.MobileApp.ViewModel.Page.IJTLScanner;
-using CYLATRO.WMS.MobileApp.ViewModel.Warenausgang;
-using CYLATRO.WMS.MobileApp.ViewModel.Warenbuchung;
-using CYLATRO.WMS.MobileApp.ViewModel.Warenbuchung.Einlagern;
-using CYLATRO.WMS.MobileApp.ViewModel.Warenbuchung.Lagerumbuchung;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using CYLATRO.WMS.MobileApp.Localization;
+using BaseViewModel = CYLATRO.WMS.MobileApp.ViewModel.Base.BaseViewModel;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 {
@@ -565,9 +560,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 				SetArtikelNummer(input);
 			}
 
-			// Each scan submits immediately; nullCheck is off so the submit runs even without an
-			// article number.
-			SubmitArtikelCommand.ExecuteIfCan(nullCheck: false);
+			// Each scan submits immediately; Execute skips the CanExecute check so the submit runs
+			// even without an article number.
+			SubmitArtikelCommand.Execute(null, true);
 		}
 
 		protected virtual void SubmitArtikel()
@@ -761,7 +756,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 					{
 						var enterSeriennummernViewModel = ViewModelFactory.CreateViewModel<EnterSeriennummernViewModel>(this);
 						enterSeriennummernViewModel.CheckVerfügbareSeriennummern = ProofMhdChargeIsAvailable;
-						_popupService.DisplayPopup(nameof(EnterSeriennummern), enterSeriennummernViewModel);
+						_popupService.DisplayPopup("EnterSeriennummern", enterSeriennummernViewModel);
 						OnStoppedDueToWrongOrMissingInput?.Invoke(artikel);
 						return;
 					}
@@ -781,7 +776,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 					else if (!ProofMhdChargeIsAvailable)
 					{
 						var teilmengenEingabeViewModel = ViewModelFactory.CreateViewModel<TeilmengenEingabeViewModel>(this);
-						_popupService.DisplayPopup(nameof(TeilmengenEingabe), teilmengenEingabeViewModel);
+						_popupService.DisplayPopup("TeilmengenEingabe", teilmengenEingabeViewModel);
 					}
 					else if (OnStoppedDueToWrongOrMissingInput == null)
 					{
@@ -1027,7 +1022,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 
 			// The first entry is an empty choice, so selecting it sets no batch, best-before date
 			// or partial quantity.
-			var emptyVm = ViewModelFactory.CreateViewModel<MhdChargeCombinationViewModel<ArtikelAufWarenLagerPlatzItem>>(null, typeof(IBaseViewModelParams));
+			var emptyVm = ViewModelFactory.CreateViewModel<MhdChargeCombinationViewModel<ArtikelAufWarenLagerPlatzItem>>(null, new[] { typeof(IBaseViewModelParams) });
 			emptyVm.Title = LocalizationProvider.Localize("ArtikelEingabe_MhdChargeCombination_Empty");
 			items.Add(emptyVm);
 

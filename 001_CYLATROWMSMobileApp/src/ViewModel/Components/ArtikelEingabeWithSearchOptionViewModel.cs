@@ -7,7 +7,6 @@ using CYLATRO.WMS.MobileApp.Model.Benutzer;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
-using CYLATRO.WMS.MobileApp.ViewModel.Support.Formatter;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Components

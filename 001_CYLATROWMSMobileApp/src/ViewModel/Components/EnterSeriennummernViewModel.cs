@@ -7,7 +7,6 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Model.Seriennummer;
 using CYLATRO.WMS.MobileApp.Service.Requests.Artikelzustand;
-using CYLATRO.WMS.MobileApp.Service.Requests.Bestand;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Info;
 

@@ -19,6 +19,10 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
         /// <summary>
         /// When there is a list of Artikel already, that the user should pick from.
         /// </summary>
-        List
+        List,
+
+        // Further names the callers use for a plain quantity input without switching the Artikel.
+        Anzahl = Locked,
+        Discrete = Locked
     }
 }

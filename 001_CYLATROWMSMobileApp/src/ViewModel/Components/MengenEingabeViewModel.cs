@@ -14,6 +14,8 @@ using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Base.Formatter;
+using BaseViewModel = CYLATRO.WMS.MobileApp.ViewModel.Base.BaseViewModel;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 {

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
+using BaseViewModel = CYLATRO.WMS.MobileApp.ViewModel.Base.BaseViewModel;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 {

@@ -6,6 +6,7 @@ using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Generic;
 using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 

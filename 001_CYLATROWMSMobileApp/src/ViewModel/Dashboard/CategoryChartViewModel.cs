@@ -6,6 +6,8 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base.Formatter;
 using CYLATRO.WMS.MobileApp.Model.Dashboard;
 using Base;
+using System;
+using System.Linq;
 
 /// <summary>
 /// Chart with one item per category from a list request; the category name comes from

@@ -12,6 +12,15 @@ public class CategoryDataViewModel<TCategoryEnum, TEnumFormatter> : BaseViewMode
 {
     private readonly TEnumFormatter _enumFormatter;
 
+    public CategoryDataViewModel(IBaseViewModelParams parameters, TEnumFormatter enumFormatter, CategoryData<TCategoryEnum> categoryData)
+        : base(parameters)
+    {
+        _enumFormatter = enumFormatter;
+        CategoryData = categoryData;
+        CategoryName = _enumFormatter.FormatEnum(categoryData.CategorieType);
+        Value = (double)categoryData.Value;
+    }
+
     public new CategoryData<TCategoryEnum> CategoryData { get; }
 
     public string CategoryName { get; }

@@ -5,6 +5,7 @@ using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Model.Dashboard;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
+using System;
 
 /// <summary>
 /// Base class for dashboard charts: loads data through a service request, tracks the loading state

@@ -11,6 +11,8 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Umlagerung;
+using System;
+using CYLATRO.MobileApp.Shared.Core;
 
 /// <summary>
 /// Put-away screen for picking the target storage location of an item list; when an AutoStore port

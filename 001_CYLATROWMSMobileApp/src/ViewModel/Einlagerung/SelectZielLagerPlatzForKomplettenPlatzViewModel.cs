@@ -9,6 +9,8 @@ using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using System;
+using CYLATRO.MobileApp.Shared.Core;
 
 /// <summary>
 /// Put-away screen for choosing the target location of a whole source location; the instruction

@@ -2,7 +2,6 @@ using System;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Core;
-using CYLATRO.WMS.MobileApp.Core.Exception;
 using CYLATRO.WMS.MobileApp.Domain.FreierWareneingang;
 using CYLATRO.WMS.MobileApp.Domain.Wareneingang;
 using CYLATRO.WMS.MobileApp.Model;

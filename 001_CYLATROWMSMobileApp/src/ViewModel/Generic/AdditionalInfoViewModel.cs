@@ -5,6 +5,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
     using CYLATRO.WMS.MobileApp.ViewModel.Base;
     using System;
     using System.Collections.Generic;
+    using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
     using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 
     /// <summary>

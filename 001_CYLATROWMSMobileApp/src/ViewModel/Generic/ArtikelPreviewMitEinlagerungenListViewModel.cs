@@ -1,7 +1,6 @@
 namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
 {
     using CYLATRO.WMS.MobileApp.Model.Artikel;
-    using CYLATRO.WMS.MobileApp.Model.WarenEingang;
     using CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang;
     using CYLATRO.WMS.MobileApp.ViewModel.Base;
     using CYLATRO.WMS.MobileApp.ViewModel.Components;

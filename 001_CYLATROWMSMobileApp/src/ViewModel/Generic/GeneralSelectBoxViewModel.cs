@@ -1,7 +1,6 @@
 using System;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Core.TextBroadcast;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.Utils;

@@ -1,7 +1,5 @@
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Json;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Core.TextBroadcast;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Model;

@@ -17,7 +17,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
         where TArtikel : Artikel
         where TArtikelInfo : WarenBuchungArtikelInfoWithArtikelKey, new()
     {
-        protected SelectArtikelViewModel(IPageViewModelParams parameters, VorlagensetTyp[] druckVorlagensetTyp = null, WorkflowObjectId[] workflowObjectIds = null) : base(parameters, druckVorlagensetTyp, workflowObjectIds)
+        protected SelectArtikelViewModel(IPageViewModelParams parameters, VorlagensetTyp[] druckVorlagensetTyp = null, params WorkflowObjectId[] mode) : base(parameters, druckVorlagensetTyp, mode)
         {
             DoPlayReadySoundOnAppearing = true;
             ArtikelEingabe = CreateSubViewModel<ArtikelEingabeViewModel<TArtikel, TArtikelInfo>>();

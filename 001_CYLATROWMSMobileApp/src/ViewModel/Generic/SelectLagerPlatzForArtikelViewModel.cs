@@ -1,6 +1,4 @@
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Core.Service.Services;
-using CYLATRO.WMS.Mobile.Contracts.Extensions.IntInputString;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;

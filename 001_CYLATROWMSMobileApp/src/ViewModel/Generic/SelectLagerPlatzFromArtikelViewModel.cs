@@ -1,13 +1,9 @@
 using System;
-using CYLATRO.MobileApp.Shared.Core.Data.Localization;
 using CYLATRO.MobileApp.Shared.Core.Localization;
-using CYLATRO.MobileApp.Shared.Core.Reactive;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
-using CYLATRO.WMS.MobileApp.Model.Exceptions;
-using CYLATRO.WMS.MobileApp.Model.Exceptions.Messages;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests;
@@ -212,7 +208,7 @@ public abstract class SelectLagerPlatzFromArtikelViewModel<TArtikelInfo> : PageV
         // the user can finish the input first.
         if (!_inputMissing)
         {
-            ArtikelEingabe.SubmitArtikelCommand.Execute();
+            ArtikelEingabe.SubmitArtikelCommand.Execute(null);
         }
     }
 

@@ -1,4 +1,3 @@
-using CYLATRO.MobileApp.Shared.Core.Model.Converter;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
@@ -19,7 +18,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
     /// <summary>
     /// Popup view model listing inventory locations with the same Mhd/charge combination.
     /// </summary>
-    public class SelectLagerPlatzSameMhdChargeViewModel : PageViewModel, IPopupViewModel
+    public partial class SelectLagerPlatzSameMhdChargeViewModel : PageViewModel, IPopupViewModel
     {
         private string _instruction;
 

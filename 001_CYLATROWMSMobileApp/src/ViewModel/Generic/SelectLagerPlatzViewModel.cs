@@ -1,7 +1,5 @@
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Model.Settings;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.WMS.MobileApp.Domain.AutoStore;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
@@ -9,17 +7,11 @@ using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
-using CYLATRO.MobileApp.Shared.Core.Data.Validation;
-using CYLATRO.MobileApp.Shared.Core.Model.ModelActions.Command;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.Domain.Etikett;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
-using CYLATRO.WMS.MobileApp.Model.ScanContext;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
-using CYLATRO.MobileApp.Shared.Core.ViewModel.Extensions;
 using System;
-using CYLATRO.MobileApp.Shared.Core.Model.Observable;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
 {
@@ -150,9 +142,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
         protected override void HandleBluetoothInputInMainThread(string input)
         {
             ArtikelOrLagerPlatz = input;
-            // A scanned value is submitted at once. The force flag makes the command run without a
-            // separate confirmation step.
-            SubmitArtikelOrLagerPlatzCommand.ExecuteIfCan(force: true);
+            // A scanned value is submitted at once. Execute skips the CanExecute check, so the
+            // command runs without a separate confirmation step.
+            SubmitArtikelOrLagerPlatzCommand.Execute(null, true);
         }
 
         /// <summary>

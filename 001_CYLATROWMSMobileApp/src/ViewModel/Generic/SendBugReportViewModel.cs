@@ -5,6 +5,7 @@ using CYLATRO.MobileApp.Shared.Core.Model.Diagnostics;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System.Threading.Tasks;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using TaskExtensions = CYLATRO.MobileApp.Shared.Core.Utils.TaskExtensions;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Generic

@@ -1,6 +1,5 @@
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Model;
-using CYLATRO.MobileApp.Shared.Core.Service.Database.Provider;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain;
-using CYLATRO.WMS.MobileApp.Executor;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Generic

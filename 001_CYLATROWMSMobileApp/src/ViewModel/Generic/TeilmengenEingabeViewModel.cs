@@ -1,7 +1,6 @@
 using System;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.Executor;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Utils;

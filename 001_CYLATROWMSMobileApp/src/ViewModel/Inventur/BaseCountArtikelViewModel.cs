@@ -14,7 +14,6 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
-using CYLATRO.WMS.MobileApp.ViewModel.Factories;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur

@@ -9,7 +9,6 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.ViewModel.Factories;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
 {

@@ -10,7 +10,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
     /// <summary>
     /// Das Viewmodel für die Anfrage, welche die Inventur erzeugt
     /// </summary>
-    public class CreateInventurViewModel : PageViewModel, IPopupViewModel
+    public partial class CreateInventurViewModel : PageViewModel, IPopupViewModel
     {
         /// <summary>
         /// Gibt den eigentlichen ServiceRequest des Servers an.

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CYLATRO.MobileApp.Shared.Core.Helper;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;

@@ -3,6 +3,8 @@ using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.Properties;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
+using BaseViewModel = CYLATRO.WMS.MobileApp.ViewModel.Base.BaseViewModel;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
 {

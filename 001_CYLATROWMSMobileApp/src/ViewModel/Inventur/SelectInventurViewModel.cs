@@ -2,7 +2,7 @@ using System;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Domain.Inventur;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;

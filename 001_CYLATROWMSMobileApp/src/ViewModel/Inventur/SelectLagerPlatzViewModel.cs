@@ -4,16 +4,12 @@ using CYLATRO.MobileApp.Shared.Core.Properties;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Domain.Inventur;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
-using CYLATRO.WMS.MobileApp.Model.Enum;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
-using CYLATRO.WMS.MobileApp.ViewModel.Inventur.Auftrag;
-using CYLATRO.WMS.MobileApp.ViewModel.Scanner;
 using System.Linq;
-using CYLATRO.MobileApp.Shared.Core.Base.Threading;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 

@@ -8,6 +8,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
     using CYLATRO.WMS.MobileApp.Utils;
     using CYLATRO.WMS.MobileApp.ViewModel.Base;
     using CYLATRO.WMS.MobileApp.ViewModel.Components;
+    using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
     /// <summary>
     /// Article entry for picking that lets an empty entry finish as a skip.

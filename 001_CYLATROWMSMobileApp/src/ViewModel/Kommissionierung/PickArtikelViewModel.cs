@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Broadcast;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
@@ -26,6 +25,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 using WarenLagerPlatz = CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.WarenLagerPlatz;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
@@ -92,7 +92,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
             SkipButtonTitle = LocalizationProvider.Localize("Kommissionierung_PickArtikel_Skip_Button_Title");
             BoxenButtonTitle = LocalizationProvider.Localize("Kommissionierung_PickArtikel_Boxen_Button_Title");
 
-            QuickButtonCommand = CreateCommand<object>(
+            QuickButtonCommand = CreateCommand(
                 ExecuteQuickButtonCommand,
                 "QuickButtonCommand"
             );

@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Core.Service.Requests.EventHandler;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;

@@ -31,9 +31,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
             var pickMenge = _mengeFormatter.FormatMenge(model.PickMenge);
             // For example, a formatted quantity of "3" and article "A-100" give "3 x A-100".
             DetailText = pickMenge + " x " + model.ArtikelNummer;
-            // Relies on the status enum ordering: every status at or after EntnahmeAbgeschlossen
+            // Relies on the status enum ordering: every status at or after Gepickt
             // counts as picked.
-            HasBeenPicked = model.Status >= PicklistenPosStatus.EntnahmeAbgeschlossen;
+            HasBeenPicked = model.Status >= PicklistenPositionStatus.Gepickt;
         }
 
         public PicklistenPosInUebersicht PicklistenPosInUebersicht { get; }

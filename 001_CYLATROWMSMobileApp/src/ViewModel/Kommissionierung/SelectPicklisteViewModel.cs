@@ -6,7 +6,6 @@ using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.ViewModel.Session;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
 {

@@ -6,6 +6,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base.Formatter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
 {
@@ -39,7 +40,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
         /// A bin counts as active only with Active status and a positive current quantity; inactive
         /// bins never report IsChecked as true.
         /// </summary>
-        public bool IsActive => DefinedModel.Status == WarenLagerPlatzStatus.Active
+        public bool IsActive => DefinedModel.Status == LagerPlatzStatus.Active
             && DefinedModel.AnzahlAktuell > decimal.Zero;
 
         public bool IsChecked
@@ -122,7 +123,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
                 );
 
             // A status suffix is appended only for non-active bins.
-            Title = DefinedModel.Status == WarenLagerPlatzStatus.Active
+            Title = DefinedModel.Status == LagerPlatzStatus.Active
                 ? baseTitle
                 : $"{baseTitle} ({_statusFormatter.FormatEnum(DefinedModel.Status)})";
         }

@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Service.RequestQueue;
 using CYLATRO.WMS.MobileApp.Domain.Minusbuchung;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;

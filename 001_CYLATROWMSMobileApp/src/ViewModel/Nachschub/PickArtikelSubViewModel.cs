@@ -23,7 +23,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
 using CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Settings;
-using CYLATRO.WMS.MobileApp.ViewModel.ViewModelParams;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Nachschub
 {
@@ -86,8 +86,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Nachschub
             
             // The LagerPlatz and ArtikelInfo expanders only reload when their check shows the
             // current article has changed. The Positions expander has no such check.
-            LagerPlatzExpander = new ExpanderViewModel(RefreshLagerViewModel, isRefreshing: LagerPlatzViewModelHasChanged);
-            ArtikelInfoExpander = new ExpanderViewModel(RefreshPickDetails, isRefreshing: PickDetailsHasChanged);
+            LagerPlatzExpander = new ExpanderViewModel(RefreshLagerViewModel, hasChanged: LagerPlatzViewModelHasChanged);
+            ArtikelInfoExpander = new ExpanderViewModel(RefreshPickDetails, hasChanged: PickDetailsHasChanged);
             PositionExpander = new ExpanderViewModel(RefreshPositions);
             
             UpdateArtikelDatenValues();

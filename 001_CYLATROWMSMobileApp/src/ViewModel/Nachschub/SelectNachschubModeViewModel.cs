@@ -5,6 +5,7 @@ using CYLATRO.WMS.MobileApp.Model.Drucken;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
 using System.Collections.ObjectModel;
+using BaseViewModel = CYLATRO.WMS.MobileApp.ViewModel.Base.BaseViewModel;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Nachschub
 {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CYLATRO.WMS.MobileApp.Model.Image;
 using CYLATRO.WMS.MobileApp.Service;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.NachschubProduktion
 {

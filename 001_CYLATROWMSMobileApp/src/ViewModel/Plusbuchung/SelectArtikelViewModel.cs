@@ -7,6 +7,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Domain.Plusbuchung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using CYLATRO.WMS.MobileApp.ViewModel.Components;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Plusbuchung
 {

@@ -11,6 +11,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
+using CYLATRO.MobileApp.Shared.Core;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Plusbuchung
 {

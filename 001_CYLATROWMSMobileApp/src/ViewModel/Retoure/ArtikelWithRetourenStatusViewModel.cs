@@ -9,6 +9,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Retoure
 {

@@ -7,7 +7,7 @@ using CYLATRO.WMS.MobileApp.Domain.Retoure;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Retoure;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service;
@@ -206,7 +206,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Retoure
 				return;
 			}
 			var buchungsArtikel = new WarenBuchungArtikel<ArtikelWithRetourenStatus, WarenBuchungArtikelInfoWithSeriennummer>(articleItem.Artikel);
-			ArtikelEingabe.SetValuesFromBuchungArtikel(buchungsArtikel, changeMenge: false, overrideMenge: true);
+			ArtikelEingabe.SetValuesFromBuchungArtikel(buchungsArtikel, setMenge: false);
 			// The quantity field is filled with the current quantity of the chosen status row
 			// instead of the article's default quantity.
 			ArtikelEingabe.AdjustMengeAccordingToMode(artikelViewModel.RetourenStatusInfo.MengeAktuell, 0, true);
@@ -257,7 +257,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Retoure
 						AlertService.DisplayAlert(LocalizationProvider.Localize("Retoure_SelectArtikel_DeleteRetoureAlert_Title"),
 													LocalizationProvider.Localize("Retoure_SelectArtikel_DeleteRetoureAlert_Description"),
 													LocalizationProvider.Localize("Retoure_SelectArtikel_DeleteRetoureAlert_Cancel"),
-													cancelDelegate: null,
+													acceptAction: null,
 													LocalizationProvider.Localize("Retoure_SelectArtikel_DeleteRetoureAlert_Delete"),
 						() =>
 						{
@@ -294,7 +294,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Retoure
 			{
 				return result;
 			}
-			var matchingArtikel = RetoureDomain.GetAllArtikelFromAuftragServiceRequest.ArtikelList?.Where(Model.Artikel.Artikel.MatchArtikel<ArtikelWithRetourenStatus>(artikelNummer));
+			var matchingArtikel = RetoureDomain.GetAllArtikelFromAuftragServiceRequest.ArtikelList?.Where(WMS.MobileApp.Model.Artikel.Artikel.MatchArtikel<ArtikelWithRetourenStatus>(artikelNummer));
 			if (matchingArtikel == null)
 			{
 				return result;

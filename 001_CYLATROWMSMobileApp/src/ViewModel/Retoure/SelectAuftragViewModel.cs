@@ -8,7 +8,6 @@ using CYLATRO.WMS.MobileApp.Model.Info;
 using CYLATRO.WMS.MobileApp.Service.Requests.Retoure;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
-using CYLATRO.WMS.MobileApp.ViewModel.Components.Auftrag;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using System;
 using System.Collections.ObjectModel;

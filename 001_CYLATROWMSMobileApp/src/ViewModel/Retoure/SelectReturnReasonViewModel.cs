@@ -2,12 +2,12 @@ using System;
 using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
+using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Domain.Retoure;
 using CYLATRO.WMS.MobileApp.Service.Requests.Retoure;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
-using CYLATRO.WMS.MobileApp.ViewModel.Components.Zustand;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Retoure
 {

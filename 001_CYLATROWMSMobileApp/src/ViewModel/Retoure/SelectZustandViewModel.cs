@@ -1,13 +1,13 @@
 using System;
 using System.Linq;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
-using CYLATRO.WMS.MobileApp.Model.Artikelzustand;
 using CYLATRO.WMS.MobileApp.Model.Zustand;
 using CYLATRO.WMS.MobileApp.Service.Requests.Retoure;
 using CYLATRO.WMS.MobileApp.ViewModel.Artikelzustand;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Domain.Retoure;
+using CYLATRO.MobileApp.Shared.Core;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Retoure
 {

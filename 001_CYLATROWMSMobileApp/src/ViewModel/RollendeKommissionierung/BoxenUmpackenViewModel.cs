@@ -15,6 +15,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests.Informationen;
 using CYLATRO.WMS.MobileApp.Service.Requests.RollendeKommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 
 #endregion
 

@@ -2,15 +2,12 @@ using System;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Domain.RollendeKommissionierung;
 using CYLATRO.WMS.MobileApp.Model;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.ViewModel.Base.Formatter;
 using CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.Localization;
-using CYLATRO.MobileApp.Shared.Core.Service.Web;
-using CYLATRO.WMS.MobileApp.Service.Web.Kommissionierung;
-using CYLATRO.WMS.MobileApp.ViewModel.Authentication;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.RollendeKommissionierung
 {

@@ -23,7 +23,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.RollendeKommissionierung
 
             // Any status from Gepickt upward counts as picked, so this depends on the enum's
             // order.
-            HasBeenPicked = !(pickBox.Status < PickPositionsStatus.Gepickt);
+            HasBeenPicked = !(pickBox.Status < PicklistenPositionStatus.Gepickt);
         }
 
         public bool HasBeenPicked { get; }

@@ -8,7 +8,6 @@ using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Service.Requests.Informationen;
 using CYLATRO.WMS.MobileApp.Utils;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.ViewModel.Drucken;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using System.Linq;
 using CYLATRO.WMS.MobileApp.Domain;

@@ -7,6 +7,7 @@ using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using CYLATRO.WMS.MobileApp.Model;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
 {
@@ -43,7 +44,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
             base.OnAppearing(isPushed);
             // Checked on every appearance, not once in the constructor, so a change to the user's
             // rights since the last visit takes effect.
-            KompletterPlatzCommand.Enabled = UserStateViewModel.UserState.HasRight(Model.Berechtigung.MobileRechtKey.SammelUmlagerungKomplettenPlatz);
+            KompletterPlatzCommand.Enabled = UserStateViewModel.UserState.HasRight(WMS.MobileApp.Model.Berechtigung.MobileRechtKey.SammelUmlagerungKomplettenPlatz);
         }
 
         protected override void ContinueWithArtikelEingabe(WarenBuchungArtikel<ArtikelAufPlatzMitMhdChargen, WarenBuchungArtikelInfoWithArtikelKey> buchungArtikel)

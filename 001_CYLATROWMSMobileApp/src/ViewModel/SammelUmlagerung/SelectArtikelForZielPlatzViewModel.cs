@@ -7,6 +7,7 @@ using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using CYLATRO.WMS.MobileApp.Model;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
 {
@@ -40,7 +41,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
             base.OnAppearing(isPushed);
             // The right checked here is SammelUmlagerungKomplettenWagen, not the KomplettenPlatz
             // right that the source-location page uses.
-            KompletterPlatzCommand.Enabled = UserStateViewModel.UserState.HasRight(Model.Berechtigung.MobileRechtKey.SammelUmlagerungKomplettenWagen);
+            KompletterPlatzCommand.Enabled = UserStateViewModel.UserState.HasRight(WMS.MobileApp.Model.Berechtigung.MobileRechtKey.SammelUmlagerungKomplettenWagen);
         }
 
         /// <summary>

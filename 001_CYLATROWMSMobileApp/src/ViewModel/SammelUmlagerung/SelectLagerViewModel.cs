@@ -10,7 +10,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests.SammelUmlagerung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
 {
@@ -147,7 +147,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
                 // Correcting the selection sets SelectedItem again, which raises this handler
                 // again. It is dispatched to the main thread rather than run inside the current
                 // change notification.
-                _ = MainThreadDispatcher.Invoke(() => HandleInvalidUmlagerungsWarenLagerViewModelSelection(viewModel));
+                MainThreadDispatcher.Invoke(() => HandleInvalidUmlagerungsWarenLagerViewModelSelection(viewModel));
             }
 
             BuchenCommand.OnCanExecuteChanged();
@@ -231,7 +231,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
                 };
                 SammelUmlagerung.KomplettenPlatzDirektAufZielPlatzUmlagern(warenLagerPlatz);
             }
-            else if (warenLager.LagerTyp == UmlagerungsWarenLager.WarenLagerTyp.Lager)
+            else if (warenLager.LagerTyp == UmlagerungsWarenLager.WarenLagerTyp.StandartLager)
             {
                 SammelUmlagerung.KomplettenPlatzInLagerUmlagern(warenLager, LagerWarenBuchungMode.Direkt);
             }

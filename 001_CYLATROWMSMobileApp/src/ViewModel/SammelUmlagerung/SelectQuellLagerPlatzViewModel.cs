@@ -3,28 +3,19 @@ using System.ComponentModel;
 using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
-using CYLATRO.MobileApp.Shared.Core.Data.Services;
-using CYLATRO.MobileApp.Shared.Core.EventAggregator.Base;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Core.TextBroadcasts;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.Domain.SammelUmlagerung;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
-using CYLATRO.WMS.MobileApp.Model.Buchung;
-using CYLATRO.WMS.MobileApp.Model.Mengeneinheit.Base;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests;
-using CYLATRO.WMS.MobileApp.Service.Requests.ErrorConverter;
-using CYLATRO.WMS.MobileApp.Service.Requests.MhdCharge;
 using CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.ViewModel.Base.Localization;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
-using CYLATRO.WMS.MobileApp.ViewModel.Components.Factory;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Umlagerung;
 
@@ -284,9 +275,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
             // Either right makes the button visible. The command also needs at least one loaded
             // article.
             IsAnderesLagerButtonVisible = UserStateViewModel.UserState.HasRight(
-                MobileRechtKey.SAMMELUMLAGERUNG)
+                MobileRechtKey.SammelUmlagerungLagerDirekt)
                                           || UserStateViewModel.UserState.HasRight(
-                                              MobileRechtKey.SAMMELUMLAGERUNG_ZIEL_RESERVIEREN);
+                                              MobileRechtKey.SammelUmlagerungLagerStrecke);
         }
 
         protected void UpdateInstruction()

@@ -5,7 +5,7 @@ using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.WMS.MobileApp.Model;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
@@ -13,7 +13,6 @@ using CYLATRO.WMS.MobileApp.Domain.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Resx;
 using CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung;
-using CYLATRO.WMS.MobileApp.Model.Kommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using PicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung.PicklisteViewModel;
 

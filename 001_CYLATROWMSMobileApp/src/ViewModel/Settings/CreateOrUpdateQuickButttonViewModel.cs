@@ -116,8 +116,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Settings
 			{
 				return false;
 			}
-			// NotSet can appear in the list as a placeholder but can never be saved.
-			return selectedQuickButtonPickProzessItem.EnumValue != QuickButtonPickProzess.NotSet;
+			// Empty can appear in the list as a placeholder but can never be saved.
+			return selectedQuickButtonPickProzessItem.EnumValue != QuickButtonPickProzess.Empty;
 		}
 
 		private void Save()

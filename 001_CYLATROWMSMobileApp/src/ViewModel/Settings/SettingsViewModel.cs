@@ -15,7 +15,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Settings
     /// <summary>
     /// Represents the Object Model for a Settings page.
     /// </summary>
-    public class SettingsViewModel : PageViewModel
+    public partial class SettingsViewModel : PageViewModel
     {
         /// <summary>
         /// The linked domain model.

@@ -9,12 +9,9 @@ using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.Model;
 using CYLATRO.MobileApp.Shared.Core.Properties;
 using CYLATRO.MobileApp.Shared.Core.Utils;
-using CYLATRO.WMS.Domain.Model.Startup;
 using CYLATRO.WMS.MobileApp.Domain;
-using CYLATRO.WMS.MobileApp.Domain.Model.InternalData;
-using CYLATRO.WMS.MobileApp.ViewModel.Configuration;
-using CYLATRO.WMS.MobileApp.ViewModel.Home;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
+using NotNullAttribute = CYLATRO.MobileApp.Shared.Core.Properties.NotNullAttribute;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Startup
 {

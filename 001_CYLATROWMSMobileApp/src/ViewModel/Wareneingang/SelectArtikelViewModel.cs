@@ -1,6 +1,5 @@
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Core.TextBroadcast;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.Core;
@@ -14,6 +13,9 @@ using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CYLATRO.MobileApp.Shared.Core;
+using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
 {
@@ -30,7 +32,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
         public SelectArtikelViewModel(IPageViewModelParams parameters,
                                       Domain.Wareneingang.ISelectArtikel selectArtikel,
                                       Domain.Wareneingang.IWareneingang wareneingang,
-                                      IApplicationController applicationController) : base(parameters, mode: wareneingang?.Mode == Domain.Wareneingang.WareneingangMode.Bestellung ? new[] { WorkflowObjectId.Lieferantenbestellung } : null)
+                                      IApplicationController applicationController) : base(parameters, mode: wareneingang?.Mode == Domain.Wareneingang.BestellungOrLieferantDomainMode.Bestellung ? new[] { WorkflowObjectId.Lieferantenbestellung } : null)
         {
             _wareneingang = wareneingang ?? throw new ArgumentNullException(nameof(wareneingang));
             _applicationController = applicationController ?? throw new ArgumentNullException(nameof(applicationController));
@@ -83,7 +85,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
             // The setup runs on every appearance, not once in the constructor, so keys from the
             // current _wareneingang state are applied each time the page shows again.
             ArtikelEingabe.LoadedArtikelContainer = SelectArtikel;
-            if (_wareneingang.Mode == Domain.Wareneingang.WareneingangMode.Bestellung)
+            if (_wareneingang.Mode == Domain.Wareneingang.BestellungOrLieferantDomainMode.Bestellung)
             {
                 AdditionalInfo.AdditionalInfoViews.ReplaceRange(new List<BaseViewModel>()
                 {
@@ -134,7 +136,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
 
             // The ids must be assigned before the requests are started. The keyword is cleared so
             // an earlier search does not filter the list shown on return.
-            if (_wareneingang.Mode == Domain.Wareneingang.WareneingangMode.Bestellung)
+            if (_wareneingang.Mode == Domain.Wareneingang.BestellungOrLieferantDomainMode.Bestellung)
             {
                 SelectArtikel.OffenePositionenDerBestellung.SearchKeyword = null;
                 SelectArtikel.OffenePositionenDerBestellung.Refresh();
@@ -202,7 +204,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
         {
             if (UserStateViewModel.UserState.CanServerSupportFeature(FeatureFlags.Lieferavis))
             {
-                if (_wareneingang.Mode == Domain.Wareneingang.WareneingangMode.Bestellung)
+                if (_wareneingang.Mode == Domain.Wareneingang.BestellungOrLieferantDomainMode.Bestellung)
                 {
                     SelectArtikel.LieferAvisPaketeDerBestellung.Query = ArtikelEingabe.ArtikelNummer;
                     SelectArtikel.LieferAvisPaketeDerBestellung.Refresh();
@@ -326,7 +328,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
                         }
                     ),
                     false,
-                    setArbeitseinheit: true
+                    setMenge: true
                 );
             }
             else

@@ -10,6 +10,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using BestellungOrLieferantDomainMode = CYLATRO.WMS.MobileApp.Domain.Wareneingang.BestellungOrLieferantDomainMode;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
 {

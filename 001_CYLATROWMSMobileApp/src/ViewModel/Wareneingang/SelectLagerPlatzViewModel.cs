@@ -9,6 +9,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using System;
+using BestellungOrLieferantDomainMode = CYLATRO.WMS.MobileApp.Domain.Wareneingang.BestellungOrLieferantDomainMode;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
 {
@@ -62,7 +63,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
 		{
 			base.OnAppearing(isPushed);
 			ArtikelEingabe.LoadedArtikelContainer = _selectArtikel;
-			if (Wareneingang.Mode == WareneingangMode.Bestellung)
+			if (Wareneingang.Mode == BestellungOrLieferantDomainMode.Bestellung)
 			{
 				_selectArtikel.OffenePositionenDerBestellung.BestellungId = Wareneingang.Bestellung.Key;
 				_selectArtikel.OffenePositionenDerBestellungMitKeyword.BestellungId = Wareneingang.Bestellung.Key;

@@ -8,6 +8,13 @@ namespace CYLATRO.MobileApp.Shared.Core.Service.Requests
         Blank,
         Refreshing,
         Loaded,
-        Error
+        Error,
+
+        // Further names the callers use for the same states.
+        None = Blank,
+        Idle = Blank,
+        Loading = Refreshing,
+        Success = Loaded,
+        Succeeded = Loaded
     }
 }

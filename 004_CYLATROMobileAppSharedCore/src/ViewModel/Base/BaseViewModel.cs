@@ -408,7 +408,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
         /// <param name="execute">Die Aktion, die ausgeführt wird.</param>
         /// <param name="trackingEvent">Der Event-Name, der von den Analytics-Diensten verwendet wird.</param>
         /// <returns>Den einfachen RelayCommand.</returns>
-        protected RelayCommand CreateCommand(Action execute, string trackingEvent)
+        protected RelayCommand CreateCommand(Action execute, string trackingEvent = null)
         {
             // Unlike the other overloads, the tracking event is passed without the type name
             // prefix.
@@ -421,7 +421,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
         /// <param name="execute">Die Aktion, die ausgeführt wird.</param>
         /// <param name="trackingEvent">Der Event-Name, der von den Analytics-Diensten verwendet wird.</param>
         /// <returns>Den einfachen RelayCommand.</returns>
-        protected RelayCommand CreateCommand(Action<object> execute, string trackingEvent)
+        protected RelayCommand CreateCommand(Action<object> execute, string trackingEvent = null)
         {
             var message = AddPrefixToTrackingEvent(trackingEvent);
             return new RelayCommand(execute, MainThreadDispatcher, AnalyticsTracker, message);
@@ -434,7 +434,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
         /// <param name="canExecute">Eine Funktion, die prüft, ob der Command ausgeführt wird.</param>
         /// <param name="trackingEvent">Der Event-Name, der von den Analytics-Diensten verwendet wird.</param>
         /// <returns>Den gefilterten RelayCommand.</returns>
-        protected RelayCommand CreateCommand(Action execute, Func<bool> canExecute, string trackingEvent)
+        protected RelayCommand CreateCommand(Action execute, Func<bool> canExecute, string trackingEvent = null)
         {
             return CreateCommand(o => execute(), o => canExecute(), trackingEvent);
         }
@@ -446,7 +446,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
         /// <param name="canExecute">Eine Funktion, die prüft, ob der Command ausgeführt wird.</param>
         /// <param name="trackingEvent">Der Event-Name, der von den Analytics-Diensten verwendet wird.</param>
         /// <returns>Den gefilterten RelayCommand.</returns>
-        protected RelayCommand CreateCommand(Action execute, Predicate<object> canExecute, string trackingEvent)
+        protected RelayCommand CreateCommand(Action execute, Predicate<object> canExecute, string trackingEvent = null)
         {
             return CreateCommand(o => execute(), canExecute, trackingEvent);
         }
@@ -458,7 +458,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
         /// <param name="canExecute">Eine Funktion, die prüft, ob der Command ausgeführt wird.</param>
         /// <param name="trackingEvent">Der Event-Name, der von den Analytics-Diensten verwendet wird.</param>
         /// <returns>Den gefilterten RelayCommand.</returns>
-        protected RelayCommand CreateCommand(Action<object> execute, Func<bool> canExecute, string trackingEvent)
+        protected RelayCommand CreateCommand(Action<object> execute, Func<bool> canExecute, string trackingEvent = null)
         {
             return CreateCommand(execute, o => canExecute(), trackingEvent);
         }
@@ -470,7 +470,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
         /// <param name="canExecute">Prädikat, ob der Command ausgeführt werden kann.</param>
         /// <param name="trackingEvent">Der Event-Name, der von den Analytics-Diensten verwendet wird.</param>
         /// <returns>Den gefilterten RelayCommand.</returns>
-        protected RelayCommand CreateCommand(Action<object> execute, Predicate<object> canExecute, string trackingEvent)
+        protected RelayCommand CreateCommand(Action<object> execute, Predicate<object> canExecute, string trackingEvent = null)
         {
             var message = AddPrefixToTrackingEvent(trackingEvent);
             return new RelayCommand(execute, canExecute, MainThreadDispatcher, AnalyticsTracker, message);

@@ -109,7 +109,7 @@ namespace CYLATRO.MobileApp.Shared.Core.ViewModel.Base
 		/// <summary>
 		/// Execute itself never checks CanExecute; this is the guarded entry point.
 		/// </summary>
-		public void ExecuteIfCan(object parameter, bool dispatchToMainThread = true)
+		public void ExecuteIfCan(object parameter = null, bool dispatchToMainThread = true)
 		{
 			if (CanExecute(parameter))
 			{

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Dialogs;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model;

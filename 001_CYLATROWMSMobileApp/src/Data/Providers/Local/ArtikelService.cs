@@ -487,8 +487,8 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 // Sorting is by bin name for bin ordering and by quantity otherwise; fifo, mhd and
                 // type are not used here.
                 var sortList = sortierung == NachschubSortierung.Lagerplatzsortierung 
-                    ? (direction == SortDirection.Ascending ? artikelList.OrderBy(a => a.WarenlagerPlatzName) : artikelList.OrderByDescending(a => a.WarenlagerPlatzName))
-                    : (direction == SortDirection.Ascending ? artikelList.OrderBy(a => a.Menge) : artikelList.OrderByDescending(a => a.Menge));
+                    ? (direction == SortDirection.Asc ? artikelList.OrderBy(a => a.WarenlagerPlatzName) : artikelList.OrderByDescending(a => a.WarenlagerPlatzName))
+                    : (direction == SortDirection.Asc ? artikelList.OrderBy(a => a.Menge) : artikelList.OrderByDescending(a => a.Menge));
 
                 return sortList.ToList();
             });

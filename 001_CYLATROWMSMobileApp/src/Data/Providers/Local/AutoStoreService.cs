@@ -88,5 +88,24 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         {
             return DelayedTaskAsync(cancellationToken, () => { return DataProvider.CloseBinAndPort(portId, options); });
         }
+
+        /// <summary>
+        /// Closes the bin at the port with the booking's close options and, like the booking
+        /// calls, requests the next bin only when NextBinOptions is set.
+        /// </summary>
+        public Task<AutoStorePortState> CloseCurrentAndGetNextBinAsync(CancellationToken      cancellationToken,
+                                                                       int                    portId,
+                                                                       AutoStoreWarenBuchung  options,
+                                                                       Guid                   identifier)
+        {
+            return DelayedTaskAsync(cancellationToken, () =>
+                                                       {
+                                                           var state = DataProvider.CloseBin(portId, options.CloseBinOptions);
+
+                                                           return options.NextBinOptions is { } nextBinOptions
+                                                               ? DataProvider.RequestBin(portId, nextBinOptions)
+                                                               : state;
+                                                       });
+        }
     }
 }

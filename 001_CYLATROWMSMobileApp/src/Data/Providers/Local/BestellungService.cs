@@ -17,7 +17,6 @@ using CYLATRO.MobileApp.Shared.Core.Localization;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {
-    using CYLATRO.WMS.MobileApp.Contracts;
 
     /// <summary>
     /// Searches open supplier orders in DataProvider.LieferantenBestellungen. The three Find
@@ -39,7 +38,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         {
             List<LieferantenBestellung> list = result.Skip(start).Take(length).ToList();
 
-            if (DataProvider.ServerVersionStatus < ServerVersionStatus.TodoBezugsNr)
+            if (DataProvider.ServerVersionStatus < ServerVersionStatus.LieferantenBestellungMitBezugsAuftrag)
             {
                 list.ForEach(bestellung =>
                              {

@@ -185,7 +185,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                                                        {
                                                            BoxenTauschenActionResult result = DataProvider.BoxenTauschen(firstBoxId, secondBoxId);
 
-                                                           if (result.Error != ActionResultError.None)
+                                                           if (result.Error != InputErrorCode.None)
                                                            {
                                                                // The enum name of the error is embedded in the
                                                                // German message text, for example ": None" style

@@ -1,22 +1,15 @@
 using System;
 using System.Linq.Expressions;
 using CYLATRO.WMS.MobileApp.Data;
-using CYLATRO.WMS.MobileApp.Data.Base;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Artikel.Settings;
-using CYLATRO.WMS.MobileApp.Model.Artikel.ViewModel;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
 using CYLATRO.WMS.MobileApp.Model.Dashboard;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
-using CYLATRO.WMS.MobileApp.Model.Inventur.AutoStore;
-using CYLATRO.WMS.MobileApp.Model.Inventur.AutoStore.ViewModel;
 using CYLATRO.WMS.MobileApp.Model.Lieferant;
 using CYLATRO.WMS.MobileApp.Model.LieferAvis;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.Retoure;
-using CYLATRO.WMS.MobileApp.Model.Retoure.ViewModel;
-using CYLATRO.WMS.MobileApp.Model.SearchQualifiers;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLager;
 using CYLATRO.WMS.MobileApp.Model.WarenLager.Options;
@@ -26,11 +19,8 @@ using CYLATRO.WMS.MobileApp.Model.Zustand;
 using System.Collections.Generic;
 using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Utils;
 using CYLATRO.WMS.MobileApp.Model.Bestellung;
-using CYLATRO.WMS.MobileApp.Model.Bestellung.ViewModel;
 using CYLATRO.WMS.MobileApp.Utils;
-using MathParser.org.mXparser;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {
@@ -141,6 +131,14 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                new RetoureStatusForFake() { Key = 5, Name = "Freigegeben zur Gutschrift", StatusTyp = RetourenStatusTyp.Eingetroffen },
                new RetoureStatusForFake() { Key = 6, Name = "Freigegeben zum Umtausch", StatusTyp = RetourenStatusTyp.Abgeschlossen },
             };
+        }
+
+        /// <summary>
+        /// No images are seeded; the list starts empty and is filled by AddImageToArtikelAsync.
+        /// </summary>
+        private void InitializeImages()
+        {
+            Images = new List<Model.Image.Image>();
         }
 
 

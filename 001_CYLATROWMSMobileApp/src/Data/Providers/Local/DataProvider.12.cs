@@ -2,40 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Records;
-using CYLATRO.WMS.Domain.Extensions;
-using CYLATRO.WMS.MobileApp.Data.Extensions;
-using CYLATRO.WMS.MobileApp.Factories.Artikel;
-using CYLATRO.WMS.MobileApp.Factories.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Attachment;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
-using CYLATRO.WMS.MobileApp.Model.Aviso;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
 using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
-using CYLATRO.WMS.MobileApp.Model.Container;
-using CYLATRO.WMS.MobileApp.Model.Hardware;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
 using CYLATRO.WMS.MobileApp.Model.LieferAvis;
-using CYLATRO.WMS.MobileApp.Model.Loadcarrier;
 using CYLATRO.WMS.MobileApp.Model.Mappings.Picklisten;
-using CYLATRO.WMS.MobileApp.Model.Orders;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.Result.ActionResults;
-using CYLATRO.WMS.MobileApp.Model.Settings;
-using CYLATRO.WMS.MobileApp.Model.Shipping;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerBereich;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
-using CYLATRO.WMS.MobileApp.Model.WarenPosition;
-using CYLATRO.WMS.MobileApp.Model.ZaehlungPosition;
-using CYLATRO.WMS.MobileApp.Model.ZielPlatz;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Utils;
-using CYLATRO.WMS.Mobile.Contracts.Measurements;
-using CYLATRO.WMS.Mobile.Contracts.Storages;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local;
 
@@ -48,7 +30,7 @@ public partial class DataProvider : IDataProvider
     {
         // A list named "AutoStore" picks from automated storage places, every other list from
         // ordinary storage places.
-        var lagerPlatzTyp = pickliste.Name == "AutoStore" ? LagerPlatzTyp.Automatikplatz : LagerPlatzTyp.Lagerplatz;
+        var lagerPlatzTyp = pickliste.Name == "AutoStore" ? LagerPlatzTyp.Automatikplatz : LagerPlatzTyp.Standard;
 
         // If the template has storage areas, only their places are searched; otherwise all storage
         // places are searched.
@@ -177,7 +159,7 @@ public partial class DataProvider : IDataProvider
         }
 
         // Each packaging unit adds a barcode whose Faktor gives the quantity per scan.
-        var gebinde = GebindeList.Where(g => g.ArtikelKey == artikel.Key);
+        var gebinde = GebindeList.Where(g => g.EinzelArtikel.Key == artikel.Key);
         foreach (var g in gebinde)
         {
             mitFaktorList.Add(new ArtikelSpeicherMitFaktor
@@ -336,11 +318,11 @@ public partial class DataProvider : IDataProvider
     private void PickPosition(decimal pickbareAnzahl, PicklistenPositionForFake position, ArtikelForFake artikel,
         PicklisteForFake pickliste, ArtikelAufWarenLagerPlatzItemForFake artikelAufLagerPlatz, int boxPlatzKey)
     {
-        // A position counts as Eingelagert when it goes into a cart box (key above zero),
+        // A position counts as InBox when it goes into a cart box (key above zero),
         // otherwise as Gepickt.
         if (pickbareAnzahl >= position.PickAnzahl)
         {
-            position.Status = boxPlatzKey > 0 ? PicklistenPositionStatus.Eingelagert : PicklistenPositionStatus.Gepickt;
+            position.Status = boxPlatzKey > 0 ? PicklistenPositionStatus.InBox : PicklistenPositionStatus.Gepickt;
             pickliste.ArtikelMengeGepickt += position.PickAnzahl;
         }
         else if (artikel.IsChargeOrMhdArtikel())
@@ -354,7 +336,7 @@ public partial class DataProvider : IDataProvider
             var index = pickliste.Positionen.IndexOf(position) + 1;
             pickliste.Positionen.Insert(index, offen);
             position.PickAnzahl = pickbareAnzahl;
-            position.Status = boxPlatzKey > 0 ? PicklistenPositionStatus.Eingelagert : PicklistenPositionStatus.Gepickt;
+            position.Status = boxPlatzKey > 0 ? PicklistenPositionStatus.InBox : PicklistenPositionStatus.Gepickt;
             pickliste.ArtikelMengeGepickt += position.PickAnzahl;
         }
 

@@ -4,21 +4,16 @@ using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerBereich;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
-using CYLATRO.WMS.MobileApp.Model.WarenInventur;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
-using CYLATRO.WMS.MobileApp.Model.Picklisten.Kommissionierung;
 using CYLATRO.WMS.MobileApp.Model.Info;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Result;
-using CYLATRO.WMS.MobileApp.Model.WarenEingang;
 using System.Collections;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.WMS.MobileApp.Model.Picklisten.Nachschub;
-using CYLATRO.WMS.MobileApp.Model.Lieferanten;
 using CYLATRO.WMS.MobileApp.Model.Result.ActionResults;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using System.Linq;
-using CYLATRO.WMS.MobileApp.Model.Documents;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
@@ -133,7 +128,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         /// </summary>
         private IEnumerable<WarenLagerPlatzForFake> GetUngezaehltePlaetze(PicklisteForFake pickliste)
         {
-            return pickliste.Positionen.Where(pos => pos.Status < PicklistenPositionStatus.WirdAbgearbeitet)
+            return pickliste.Positionen.Where(pos => pos.Status < PicklistenPositionStatus.Gepickt)
                .GroupBy(pos => pos.WarenLagerPlatzKey)
                .Select(g => Lagerplaetze.First(p => p.Key == g.First().WarenLagerPlatzKey));
         }
@@ -145,7 +140,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             {
                 AutoStoreBinId = i,
                 AutoStoreBinMode = AutoStoreBinMode.ImGrid,
-                Name = $"{AutostorePrefix}{i:D4}",
+                Name = $"{BinLocationPrefix}{i:D4}",
                 Typ = LagerPlatzTyp.Automatikplatz
             };
 

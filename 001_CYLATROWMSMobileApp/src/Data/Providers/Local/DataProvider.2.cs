@@ -4,8 +4,6 @@ using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
 using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
-using CYLATRO.WMS.MobileApp.Model.Errors;
-using CYLATRO.WMS.MobileApp.Model.Ladung;
 using CYLATRO.WMS.MobileApp.Model.Mappings.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
@@ -13,9 +11,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using wms.mobile.contracts.Contracts.Auftrag;
-using wms.mobile.contracts.Contracts.Benutzer;
-using wms.mobile.contracts.Contracts.Picklisten;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {
@@ -51,7 +46,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             var lagerPlatzKey = 0;
             foreach (var position in GetOrderedPositions(pickliste, picklistenSortOptions))
             {
-                if (position.Status < StatusPosition.Bestaetigt)
+                if (position.Status < PicklistenPositionStatus.Gepickt)
                 {
                     if (daten.PicklistenPos.Count == 0)
                     {
@@ -262,7 +257,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             {
                 // Teilmengen becomes a rolling pick only when a cart id is given. Otherwise it is
                 // a normal list.
-                pickliste = PicklisteFromVorlage(vorlage.Name, kommissionierwagenId > 0 ? PicklistenVorlageTyp.RollendeKommisionierung : PicklistenVorlageTyp.Normal);
+                pickliste = PicklisteFromVorlage(vorlage.Name, kommissionierwagenId > 0 ? PicklistenVorlageTyp.RollendeKommisionierung : PicklistenVorlageTyp.EazyShipping);
                 pickliste.Kommissionierwagen = Kommissionierwagen.FirstOrDefault(k => k.Key == kommissionierwagenId);
                 pickliste.LastChange = CurrentDateProvider.Now;
                 AddBestellungToPickliste(pickliste, "AU20201001");

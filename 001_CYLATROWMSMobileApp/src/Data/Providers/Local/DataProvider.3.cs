@@ -1,15 +1,9 @@
-using CYLATRO.WMS.MobileApp.Utils.Logging.Abstractions;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CYLATRO.WMS.MobileApp.Model.Lagerplatz;
-using CYLATRO.WMS.MobileApp.Service.Utils.ServiceParameter;
-using CYLATRO.WMS.MobileApp.Service.Utils.ResultCode;
 using CYLATRO.WMS.MobileApp.Utils;
-using CYLATRO.WMS.MobileApp.Service.Utils;
 using CYLATRO.WMS.MobileApp.Service;
-using CYLATRO.WMS.MobileApp.Config;
 using CYLATRO.WMS.MobileApp.Data;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
@@ -19,37 +13,10 @@ using CYLATRO.WMS.MobileApp.Data.Providers;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
 using CYLATRO.WMS.MobileApp.Model.Info;
-using CYLATRO.WMS.MobileApp.Utils.Scanning;
-using CYLATRO.WMS.MobileApp.Settings;
-using CYLATRO.WMS.MobileApp.Model.Reporting;
-using CYLATRO.WMS.MobileApp.Model.WarenEingangModel.WareneingangEinlagern;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerBereich;
-using CYLATRO.WMS.MobileApp.Model.StandardBestandSetzen;
-using CYLATRO.WMS.MobileApp.Model.Kommissionierung;
-using CYLATRO.WMS.MobileApp.Controls.Infrastructure;
-using CYLATRO.WMS.MobileApp.Utils.Printers.Exceptions;
-using CYLATRO.WMS.MobileApp.Extensions.Interfaces;
-using CYLATRO.WMS.MobileApp.Extensions;
+using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
 using CYLATRO.WMS.MobileApp.Data.Providers.Local;
-using CYLATRO.WMS.MobileApp.Data.Providers.Remote;
-using CYLATRO.WMS.MobileApp.Data.Providers.Fake;
-using CYLATRO.WMS.MobileApp.Ressourcen;
-using CYLATRO.WMS.MobileApp.Controls;
-using CYLATRO.WMS.MobileApp.Model.Charge;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang;
-using CYLATRO.WMS.Data.WmsDbContext;
-using CYLATRO.WMS.Data.WmsDbContext.CommonData;
-using CYLATRO.WMS.Model.Picklists;
-using CYLATRO.WMS.MobileApp.Model.Zahlungsabgleich;
-using CYLATRO.WMS.FunctionLogic.WarehouseLogic;
-using CYLATRO.WMS.FunctionLogic.WarehouseLogic.AutoPickup;
-using Dapper;
-using CYLATRO.WMS.MobileApp.Model.MHDInfo;
-using CYLATRO.WMS.MobileApp.Model.WesInfo;
-using CYLATRO.WMS.MobileApp.Model.Produktion.ProduktionPos;
-using CYLATRO.WMS.MobileApp.Model.Produktion;
-using CYLATRO.WMS.MobileApp.Controls.Picklisten;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {
@@ -363,15 +330,15 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         }
 
         /// <summary>
-        /// Searches articles by SupplierStockNumber and also searches container numbers. A
+        /// Searches articles by number, name or barcode and also searches container barcodes. A
         /// container hit yields a copy of its single article carrying the container's Faktor. That
         /// means one article can show up more than once.
         /// </summary>
         private List<ArtikelForFake> FindArtikelForFakeByArtikelSpeicher(
             string artikelSpeicher, InfoSearchMatch searchMatch = InfoSearchMatch.Exact)
         {
-            var result = ArtikelList.Where(a => DatabaseUtils.StringCompare(a.SupplierStockNumber, artikelSpeicher, searchMatch)).ToList();
-            foreach (var gebinde in GebindeList.Where(g => DatabaseUtils.StringCompare(g.ArtikelNummer, artikelSpeicher, searchMatch)))
+            var result = ArtikelList.Where(a => ArtikelMatchesKeyword(a, artikelSpeicher, searchMatch)).ToList();
+            foreach (var gebinde in GebindeList.Where(g => DatabaseUtils.StringCompare(g.Barcode, artikelSpeicher, searchMatch)))
             {
                 var artikel = new ArtikelForFake();
                 artikel.AssignValuesFrom(gebinde.EinzelArtikel);

@@ -259,16 +259,16 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         /// Helper that books stock by location and article name. Subset values are built only for
         /// partial-quantity articles, and otherwise stay null.
         /// </summary>
-        public void PerformPlusbuchung(string lagerPlatzName, string artikelName, decimal menge, string charge = null,
-                                       DateTime? mhd = default, decimal[] subsetValues = null)
+        public void PerformPlusbuchung(string lagerPlatzName, string artikelName, decimal quantity, string chargeNummer = null,
+                                       DateTime? mhd = default, decimal[] targetMengen = null)
         {
             var artikelForFake = ArtikelList.First(a => a.Name == artikelName);
             List<ArtikelSubsetValue> subsetValuesList = null;
             if (artikelForFake.IsTeilmengenArtikel)
             {
-                subsetValuesList = CreateSubsetValuesFromValues(artikelForFake, subsetValues).ToList();
+                subsetValuesList = CreateSubsetValuesFromValues(artikelForFake, targetMengen).ToList();
             }
-            PerformPlusbuchung(lagerPlatzName, artikelForFake, menge, charge, mhd, subsetValuesList);
+            PerformPlusbuchung(lagerPlatzName, artikelForFake, quantity, chargeNummer, mhd, subsetValuesList);
         }
 
         /// <summary>

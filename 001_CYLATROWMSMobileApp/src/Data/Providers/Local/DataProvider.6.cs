@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using CYLATRO.MobileApp.Shared.Model;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
@@ -180,7 +179,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     // all entries for the article on that bin.
                     var articleSum = onFocusedLagerplatz.First();
 
-                    var artikelNachschubliste = onFocusedLagerplatz.GroupArtikelMitMhdChargeInfos<ArtikelAufNachschubliste, ArtikelAufWarenLagerPlatzItemForFake>().First();
+                    var artikelNachschubliste = ArtikelAufPlatzMitMhdChargen.GroupArtikelMitMhdChargeInfos<ArtikelAufNachschubliste, ArtikelAufWarenLagerPlatzItemForFake>(onFocusedLagerplatz).First();
                     // E.g. 10 ordered and 4 on relocation bins leaves 6 to replenish; the item is
                     // dropped when nothing remains.
                     artikelNachschubliste.Menge = pos.Menge - mengeAufUmlagerungsplaetze;
@@ -218,7 +217,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         public List<WarenLagerPlatzForFake> GetNormalLagerplaetze()
         {
             // Only standard, shelf and pallet bins count as normal bins.
-            return Lagerplaetze.Where(l => l.Typ == LagerPlatzTyp.Standardplatz || l.Typ == LagerPlatzTyp.Regalplatz || l.Typ == LagerPlatzTyp.Palettenplatz).ToList();
+            return Lagerplaetze.Where(l => l.Typ == LagerPlatzTyp.Standard || l.Typ == LagerPlatzTyp.Regalplatz || l.Typ == LagerPlatzTyp.Palettenplatz).ToList();
         }
 
         public void AddLieferantenBestellung(LieferantenBestellungForFake bestellung)
@@ -302,9 +301,9 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         rechte.Add(CreateRecht(Berechtigung.MobileRechtKey.SammelkommissionierungPicklisteLoeschen));
                         rechte.Add(CreateRecht(Berechtigung.MobileRechtKey.RollendeKommissionierungPicklisteLoeschen));
                         rechte.Add(CreateRecht(Berechtigung.MobileRechtKey.SammelkommissionierungArtikelnummerUebernehmen));
-                        // This right is added only when the server reports at least version
-                        // 1.0.12.
-                        if (this.ServerVersionStatus >= ServerVersionStatus.Version_1_0_12)
+                        // This right is added only when the server reports at least
+                        // RoKoArtikelnummerUebernehmen.
+                        if (this.ServerVersionStatus >= ServerVersionStatus.RoKoArtikelnummerUebernehmen)
                         {
                             rechte.Add(CreateRecht(Berechtigung.MobileRechtKey.RollendeKommissionierungArtikelnummerUebernehmen));
                         }

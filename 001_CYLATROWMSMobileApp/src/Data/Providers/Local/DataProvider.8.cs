@@ -1,44 +1,10 @@
 using System;
 using System.Collections.Generic;
-using CYLATRO.MobileApp.Shared.Core.Providers.Local;
-using CYLATRO.WMS.MobileApp.Data.Properties;
-using CYLATRO.WMS.MobileApp.Model.Drucker;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
-using CYLATRO.WMS.MobileApp.Model.Einstellungen;
-using CYLATRO.WMS.MobileApp.Model.FreigabeRestriktion;
-using CYLATRO.WMS.MobileApp.Model.Reporting;
-using CYLATRO.WMS.MobileApp.Model.Enums;
-using CYLATRO.WMS.MobileApp.Model.FunkCodes;
-using CYLATRO.WMS.MobileApp.Model.Kapazitaeten;
-using CYLATRO.WMS.MobileApp.Model.Lagerplatz;
-using CYLATRO.WMS.MobileApp.Model.Rechtekontext;
-using CYLATRO.WMS.MobileApp.Model.Nachschub;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang.Korb;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang.KommiBox;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang.Picking;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang.Verpackung;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang.Versandkarton;
-using CYLATRO.WMS.MobileApp.Model.Warenausgang.Versandkarton.Drucken;
-using CYLATRO.WMS.MobileApp.Model.LagerbewegungReason;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang.Auftragsbesonderheit;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang.EK;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang.MobileBestellung;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang.Retoure;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang.Umlagerung;
-using CYLATRO.WMS.MobileApp.Model.Wareneingang.VK;
-using CYLATRO.WMS.MobileApp.Model.WmsLagerplatz;
 using DateTime = System.DateTime;
-using Random = CYLATRO.WMS.MobileApp.Model.Einstellungen.Random;
 using CYLATRO.WMS.MobileApp.Data.Providers;
-using CYLATRO.WMS.MobileApp.Model.GeliefertMeldung;
-using CYLATRO.WMS.MobileApp.Model.QRCode;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
 using CYLATRO.WMS.MobileApp.Model.Retoure;
-using SpalteTabelleAuswahl = CYLATRO.WMS.MobileApp.Model.Wareneingang.SpalteTabelleAuswahl;
-using CYLATRO.WMS.MobileApp.Model.Verschieben;
-using CYLATRO.WMS.MobileApp.Data.Properties.Configuration;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {

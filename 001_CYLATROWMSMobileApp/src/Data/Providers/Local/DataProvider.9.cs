@@ -3,31 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.WMS.Domain.BusinessLogic.Authorization;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Bestellung;
-using CYLATRO.WMS.MobileApp.Model.ConfirmationMessages;
-using CYLATRO.WMS.MobileApp.Model.GewaehrleistungsZustand;
-using CYLATRO.WMS.MobileApp.Model.Ladeeinheit;
-using CYLATRO.WMS.MobileApp.Model.Lager;
-using CYLATRO.WMS.MobileApp.Model.Lager.Einlagerung;
 using CYLATRO.WMS.MobileApp.Model.Lieferant;
 using CYLATRO.WMS.MobileApp.Model.LieferAvis;
-using CYLATRO.WMS.MobileApp.Model.Lokalisation;
-using CYLATRO.WMS.MobileApp.Model.Messages;
-using CYLATRO.WMS.MobileApp.Model.Standardanweisung;
-using CYLATRO.WMS.MobileApp.Model.StapleQuantity;
-using CYLATRO.WMS.MobileApp.Model.StornoReason;
-using CYLATRO.WMS.MobileApp.Model.TransferBin;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLager;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerBereich;
-using CYLATRO.WMS.MobileApp.Model.WarenLagerEinzelAnzeige;
-using CYLATRO.WMS.MobileApp.Model.WarenMengen;
-using CYLATRO.WMS.MobileApp.Model.WarenPartie;
-using CYLATRO.WMS.MobileApp.Model.Workflows;
 using CYLATRO.WMS.MobileApp.Model.Zustand;
-using CYLATRO.WMS.MobileApp.Data.Exceptions;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {

@@ -6,12 +6,10 @@ using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
-using CYLATRO.WMS.MobileApp.Model.ExtensionMethods;
 using CYLATRO.WMS.MobileApp.Model.Image;
 using CYLATRO.WMS.MobileApp.Model.Info;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
 using CYLATRO.WMS.MobileApp.Model.Lieferant;
-using CYLATRO.WMS.MobileApp.Model.Log;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.Retoure;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
@@ -20,14 +18,12 @@ using CYLATRO.WMS.MobileApp.Model.WarenLagerBereich;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Model.WmsByLight;
 using CYLATRO.WMS.MobileApp.Service;
-using CYLATRO.WMS.MobileApp.Model.Packmittel;
 using CYLATRO.WMS.MobileApp.Model.Zustand;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CYLATRO.WMS.MobileApp.Model.Bestellung;
-using CYLATRO.WMS.MobileApp.Model.DashboardDefinitions;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
@@ -183,7 +179,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 throw new DataProviderException("Keine offene Position gefunden!");
             }
 
-            if (ServerVersionStatus < ServerVersionStatus.New && !ArtikelMatchesKeyword(fistPositionWithArtikel.Artikel, artikelInfo.ArtikelNummer, InfoSearchMatch.Exact))
+            if (ServerVersionStatus < ServerVersionStatus.ArtikelnummerUebernehmen && !ArtikelMatchesKeyword(fistPositionWithArtikel.Artikel, artikelInfo.ArtikelNummer, InfoSearchMatch.Exact))
             {
                 throw new DataProviderException("Falscher Artikel!");
             }
@@ -211,7 +207,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 var portState = GetPortState(buchung.PortId);
 
                 var status = ValidateAutoStoreWarenBuchung(portState, buchung, lagerPlatz.Key, true, false);
-                if (status != InputErrorCode.NoError)
+                if (status != InputErrorCode.None)
                 {
                     throw CreateForbiddenContentException(status);
                 }

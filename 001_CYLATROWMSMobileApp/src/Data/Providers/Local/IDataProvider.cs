@@ -100,7 +100,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         void NachschubProduktion(List<PicklistenPositionForFake> positionen, WarenLagerPlatzForFake newLagerPlatz, int boxId, NachschubProduktionArtikelInfo artikelInfo);
         BoxenFuellenDaten GetBoxenFuellenDaten(PicklisteForFake pickliste, string benutzer = null);
         List<NachschubProduktionArtikel>  GetNachschubProduktionDaten(List<PicklistenPositionForFake> positionen, int boxId);
-        (string name, string pickordering, string lagerplatzpickordering) GetNachschubProduktionZielplatz(PicklistenPositionForFake position);
+        (string bereichName, string workbenchName, string lagerplatzName) GetNachschubProduktionZielplatz(PicklistenPositionForFake position);
 
         /// <summary>
         /// searchMatch defaults to InfoSearchMatch.Exact.

@@ -7,7 +7,7 @@ using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.AutoStore;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.Info;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
 using CYLATRO.WMS.MobileApp.Model.Result;
@@ -415,7 +415,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                             // The booking is checked before the port is closed. A failed check
                             // throws, and the bin stays open and uncounted.
                             var validateResult = this.DataProvider.ValidateAutoStoreWarenBuchung(portState, buchung, desiredPlatz.Key, true, true);
-                            if (validateResult != InputErrorCode.NoError)
+                            if (validateResult != InputErrorCode.None)
                             {
                                 throw this.DataProvider.CreateForbiddenContentException(validateResult, null);
                             }
@@ -435,7 +435,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         }
 
                         // Komfortable ServerSeite?
-                        if (this.DataProvider.ServerVersionStatus < Settings.ServerVersionStatus.From_Version_1_7_0)
+                        if (this.DataProvider.ServerVersionStatus < ServerVersionStatus.InventurDatenOptimiert)
                         {
                             // Go to next lagerplatz
                             WarenLagerPlatzForFake nextPlatzToBeScanned = this.GetNextLagerPlatz(inventur);

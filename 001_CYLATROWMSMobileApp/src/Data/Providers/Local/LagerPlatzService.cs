@@ -187,9 +187,9 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         public Task<List<WarenLagerPlatzInventur>> GetAllWarenLagerPlatzByInventurAsync(CancellationToken cancellationToken, int inventurId, int start = 0, int length = 10)
         {
             return DelayedTaskAsync(cancellationToken, () => {
-                // Only stock-takes up to the Scanned state are served; a later status is treated
+                // Only stock-takes up to the Gezaehlt state are served; a later status is treated
                 // as not found.
-                var inventur = DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurState.Scanned);
+                var inventur = DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Gezaehlt);
                 inventur = CheckResult(inventur);
 
                 // Uncounted bins sort first (false before true), then by name, so paging walks the

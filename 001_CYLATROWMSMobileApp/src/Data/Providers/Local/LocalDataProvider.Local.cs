@@ -3,10 +3,9 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using CYLATRO.WMS.Mobile.Contracts.Enum;
+    using CYLATRO.WMS.MobileApp.Model;
     using CYLATRO.WMS.MobileApp.Model.Artikel;
-    using CYLATRO.WMS.MobileApp.Model.Berechtigung;
-    using CYLATRO.WMS.MobileApp.Model.Lager;
+    using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
     using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
     using CYLATRO.WMS.MobileApp.Model.WarenLager;
     using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;

@@ -1,7 +1,5 @@
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Localization;
-using CYLATRO.WMS.Domain.Common.Pagination;
-using CYLATRO.WMS.Domain.Common.ValueTypes;
 using CYLATRO.WMS.MobileApp.Model.Picklisten;
 using CYLATRO.WMS.MobileApp.Model.Picklisten.Nachschub;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerBereich;
@@ -240,10 +238,10 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                             Name = string.Join(" - ", new[] { bereich?.Kuerzel, workbench?.Name, lagerplatz?.Name }.Where(n => !string.IsNullOrEmpty(n))),
                             SearchKeyword = warenLagerPlatzKey > 0 ? lagerplatz?.Name : workbenchKey > 0 ? workbench?.Name : bereich?.Kuerzel,
                             BereichType = warenLagerPlatzKey > 0
-                                ? NachschubBereichType.LagerPlatz
+                                ? NachschubBereichType.WarenLagerPlatz
                                 : workbenchKey > 0
-                                    ? NachschubBereichType.Arbeitsplatz
-                                    : NachschubBereichType.Lagerbereich
+                                    ? NachschubBereichType.Workbench
+                                    : NachschubBereichType.WarenBereich
                         };
 
                         // A new area-wide entry starts with the sum of every entry already

@@ -28,7 +28,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 				// Sums the quantities of every article on the replenishment list; an empty list
 				// gives 0. The type is passed through unchanged and does not filter which articles
 				// are counted.
-				var menge = DataProvider.GetArtikelAufNachschubliste().Sum(a => a.Menge);
+				var menge = DataProvider.GetArtikelAufNachschubliste(0).Sum(a => a.Menge);
 				return new Nachschubliste(type, menge);
 			});
 		}

@@ -17,7 +17,6 @@ using CYLATRO.WMS.MobileApp.Service;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WarenLager = CYLATRO.WMS.MobileApp.Model.WarenLager.WarenLager;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 {

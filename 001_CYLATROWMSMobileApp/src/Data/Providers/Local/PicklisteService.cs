@@ -227,7 +227,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         boxenTauschenResult = DataProvider.BoxenTauschen(artikelInfo.BoxPlatzKey, position.BoxPlatz?.Key ?? 0);
                         // A failed swap stops the pick before anything is booked, so the article
                         // is never packed into the wrong box.
-                        if (boxenTauschenResult.Error != InputErrorCode.NONE)
+                        if (boxenTauschenResult.Error != InputErrorCode.None)
                             throw new DataProviderException($"Fehler beim Boxen tauschen: {boxenTauschenResult.Error}");
                     }
 
@@ -322,7 +322,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 foreach(var p in DataProvider.Picklisten)
                 {
                     if (p.Status == PicklistenStatus.Gepickt
-                    && p.PicklistenVorlagenTyp == PicklistenVorlageTyp.Standard)
+                    && p.PicklistenVorlagenTyp == PicklistenVorlageTyp.VersandBoxen)
                     {
                         listen.Add(p);
                     }
@@ -419,7 +419,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 var pickliste = DataProvider.Picklisten.FirstOrDefault(p => p.Key == picklistenId);
                 CheckResult(pickliste);
                 var result = DataProvider.BoxenTauschen(firstBoxId, secondBoxId);
-                if (result.Error != InputErrorCode.NONE)
+                if (result.Error != InputErrorCode.None)
                     throw new DataProviderException($"Fehler beim Boxen tauschen: {result.Error}");
                 // Without sort options the defaults taken from the settings at construction are
                 // used.
@@ -438,7 +438,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 // The repack error is reported through an out parameter and turned into an
                 // exception before the cart's remaining repacks are read.
                 DataProvider.BoxenUmpacken(sourceBoxId, targetBoxId, out var error);
-                if (error != InputErrorCode.NONE)
+                if (error != InputErrorCode.None)
                     throw new DataProviderException($"Fehler beim Boxen umpacken: {error}");
 
                 var kommissionierwagen = DataProvider.Kommissionierwagen.First(k => k.Key == kommissionierwagenId);
@@ -608,7 +608,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 
                     lagerPlatz.PickMenge += position.PickAnzahl;
                     // Every status above reserved counts as picked.
-                    lagerPlatz.PickedMenge += position.Status > PicklistenPositionStatus.Reserviert ? position.PickAnzahl : 0;
+                    lagerPlatz.PickedMenge += position.Status > PicklistenPositionStatus.Angelegt ? position.PickAnzahl : 0;
                 }
                 return list;
             });

@@ -3,18 +3,14 @@ using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Artikel.Charge;
 using CYLATRO.WMS.MobileApp.Model.Auftrag;
 using CYLATRO.WMS.MobileApp.Model.Benutzer;
-using CYLATRO.WMS.MobileApp.Model.Enums;
 using CYLATRO.WMS.MobileApp.Model.Info;
-using CYLATRO.WMS.MobileApp.Model.Lagerplatz;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.Retoure;
 using CYLATRO.WMS.MobileApp.Model.Seriennummer;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service;
-using CYLATRO.WMS.SharedLibrary.WebServer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -155,9 +151,9 @@ public class RetoureService : Service, IRetoureService
                                                                  {
                                                                      DataProvider.RetoureList.Remove(retoure);
                                                                      // The deleted return key is reported only when the
-                                                                     // simulated server version is at least V_1_5_9_0_BE;
+                                                                     // simulated server version is at least DeleteRetoureResult;
                                                                      // older versions leave it unset.
-                                                                     if (DataProvider.ServerVersionStatus >= ServerVersionStatus.V_1_5_9_0_BE)
+                                                                     if (DataProvider.ServerVersionStatus >= ServerVersionStatus.DeleteRetoureResult)
                                                                      {
                                                                          result.DeletedRetoureKey = retoure.Key;
                                                                      }

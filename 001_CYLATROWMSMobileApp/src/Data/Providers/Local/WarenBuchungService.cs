@@ -13,7 +13,6 @@ using CYLATRO.WMS.MobileApp.Model.Lieferant;
 using CYLATRO.WMS.MobileApp.Model.Result;
 using CYLATRO.WMS.MobileApp.Model.Result.ActionResults;
 using CYLATRO.WMS.MobileApp.Model.Retoure;
-using CYLATRO.WMS.MobileApp.Model.Warenlager;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Model.Zustand;

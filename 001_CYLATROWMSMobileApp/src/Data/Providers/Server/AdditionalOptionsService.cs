@@ -7,6 +7,7 @@ using CYLATRO.WMS.Mobile.Contracts.TransferObjects;
 using CYLATRO.WMS.MobileApp.Utils;
 using System.Text;
 using CYLATRO.MobileApp.Shared.Core;
+using WorkflowObjectId = CYLATRO.WMS.MobileApp.Model.WorkflowObjectId;
 
 namespace CYLATRO.WMS.MobileApp.Data.Providers.Server
 {

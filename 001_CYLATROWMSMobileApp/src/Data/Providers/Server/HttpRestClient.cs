@@ -33,6 +33,24 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Server
         private readonly ILocalizationProvider _localizationProvider;
         private readonly ILogger _logger;
         private readonly ISettingsData _settingsData;
+        private readonly IApplicationInfo _applicationInfo;
+
+        public HttpRestClient(IHttpClientFactory httpClientFactory,
+            IHttpClientHandlerFactory httpClientHandlerFactory,
+            IHttpClientExceptionHandler exceptionHandler,
+            ISettingsData settingsData,
+            ILocalizationProvider localizationProvider,
+            ILogger logger,
+            IApplicationInfo applicationInfo,
+            IAutoStoreState autoStoreState)
+            : base(httpClientFactory, httpClientHandlerFactory, exceptionHandler, settingsData, localizationProvider, logger, applicationInfo)
+        {
+            _settingsData = settingsData;
+            _localizationProvider = localizationProvider;
+            _logger = logger;
+            _applicationInfo = applicationInfo;
+            _autoStoreState = autoStoreState ?? throw new ArgumentNullException(nameof(autoStoreState));
+        }
 
         #region Public Methods
 

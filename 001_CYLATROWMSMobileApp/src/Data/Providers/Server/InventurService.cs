@@ -68,11 +68,11 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Server
             // article list, so the rest of the booking object is not sent to them.
             if (!_userState.CanServerSupportFeature(FeatureFlags.LaufendeInventur))
             {
-                return PostObjectAsync<List<Model.Artikel.ArtikelInventur>, List<MobileArtikelInventurDto>, SaveArtikelInventurDaten, MobileSaveArtikelInventurDatenDto>(cancellationToken, requestUrl, inventurBuchung.ArtikelList, identifier, isOptional: false);
+                return PostObjectAsync<List<Model.Artikel.ArtikelInventur>, List<MobileArtikelInventurDto>, SaveArtikelInventurDaten, MobileSaveArtikelInventurDatenDto>(cancellationToken, requestUrl, inventurBuchung.ArtikelList, identifier, compress: false);
             }
 
             // Newer servers take the whole booking on the "v2" route.
-            return PostObjectAsync<InventurBuchung, MobileInventurBuchungDto, SaveArtikelInventurDaten, MobileSaveArtikelInventurDatenDto>(cancellationToken, uri, inventurBuchung, identifier, isOptional: false);
+            return PostObjectAsync<InventurBuchung, MobileInventurBuchungDto, SaveArtikelInventurDaten, MobileSaveArtikelInventurDatenDto>(cancellationToken, uri, inventurBuchung, identifier, compress: false);
         }
 
         public Task<Model.Inventur.Inventur> SetInventurGezaehltAsync(CancellationToken cancellationToken, int inventurId, Guid identifier)
@@ -108,7 +108,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Server
             string requestUrl = $"inventur/{inventurId}/abort";
 
             // The AutoStore booking is sent as the body of the abort request and is not optional.
-            return PostObjectAsync<AutoStoreWarenBuchung, MobileAutoStoreWarenBuchungDto, Model.Inventur.Inventur, MobileInventurDto>(cancellationToken, requestUrl, autoStoreWarenBuchung, identifier, isOptional: false);
+            return PostObjectAsync<AutoStoreWarenBuchung, MobileAutoStoreWarenBuchungDto, Model.Inventur.Inventur, MobileInventurDto>(cancellationToken, requestUrl, autoStoreWarenBuchung, identifier, compress: false);
         }
 
         public Task<LagerPlatzInventurDaten> AddLagerPlatzAsync(CancellationToken cancellationToken, int inventurId, string lagerPlatzName, Guid identifier)
@@ -128,7 +128,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Server
 
             // The response type is object because this call only reports completion and its body
             // is not used.
-            return PostObjectAsync<AutoStoreWarenBuchung, MobileAutoStoreWarenBuchungDto, object, object>(cancellationToken, uri, autoStoreWarenBuchung, identifier, isOptional: false);
+            return PostObjectAsync<AutoStoreWarenBuchung, MobileAutoStoreWarenBuchungDto, object, object>(cancellationToken, uri, autoStoreWarenBuchung, identifier, compress: false);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using CYLATRO.WMS.MobileApp.Extensions;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Resources.Strings;
 using CYLATRO.WMS.MobileApp.ViewModel.Plusbuchung.Packtisch;

@@ -16,7 +16,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.Artikel
             var result = new ArtikelFromAuftragWithRetourenStatus();
             result.AssignValuesFrom(source.MapToArtikelWithLagerbestandInfo());
             result.StatusName = source.StatusName;
-            result.RetourenPosStatus = source.RetourenPosStatus;
+            result.RetourenPosStatus = (global::CYLATRO.WMS.MobileApp.Model.Retoure.RetourenStatusTyp)source.RetourenPosStatus;
             result.Grund = source.Grund?.Map();
             result.GrundKommentar = source.GrundKommentar;
             result.ZustandKommentar = source.ZustandKommentar;

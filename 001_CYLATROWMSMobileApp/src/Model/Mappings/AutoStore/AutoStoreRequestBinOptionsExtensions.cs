@@ -19,7 +19,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.AutoStore
             var result = new MobileAutoStoreRequestBinOptionsDto
             {
                 CloseCurrentBin = source.CloseCurrentBin,
-                Purpose = source.Purpose
+                Purpose = (global::CYLATRO.WMS.Mobile.Contracts.TransferObjects.AutoStore.MobileAutoStoreRequestBinPurpose)source.Purpose
             };
 
             return result;

@@ -22,7 +22,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.AutoStore
             {
                 BinId = source.BinId,
                 WarenLagerPlatz = source.WarenLagerPlatz?.Map(),
-                Mode = source.Mode
+                Mode = (global::CYLATRO.WMS.MobileApp.Model.AutoStore.AutoStoreBinMode)source.Mode
             };
 
             return result;

@@ -20,7 +20,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.AutoStore
             var result = new AutoStorePortState()
             {
                 Bin = source.Bin?.Map(),
-                Mode = source.Mode
+                Mode = (global::CYLATRO.WMS.MobileApp.Model.AutoStore.AutoStorePortMode)source.Mode
             };
             return result;
         }

@@ -24,10 +24,10 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.BoxPlatz
                 Bestellung = source.Bestellung,
                 SollMengeInBox = source.SollMengeInBox,
                 IstMengeInBox = source.IstMengeInBox,
-                Status = source.Status,
+                Status = (global::CYLATRO.WMS.MobileApp.Model.BoxPlatz.BoxPlatzStatus)source.Status,
                 Zeitstempel = source.Zeitstempel,
                 WarenlagerPlatz = source.WarenlagerPlatz,
-                Info = source.Info,
+                Info = (global::CYLATRO.WMS.MobileApp.Model.BoxPlatz.BoxPlatzInfo)source.Info,
                 BoxPlatzId = source.BoxPlatzId,
                 Key = source.BoxPlatzKey?.kBoxPlatz ?? 0
             };

@@ -22,7 +22,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.Dashboard
             // extension dereferences it straight away.
             var result = new CategoryData<BoxPlatzStatus>
             {
-                CategorieType = source.CategorieType,
+                CategorieType = (global::CYLATRO.WMS.MobileApp.Model.BoxPlatz.BoxPlatzStatus)source.CategorieType,
                 Value = source.Value
             };
 
@@ -37,7 +37,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.Dashboard
         {
             var result = new CategoryData<KommissionierwagenStatus>
             {
-                CategorieType = source.CategorieType,
+                CategorieType = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.KommissionierwagenStatus)source.CategorieType,
                 Value = source.Value
             };
 
@@ -51,7 +51,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.Dashboard
         {
             var result = new CategoryData<CYLATRO.WMS.MobileApp.Model.Picklisten.PicklistenStatus>
             {
-                CategorieType = source.CategorieType,
+                CategorieType = (global::CYLATRO.WMS.MobileApp.Model.Picklisten.PicklistenStatus)source.CategorieType,
                 Value = source.Value
             };
 

@@ -11,7 +11,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.Drucken
             return new Model.Drucken.Vorlagenset
             {
                 Name = source.Name,
-                VorlagensetTyp = source.VorlagensetTyp,
+                VorlagensetTyp = (global::CYLATRO.WMS.MobileApp.Model.Drucken.VorlagensetTyp)source.VorlagensetTyp,
                 Key = source.VorlagenSetKey
             };
         }

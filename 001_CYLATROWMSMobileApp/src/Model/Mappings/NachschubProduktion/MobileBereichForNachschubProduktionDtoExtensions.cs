@@ -9,7 +9,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.NachschubProduktion
         public static BereichForNachschubProduktion Map(this MobileBereichForNachschubProduktionDto source)
         {
             // The area type follows the keys: a storage place wins over a workbench. With neither
-            // set, or only new keys, it is UNDEFINED.
+            // set, or only new keys, it is the area itself (WarenBereich).
             return new BereichForNachschubProduktion()
             {
                 BereichKey = source.BereichKey?.kLagerBereich ?? 0,
@@ -20,9 +20,9 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.NachschubProduktion
                 Menge = source.Menge,
                 BereichType = source.LagerPlatzKey.IsNullOrNew()
                     ? source.WorkbenchKey.IsNullOrNew()
-                        ? NachschubBereichType.UNDEFINED
-                        : NachschubBereichType.WORKBENCH
-                    : NachschubBereichType.LAGERPLATZ
+                        ? NachschubBereichType.WarenBereich
+                        : NachschubBereichType.Workbench
+                    : NachschubBereichType.WarenLagerPlatz
             };
         }
     }

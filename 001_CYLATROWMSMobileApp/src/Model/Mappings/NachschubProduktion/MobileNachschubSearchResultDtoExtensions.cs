@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.NachschubProduktion
         {            
             // A set picklist key wins, and the result is typed as a picklist. Otherwise the
             // storage place key is used, and a missing one gives 0. The place is typed as a box
-            // place only when WarenLagerPlatzType is BoxLagerplatz, otherwise as a plain storage
+            // place only when WarenLagerPlatzType is Boxenplatz, otherwise as a pick cart
             // place.
             return new NachschubSearchResult
             {
@@ -22,7 +22,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.NachschubProduktion
                 Name = source.Name,
                 AnzahlAuftrage = source.AnzahlAuftrage,
                 ArtikelMenge = source.ArtikelMenge,
-                ResultTyp = source.PicklisteKey.IsNullOrNew() ? source.WarenLagerPlatzType == WarenlagerPlatzTyp.BoxLagerplatz ? NachschubSearchResultType.BoxPlatz : NachschubSearchResultType.Lagerplatz : NachschubSearchResultType.Picklist
+                ResultTyp = source.PicklisteKey.IsNullOrNew() ? source.WarenLagerPlatzType == WarenlagerPlatzTyp.Boxenplatz ? NachschubSearchResultType.Boxenplatz : NachschubSearchResultType.Pickwagen : NachschubSearchResultType.Pickliste
             };
         }
     }

@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.Vorgabe
             {
                 LagerPlatzName = source.LagerPlatzName,
                 LagerBereich = source.LagerBereich?.Map(),
-                Key = new VorgabePlatzKey(source.WarenlagerKey, source.ArtikelKey)
+                Key = new CYLATRO.WMS.Mobile.Contracts.Keys.VorgabePlatzKey(source.WarenlagerKey, source.ArtikelKey)
             };
         }
     }

@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenBuchung
             return new MobileLagerWarenBuchungDto
             {
                 Kommentar = source.Kommentar,
-                Mode = source.Mode
+                Mode = (global::CYLATRO.WMS.Mobile.Contracts.TransferObjects.WarenBuchung.MobileLagerWarenBuchungMode)source.Mode
             };
         }
     }

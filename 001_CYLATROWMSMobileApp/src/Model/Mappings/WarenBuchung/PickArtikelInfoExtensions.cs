@@ -25,8 +25,8 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenBuchung
             target.BoxPlatzKey = new BoxPlatzKey(source.BoxPlatzKey);
             // A null place list stays null rather than becoming empty.
             target.WarenLagerPlatzList = source.WarenLagerPlatzList?.Select(p => p.Map())?.ToList();
-            target.MindermengenHandling = source.MindermengenHandling;
-            target.FehlmengenHandling = source.FehlmengenHandling;
+            target.MindermengenHandling = (global::CYLATRO.WMS.Mobile.Contracts.TransferObjects.WarenBuchung.MobilePickArtikelMindermengenHandling)source.MindermengenHandling;
+            target.FehlmengenHandling = (global::CYLATRO.WMS.Mobile.Contracts.TransferObjects.WarenBuchung.MobilePickArtikelFehlmengenHandling)source.FehlmengenHandling;
             // SubsetNumber is set again explicitly so the pick model's value wins over the copied
             // one.
             target.SubsetNumber = source.SubsetNumber;

@@ -13,10 +13,26 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenBuchung
             // becoming empty.
             return new MobileSammelWarenBuchungDto
             {
-                Artikel = source.Artikel?.Select(item => item.Map()).ToList(),
+                Artikel = source.Artikel?.Select(item => ToWithSeriennummer(item).Map()).ToList(),
                 Kommentar = source.Kommentar,
                 AutoStoreWarenBuchung = source.AutoStoreWarenBuchung?.Map()
             };
+        }
+
+        /// <summary>
+        /// The transfer object carries serial numbers for every article; an article booked without
+        /// them is sent with an empty list.
+        /// </summary>
+        private static WarenBuchungArtikelInfoWithSeriennummer ToWithSeriennummer(WarenBuchungArtikelInfoWithArtikelKey item)
+        {
+            if (item is WarenBuchungArtikelInfoWithSeriennummer withSeriennummer)
+            {
+                return withSeriennummer;
+            }
+
+            var result = new WarenBuchungArtikelInfoWithSeriennummer();
+            result.AssignValuesFromObject(item);
+            return result;
         }
     }
 }

@@ -2,7 +2,6 @@ using CYLATRO.WMS.Mobile.Contracts.TransferObjects.WarenBuchung;
 using System.Linq;
 using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.Mappings.Seriennummer;
-using CYLATRO.WMS.MobileApp.Model.Mappings.WarenPositionLager;
 
 namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenBuchung
 {

@@ -15,7 +15,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLager
             new UmlagerungsWarenLager
 			{
 				WarenLagerKey = source.WarenLagerKey?.kWarenlager ?? 0,
-				LagerTyp = source.LagerTyp,
+				LagerTyp = (global::CYLATRO.WMS.MobileApp.Model.WarenLager.UmlagerungsWarenLager.WarenLagerTyp)source.LagerTyp,
 				WarenLagerPlatzKey = source.WarenLagerPlatzKey?.kWarenLagerPlatz ?? 0,
 				Beschreibung = source.Beschreibung,
 				Kuerzel = source.Kuerzel,

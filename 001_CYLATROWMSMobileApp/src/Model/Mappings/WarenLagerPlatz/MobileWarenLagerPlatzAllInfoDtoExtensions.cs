@@ -14,12 +14,12 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
             // unchanged.
             return new WarenLagerPlatzAllInfo
             {
-                Typ = source.Typ,
+                Typ = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzTyp)source.Typ,
                 Kommentar = source.Kommentar,
                 WmsInventurDatum = source.WmsInventurDatum,
                 GewichtMax = source.GewichtMax,
                 Name = source.Name,
-                Status = source.Status,
+                Status = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzStatus)source.Status,
                 Key = source.WarenLagerPlatzKey?.kWarenLagerPlatz ?? 0,
             };
         }

@@ -13,9 +13,9 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
             new MobileApp.Model.WarenLagerPlatz.WarenLagerPlatz
                 {
                     Name = source.Name,
-                    Status = source.Status,
+                    Status = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzStatus)source.Status,
                     Key = source.WarenLagerPlatzKey?.kWarenLagerPlatz ?? 0,
-                    Typ = source.Typ
+                    Typ = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzTyp)source.Typ
                 };
     }
 }

@@ -12,12 +12,12 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
         public static WarenLagerPlatzInventur Map(this MobileWarenLagerPlatzInventurDto source)
             => new WarenLagerPlatzInventur
             {
-                Typ = source.Typ,
+                Typ = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzTyp)source.Typ,
                 IstMenge = source.IstMenge,
                 SollMenge = source.SollMenge,
                 InvGezaehlt = source.InvGezaehlt,
                 Name = source.Name,
-                Status = source.Status,
+                Status = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzStatus)source.Status,
                 Key = source.WarenLagerPlatzKey?.kWarenLagerPlatz ?? 0,
             };
     }

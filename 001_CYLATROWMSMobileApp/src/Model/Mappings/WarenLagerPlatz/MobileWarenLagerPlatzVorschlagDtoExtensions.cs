@@ -17,7 +17,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
                 IsVorgabe = source.IsVorgabe,
                 IsPlatzWoArtikelLag = source.IsPlatzWoArtikelLag,
                 Name = source.Name,
-                Status = source.Status,
+                Status = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzStatus)source.Status,
                 Key = source.WarenLagerPlatzKey?.kWarenLagerPlatz ?? 0,
             };
 

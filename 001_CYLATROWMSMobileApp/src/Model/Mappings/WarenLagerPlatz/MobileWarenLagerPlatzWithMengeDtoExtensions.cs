@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
             {
                 MengeGesamt = source.MengeGesamt,
                 Name = source.Name,
-                Status = source.Status,
+                Status = (global::CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz.LagerPlatzStatus)source.Status,
                 Key = source.WarenLagerPlatzKey?.kWarenLagerPlatz ?? 0
             };
     }

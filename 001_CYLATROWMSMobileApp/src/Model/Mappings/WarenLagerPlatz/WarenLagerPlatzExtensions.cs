@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
             {
                 WarenLagerPlatzKey = new WarenLagerPlatzKey(source.Key),
                 Name = source.Name,
-                Status = source.Status
+                Status = (global::CYLATRO.WMS.Mobile.Contracts.TransferObjects.WarenLagerPlatz.MobileWarenLagerPlatzDto.WarenLagerPlatzStatus)source.Status
             };
     }
 }

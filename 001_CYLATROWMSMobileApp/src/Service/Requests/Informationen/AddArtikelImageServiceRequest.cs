@@ -3,15 +3,21 @@ using System.Threading.Tasks;
 
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
-using CYLATRO.MobileApp.Shared.Implementation;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Image;
+using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests.Informationen
 {
     public partial class AddArtikelImageServiceRequest: ServiceObjectRequest<Image>,
                                                 IAddArtikelImageServiceRequest
     {
+        private readonly IApplicationInfo _applicationInfo;
+
+        public int ArtikelId { get; set; }
+
+        public FileImage Image { get; set; }
+
         #region Constructors
 
         /// <summary>

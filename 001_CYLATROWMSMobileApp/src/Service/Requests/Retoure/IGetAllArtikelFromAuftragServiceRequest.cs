@@ -6,7 +6,7 @@ namespace CYLATRO.WMS.MobileApp.Service.Requests.Retoure
     /// <summary>
     /// Lists the items of one order together with their return status.
     /// </summary>
-    public interface IGetAllArtikelFromAuftragServiceRequest : IFindArtikelByArtikelSpeicherServiceRequest<ArtikelWithRetourenStatus>
+    public interface IGetAllArtikelFromAuftragServiceRequest : IFindArtikelByArtikelSpeicherServiceRequest<ArtikelWithRetourenStatus>, IServiceGroupListRequest<ArtikelWithRetourenStatus>
     {
         int AuftragId { get; set; }
     }

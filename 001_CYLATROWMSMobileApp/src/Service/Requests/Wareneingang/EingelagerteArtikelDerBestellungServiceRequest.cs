@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Data.Services;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.ViewModel.Artikel;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang

@@ -20,7 +20,7 @@ public class EinlagerungServiceRequest : ServiceObjectRequest<EinlagerungResult>
     {
     }
 
-    public Einlagerung Einlagerung { get; set; }
+    public Model.WarenBuchung.Einlagerung Einlagerung { get; set; }
 
     public WarenLagerPlatz LagerPlatz { get; set; }
 

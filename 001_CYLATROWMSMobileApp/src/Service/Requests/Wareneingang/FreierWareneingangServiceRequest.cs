@@ -20,7 +20,7 @@ public class FreierWareneingangServiceRequest : ServiceObjectRequest<FreierWaren
     {
     }
 
-    public Einlagerung Einlagerung { get; set; }
+    public Model.WarenBuchung.Einlagerung Einlagerung { get; set; }
 
     public WarenLagerPlatz LagerPlatz { get; set; }
 

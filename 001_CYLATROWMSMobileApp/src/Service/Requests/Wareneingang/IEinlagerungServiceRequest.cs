@@ -10,7 +10,7 @@ namespace CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang
     /// </summary>
     public interface IEinlagerungServiceRequest : IServiceObjectRequest<EinlagerungResult>
     {
-        Einlagerung Einlagerung { get; set; }
+        Model.WarenBuchung.Einlagerung Einlagerung { get; set; }
         WarenLagerPlatz LagerPlatz { get; set; }
         /// <summary>
         /// When true the storage goes ahead despite warnings.

@@ -11,7 +11,7 @@ namespace CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang
     /// </summary>
     public interface IFreierWareneingangServiceRequest : IServiceObjectRequest<FreierWareneingangResult>
     {
-        Einlagerung Einlagerung { get; set; }
+        Model.WarenBuchung.Einlagerung Einlagerung { get; set; }
         WarenLagerPlatz LagerPlatz { get; set; }
         bool IgnoreWarnings { get; set; }
     }

@@ -54,7 +54,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base.Workflows
                 }
 
                 var eventInfoViewModel = CreateViewModel<EventInfoViewModel>(eventInfo);
-                eventInfoViewModel.SelectItemCommand = CreateCommand<object>(ob => { SelectedViewModel = ob as EventInfoViewModel; }, "SelectEventInfo");
+                eventInfoViewModel.SelectItemCommand = CreateCommand(ob => { SelectedViewModel = ob as EventInfoViewModel; }, "SelectEventInfo");
 
                 ViewModel.Add(eventInfoViewModel);
             }

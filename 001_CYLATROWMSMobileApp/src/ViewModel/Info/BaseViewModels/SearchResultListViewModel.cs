@@ -8,6 +8,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels
     using CYLATRO.WMS.MobileApp.ViewModel.Generic;
     using System;
     using System.Collections.Generic;
+    using IBaseViewModelParams = CYLATRO.WMS.MobileApp.ViewModel.Base.IBaseViewModelParams;
     using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 
     /// <summary>

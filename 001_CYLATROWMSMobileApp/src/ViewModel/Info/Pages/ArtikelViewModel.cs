@@ -20,11 +20,12 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
 {
-    public class ArtikelViewModel : AdditionalOptionsPage
+    public partial class ArtikelViewModel : AdditionalOptionsPage
     {
         private readonly IApplicationController _applicationController;
         

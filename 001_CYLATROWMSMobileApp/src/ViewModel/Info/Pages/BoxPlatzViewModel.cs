@@ -2,7 +2,7 @@ using CYLATRO.MobileApp.Shared.Core.Localization;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain.Info;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
-using CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
 using CYLATRO.WMS.MobileApp.Model.Drucken;
 using CYLATRO.WMS.MobileApp.Service.Requests;

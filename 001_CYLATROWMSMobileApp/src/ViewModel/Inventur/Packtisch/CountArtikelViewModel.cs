@@ -7,7 +7,6 @@ using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
-using CYLATRO.WMS.MobileApp.ViewModel.FocusAware;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur.Packtisch
 {

@@ -5,6 +5,7 @@ using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic.Packtisch;
+using CYLATRO.MobileApp.Shared.Core;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Plusbuchung.Packtisch
 {

@@ -21,7 +21,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLager.Options
                 IstPickenMobileBoxenDirektTauschen = source.IstPickenMobileBoxenDirektTauschen,
 				IstPickenMobileOhneScan = source.IstPickenMobileOhneScan,
 				IstWeEkEingabe = source.IstWeEkEingabe,
-                LieferscheinEingabe = source.LieferscheinEingabe,
+                LieferscheinEingabe = (global::CYLATRO.WMS.MobileApp.Model.WarenLager.Options.LieferscheinEingabeStatus)source.LieferscheinEingabe,
                 IstSelectPlatzByTouch = source.IstSelectPlatzByTouch,
                 WeWarenLagerPlatz = source.WeWarenLagerPlatz?.kWarenLagerPlatz ?? 0,
                 IstCreateInventurNumberOfPlatzManuel = source.IstCreateInventurNumberOfPlatzManuel,

@@ -1,0 +1,7 @@
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Artikelzustand
+{
+    public interface IFindArtikelWithZustandAufWarenLagerPlatzByKeywordServiceRequest : IFindArtikelWithZustandAufWarenLagerPlatzServiceRequest
+    {
+    }
+}

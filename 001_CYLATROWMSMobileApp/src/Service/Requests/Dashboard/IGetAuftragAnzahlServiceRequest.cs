@@ -1,0 +1,7 @@
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Dashboard
+{
+    public interface IGetAuftragAnzahlServiceRequest : IServiceDatetimeDataListRequest
+    {
+    }
+}

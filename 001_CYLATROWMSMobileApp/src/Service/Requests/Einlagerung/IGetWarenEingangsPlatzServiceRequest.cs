@@ -1,0 +1,7 @@
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Einlagerung
+{
+    public interface IGetWarenEingangsPlatzServiceRequest : ILagerPlatzWithMengeServiceRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Inventur
+{
+    public interface IGetEinbuchenArtikelForInventur : IGetBuchenArtikelForInventur
+    {
+    }
+}

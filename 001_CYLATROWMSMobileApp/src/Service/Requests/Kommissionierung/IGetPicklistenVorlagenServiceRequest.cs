@@ -1,0 +1,9 @@
+using CYLATRO.MobileApp.Shared.Core.Service.Requests;
+using CYLATRO.WMS.MobileApp.Model.Picklisten;
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Kommissionierung
+{
+    public interface IGetPicklistenVorlagenServiceRequest : IServiceListRequest<PicklistenVorlage>
+    {
+    }
+}

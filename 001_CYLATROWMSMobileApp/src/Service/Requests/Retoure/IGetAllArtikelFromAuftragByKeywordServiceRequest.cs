@@ -1,0 +1,7 @@
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Retoure
+{
+    public interface IGetAllArtikelFromAuftragByKeywordServiceRequest : IGetAllArtikelFromAuftragServiceRequest
+    {
+    }
+}

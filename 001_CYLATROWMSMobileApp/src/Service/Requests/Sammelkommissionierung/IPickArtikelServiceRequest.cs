@@ -1,0 +1,7 @@
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung
+{
+    public interface IPickArtikelServiceRequest : Kommissionierung.IPickArtikelServiceRequest
+    {
+    }
+}

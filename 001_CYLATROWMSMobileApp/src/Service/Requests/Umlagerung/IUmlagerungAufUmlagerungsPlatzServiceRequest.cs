@@ -1,0 +1,7 @@
+
+namespace CYLATRO.WMS.MobileApp.Service.Requests.Umlagerung
+{
+    public interface IUmlagerungAufUmlagerungsPlatzServiceRequest : IUmlagerungServiceRequest
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base.Formatter;
+using CYLATRO.WMS.MobileApp.Model.AutoStore;
+
+namespace CYLATRO.WMS.MobileApp.ViewModel.Base.Formatter
+{
+    /// <summary>
+    /// Formatter for <see cref="AutoStoreBinMode" />
+    /// </summary>
+    public interface IAutoStoreBinModeFormatter : IEnumFormatter<AutoStoreBinMode>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base.Formatter;
+using CYLATRO.WMS.MobileApp.Model.BoxPlatz;
+
+namespace CYLATRO.WMS.MobileApp.ViewModel.Base.Formatter
+{
+    /// <summary>
+    /// Formatter for <see cref="BoxPlatzStatus" />
+    /// </summary>
+    public interface IBoxPlatzStatusFormatter : IEnumFormatter<BoxPlatzStatus>
+    {
+    }
+}
