@@ -1,0 +1,113 @@
+using System;
+using System.Reflection;
+using System.Threading.Tasks;
+using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Localization;
+using CYLATRO.MobileApp.Shared.Core.Logging;
+using IBluetoothControllerService = CYLATRO.MobileApp.Shared.Core.Service.IBluetoothControllerService;
+using CYLATRO.MobileApp.Shared.Core.Service.Requests;
+using CYLATRO.WMS.MobileApp.Core;
+using CYLATRO.WMS.MobileApp.Model;
+using CYLATRO.WMS.MobileApp.Service;
+using CYLATRO.WMS.MobileApp.Service.Requests.Authorization;
+using MobileClient = CYLATRO.WMS.MobileApp.Core.MobileClient;
+using ServiceProvider = CYLATRO.MobileApp.Shared.Xamarin.ServiceProvider;
+
+namespace ClientLib.Tests
+{
+	/// <summary>
+	/// The app as the host starts it, without pages: 001's MobileClient on the shared container,
+	/// with the server "Fake" entered and a demo user logged in, so every data service is the
+	/// offline backend. Only the platform's part (storage, logging, screen) is played here.
+	/// </summary>
+	public sealed class FakeModeClient : IMobileClientConsumer, IDisposable
+	{
+		private readonly ServiceProvider _serviceProvider = new ServiceProvider();
+		private readonly MobileClient _client;
+
+		private FakeModeClient()
+		{
+			_client = new MobileClient(this);
+		}
+
+		public static async Task<FakeModeClient> StartAsync(string user = "admin")
+		{
+			var app = new FakeModeClient();
+			var settings = app.Get<ISettingsData>();
+			// As the first page does when "Fake" is entered as server address.
+			var server = new MobileServer { Name = "Demo", Url = MobileServer.FakeUrl };
+			settings.SaveMobileServer(server);
+			settings.CurrentMobileServer = server;
+
+			var login = app.Get<ILoginServiceRequest>();
+			login.Username = user;
+			login.Passwort = "pass";
+			await app.RunAsync(login);
+			if (login.Result == null)
+			{
+				throw new InvalidOperationException("demo login failed");
+			}
+			return app;
+		}
+
+		public T Get<T>() => _serviceProvider.GetInstanceWithoutCaching<T>();
+
+		/// <summary>
+		/// Runs a request as a view model does and fails with its exception.
+		/// </summary>
+		public async Task RunAsync(IServiceRequest request)
+		{
+			await request.RefreshAsync();
+			if (request.Exception != null)
+			{
+				throw request.Exception;
+			}
+		}
+
+		public void Dispose() => _client.Dispose();
+
+		#region IMobileClientConsumer: the platform's part
+
+		public CYLATRO.MobileApp.Shared.Core.IServiceProvider GetServiceProvider() => _serviceProvider;
+
+		public void RegisterServices()
+		{
+			_serviceProvider.Register<IStorage>(() => _storage);
+			_serviceProvider.Register<IMainThreadDispatcher>(() => new InlineDispatcher());
+			RegisterSilent<ILogger>();
+			RegisterSilent<ILogManager>();
+			RegisterSilent<IApplicationInfo>();
+			RegisterSilent<IVibrationService>();
+			RegisterSilent<ITextBroadcaster>();
+			RegisterSilent<ITextToSpeechBroadcaster>();
+			RegisterSilent<ISoundPlayer>();
+			RegisterSilent<IKeyboardVisibilityChanger>();
+			RegisterSilent<IScreenshotService>();
+			RegisterSilent<IPlatformInternationalization>();
+			RegisterSilent<IBluetoothControllerService>();
+			RegisterSilent<IViewModelContainerPresenter>();
+			RegisterSilent<IPopupPresenter>();
+			RegisterSilent<IAlertPresenter>();
+			RegisterSilent<IActionSheetPresenter>();
+			RegisterSilent<IProgressPresenter>();
+			RegisterSilent<IPackageManagePresenter>();
+			RegisterSilent<ISharePresenter>();
+			RegisterSilent<ICameraPresenter>();
+			RegisterSilent<IPermissionPresenter>();
+		}
+
+		private void RegisterSilent<T>() where T : class
+		{
+			var silent = DispatchProxy.Create<T, Silent>();
+			_serviceProvider.Register(() => silent);
+		}
+
+		public void RegisterPages(IPageMapper pageMapper)
+		{
+		}
+
+		private readonly MemoryStorage _storage = new MemoryStorage();
+
+		#endregion
+	}
+}
