@@ -24,6 +24,7 @@ using CYLATRO.WMS.MobileApp.Xamarin.Pages.Settings;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages.Startup;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages.Umlagerung;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages.Wareneingang;
+using CYLATRO.WMS.MobileApp.Xamarin.Pages.Workflows;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 using System;
@@ -33,6 +34,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat;
 using Application = Xamarin.Forms.Application;
+using MobileClient = CYLATRO.WMS.MobileApp.Core.MobileClient;
+using NavigationPage = Xamarin.Forms.NavigationPage;
 using IServiceProvider = CYLATRO.MobileApp.Shared.Core.IServiceProvider;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin

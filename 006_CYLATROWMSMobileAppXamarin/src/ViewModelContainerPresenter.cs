@@ -4,6 +4,7 @@ using CYLATRO.MobileApp.Shared.Xamarin;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages;
 using Xamarin.Forms;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin
 {

@@ -16,6 +16,7 @@ using System;
 using AndroidApplication = Android.App.Application;
 using Symbol.XamarinEMDK;
 using ZXing.Net.Mobile.Forms.Android;
+using IApplicationController = CYLATRO.MobileApp.Shared.Core.IApplicationController;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android
 {

@@ -3,7 +3,6 @@ using Android.Runtime;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Xamarin.Android;
-using CYLATRO.MobileApp.Shared.Xamarin.Text;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Xamarin;

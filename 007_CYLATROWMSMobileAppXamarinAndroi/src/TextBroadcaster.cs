@@ -106,17 +106,17 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android
                 case TextBroadcastType.Error:
                     background = GetBackground("ToastErrorBackgroundColor", "ToastErrorBorderColor");
                     foreground = GetXamarinResourceColor("ToastErrorForegroundColor");
-                    icon = GetIcon(CYLATRO.WMS.MobileApp.Xamarin.Resource.Drawable.ic_alert_circle_outline);
+                    icon = GetIcon(Resource.Drawable.ic_alert_circle_outline);
                     break;
                 case TextBroadcastType.Success:
                     background = GetBackground("ToastSuccessBackgroundColor", "ToastSuccessBorderColor");
                     foreground = GetXamarinResourceColor("ToastSuccessForegroundColor");
-                    icon = GetIcon(CYLATRO.WMS.MobileApp.Xamarin.Resource.Drawable.ic_success_ok);
+                    icon = GetIcon(Resource.Drawable.ic_success_ok);
                     break;
                 case TextBroadcastType.Info:
                     background = GetBackground("ToastInfoBackgroundColor", "ToastInfoBorderColor");
                     foreground = GetXamarinResourceColor("ToastInfoForegroundColor");
-                    icon = GetIcon(CYLATRO.WMS.MobileApp.Xamarin.Resource.Drawable.ic_information_circle_outline);
+                    icon = GetIcon(Resource.Drawable.ic_information_circle_outline);
                     break;
                 // Unknown types get a gray box with white text and no icon.
                 default:

@@ -141,7 +141,7 @@ namespace CYLATRO.WMS.MobileApp.Core
 
             ServiceProvider.Register<CYLATRO.WMS.MobileApp.Domain.Wareneingang.ISelectArtikel, SelectArtikel>();
             ServiceProvider.Register<CYLATRO.WMS.MobileApp.Domain.Wareneingang.ISelectBestellungOrLieferant, SelectBestellungOrLieferant>();
-            ServiceProvider.Register<CYLATRO.WMS.MobileApp.Domain.IAuthorizationDomain, CYLATRO.WMS.MobileApp.Domain.AuthorizationDomain>();
+            ServiceProvider.RegisterSingleton<CYLATRO.WMS.MobileApp.Domain.IAuthorizationDomain, CYLATRO.WMS.MobileApp.Domain.AuthorizationDomain>();
             // The shared-core authorization domain is forwarded to the app-specific one, so code
             // written against either interface gets the same implementation type.
             ServiceProvider.Register<CYLATRO.MobileApp.Shared.Core.Domain.IAuthorizationDomain>(() => ServiceProvider.GetInstance<CYLATRO.WMS.MobileApp.Domain.IAuthorizationDomain>());

@@ -129,7 +129,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
 
         private void NavigateToLogin()
         {
-            NavigateTo(nameof(LoginViewModel), ViewModelFactory.CreateViewModel<LoginViewModel>(CurrentStartup));
+            NavigateTo("Startup.Login", ViewModelFactory.CreateViewModel<LoginViewModel>(CurrentStartup));
         }
 
         private void CurrentStartupOnMobileServerSelected()

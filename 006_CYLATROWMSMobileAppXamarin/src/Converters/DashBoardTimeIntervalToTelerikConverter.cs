@@ -17,8 +17,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
         {
             switch (dashBoardTimeInterval)
             {
-                // Year1 maps onto the chart's single-year interval.
-                case Model.Dashboard.TimeInterval.Year1: return TimeInterval.Year;
+                // Year maps onto the chart's single-year interval.
+                case Model.Dashboard.TimeInterval.Year: return TimeInterval.Year;
                 case Model.Dashboard.TimeInterval.Day: return TimeInterval.Day;
                 case Model.Dashboard.TimeInterval.Week: return TimeInterval.Week;
                 case Model.Dashboard.TimeInterval.Hour: return TimeInterval.Hour;

@@ -16,7 +16,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
             // the colours untouched.
             if (parameter is Color color)
             {
-                imageColorMap = ColorController.GetStringMap(replaceColorString: "#7d7d7d", uiElementColor: color, colorBoundsInclusiv: true);
+                imageColorMap = ColorController.GetStringMap("#7d7d7d", color, true);
             }
             // The name must match the embedded file name exactly, including case.
             string resourceString = $"CYLATRO.WMS.MobileApp.Xamarin.Resources.{name}.svg";

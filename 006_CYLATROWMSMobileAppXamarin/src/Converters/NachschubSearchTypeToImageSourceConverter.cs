@@ -18,13 +18,13 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
                 // that fails and yields null.
                 switch (model)
                 {
-                    case Model.Picklisten.Nachschub.NachschubSearchResultType.AufEinemPlatz:
+                    case Model.Picklisten.Nachschub.NachschubSearchResultType.Pickliste:
                         imageName = "box-24px";
                         break;
-                    case Model.Picklisten.Nachschub.NachschubSearchResultType.NachIdent:
+                    case Model.Picklisten.Nachschub.NachschubSearchResultType.Pickwagen:
                         imageName = "eazyshipping-24px";
                         break;
-                    case Model.Picklisten.Nachschub.NachschubSearchResultType.ZwischenVerpackung:
+                    case Model.Picklisten.Nachschub.NachschubSearchResultType.Boxenplatz:
                         imageName = "dolly-24px";
                         break;
                 }
@@ -34,7 +34,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
                     var customSvgImage = SvgImageSource.FromResource(resourceString);
                     // Throws when "MainColor" is missing from the application resources or is not
                     // a Color; the catch then turns this into null.
-                    customSvgImage.ReplaceStringMap = ColorController.GetStringMap(replaceColorString: "#d8d8d8", uiElementColor: (Color)Application.Current.Resources["MainColor"], colorBoundsInclusiv: true);
+                    customSvgImage.ReplaceStringMap = ColorController.GetStringMap("#d8d8d8", (Color)Application.Current.Resources["MainColor"], true);
                     converted = customSvgImage;
                 }
                 catch (Exception)

@@ -13,17 +13,17 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
             if (value is Model.Picklisten.PicklistenVorlageTyp model)
             {
                 var imageName = string.Empty;
-                // Picklist and Relocation share the box icon; unlisted values end up as null
+                // VersandBoxen and RollendeKommisionierung share the box icon; unlisted values end up as null
                 // through the catch.
                 switch (model)
                 {
-                    case Model.Picklisten.PicklistenVorlageTyp.Picklist:
+                    case Model.Picklisten.PicklistenVorlageTyp.VersandBoxen:
                         imageName = "box-24px";
                         break;
-                    case Model.Picklisten.PicklistenVorlageTyp.Shipment:
+                    case Model.Picklisten.PicklistenVorlageTyp.EazyShipping:
                         imageName = "eazyshipping-24px";
                         break;
-                    case Model.Picklisten.PicklistenVorlageTyp.Relocation:
+                    case Model.Picklisten.PicklistenVorlageTyp.RollendeKommisionierung:
                         imageName = "box-24px";
                         break;
                 }

@@ -13,8 +13,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
         {
             if (value is EnumViewModel<IdentifierHandling, IIdentifierHandlingFormatter> enumViewModelValue)
             {
-                // Visible only when Serialnummer is chosen; null or another type hides the field.
-                return enumViewModelValue.EnumValue == IdentifierHandling.Serialnummer;
+                // Visible only when All is chosen; null or another type hides the field.
+                return enumViewModelValue.EnumValue == IdentifierHandling.All;
             }
             return false;
         }

@@ -12,8 +12,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
         {
             if (value is EnumViewModel<SearchTypeId, ISearchTypeIdFormatter> enumViewModelValue)
             {
-                // Visible only for ProductNumber; null or another type hides the field.
-                return enumViewModelValue.EnumValue == SearchTypeId.ProductNumber;
+                // Visible only for Artikel; null or another type hides the field.
+                return enumViewModelValue.EnumValue == SearchTypeId.Artikel;
             }
             return false;
         }

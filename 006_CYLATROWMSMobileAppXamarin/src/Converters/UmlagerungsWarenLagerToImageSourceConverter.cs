@@ -1,5 +1,4 @@
 using CYLATRO.WMS.MobileApp.Model.WarenLager;
-using CYLATRO.WMS.MobileApp.ViewModel.Picklisten;
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -19,13 +18,13 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Converters
                 // looked up.
                 switch (warenLager.LagerTyp)
                 {
-                    case UmlagerungsWarenLager.WarenLagerTyp.Standard:
+                    case UmlagerungsWarenLager.WarenLagerTyp.StandartLager:
                         imgName = "standardlager";
                         break;
-                    case UmlagerungsWarenLager.WarenLagerTyp.Wms:
+                    case UmlagerungsWarenLager.WarenLagerTyp.WmsLager:
                         imgName = "wmslager";
                         break;
-                    case UmlagerungsWarenLager.WarenLagerTyp.FbaFuerAlleKanaele:
+                    case UmlagerungsWarenLager.WarenLagerTyp.FbaLager:
                         // The name is case-sensitive and has to match "Amazon.png" exactly.
                         imgName = "Amazon";
                         break;

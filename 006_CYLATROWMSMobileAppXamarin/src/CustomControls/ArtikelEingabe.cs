@@ -1,7 +1,6 @@
 namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 {
     using System;
-    using Core.ModuleExtensions;
     using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
     using CYLATRO.WMS.MobileApp.ViewModel.Components;
     using Telerik.XamarinForms.Input;
@@ -129,7 +128,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                     entry.SetBinding(Entry.TextProperty, nameof(IArtikelEingabeViewModel.Comment));
                     // Pressing enter in this field submits the article, the same as the article
                     // number entry and the submit button.
-                    entry.SetBinding(DefaultEntry.CompletedCommandProperty, nameof(ArtikelEingabeViewModel.SubmitArtikelCommand));
+                    entry.SetBinding(DefaultEntry.CompletedCommandProperty, nameof(IArtikelEingabeViewModel.SubmitArtikelCommand));
                 },
                 ViewIsVisible = viewModel => viewModel.IsCommentVisible,
                 ViewModelIsVisiblePropertyName = nameof(IArtikelEingabeViewModel.IsCommentVisible),
@@ -159,7 +158,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                     picker.AutomationId = "MhdChargeCombinationPicker";
 
                     // Each item is shown by the Title of its MhdChargeCombinationViewModel.
-                    picker.ItemDisplayBinding = new Binding(nameof(MhdChargeCombinationViewModel.Title));
+                    picker.ItemDisplayBinding = new Binding(nameof(MhdChargeCombinationViewModel<Model.Artikel.ArtikelAufWarenLagerPlatzItem>.Title));
                     picker.SetBinding(Picker.TitleProperty, nameof(IArtikelEingabeViewModel.MhdChargeCombinationTitle));
                     picker.SetBinding(Picker.ItemsSourceProperty, nameof(IArtikelEingabeViewModel.ValidMhdChargeCombinationViewModels));
                     picker.SetBinding(Picker.SelectedItemProperty, nameof(IArtikelEingabeViewModel.SelectedMhdChargeCombination));
@@ -193,7 +192,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                     entry.AutomationId = "ChargeEntry";
 
                     entry.SetBinding(Entry.TextProperty, nameof(IArtikelEingabeViewModel.Charge));
-                    entry.SetBinding(DefaultEntry.CompletedCommandProperty, nameof(ArtikelEingabeViewModel.SubmitArtikelCommand));
+                    entry.SetBinding(DefaultEntry.CompletedCommandProperty, nameof(IArtikelEingabeViewModel.SubmitArtikelCommand));
                 },
                 ViewIsVisible = viewModel => viewModel.IsChargeVisible,
                 ViewModelIsVisiblePropertyName = nameof(IArtikelEingabeViewModel.IsChargeVisible),
@@ -224,7 +223,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                     var stack = new StackLayout { Orientation = StackOrientation.Horizontal, VerticalOptions = LayoutOptions.Center, Spacing = 1, BindingContext = ViewModel };
                     var mhdEntry = new DefaultEntry { FocusId = GetFocusId(nameof(IArtikelEingabeViewModel.MhdText)), VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.FillAndExpand, AutomationId = "MhdEntry", BindingContext = ViewModel };
                     mhdEntry.SetBinding(Entry.TextProperty, nameof(IArtikelEingabeViewModel.MhdText));
-                    mhdEntry.SetBinding(DefaultEntry.CompletedCommandProperty, nameof(ArtikelEingabeViewModel.SubmitArtikelCommand));
+                    mhdEntry.SetBinding(DefaultEntry.CompletedCommandProperty, nameof(IArtikelEingabeViewModel.SubmitArtikelCommand));
 
                     stack.Children.Add(mhdEntry);
 

@@ -44,7 +44,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             // The style is chosen on every appearance, so changing IsPreview takes effect only
             // when the cell next appears.
             GetTextLabel()
-                .SetDynamicResource(StyleProperty, this.IsPreview 
+                .SetDynamicResource(VisualElement.StyleProperty, this.IsPreview 
                                                        ? "SecondLabel" 
                                                        : "DefaultLabel");
             

@@ -54,7 +54,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                 var converter = (DashBoardTimeIntervalToTelerikConverter)Application.Current.Resources["DashBoardTimeIntervalToTelerikConverter"];
                 DateTimeAxis.MajorStepUnit = converter.ConvertDashboardTimeInterval(viewModel.SettingsWidget.Step);
 
-                DateTimeAxis.Maximum = viewModel.SettingsWidget.Step == Model.Dashboard.TimeInterval.DayByHour ? viewModel.CurrentDateProvider.Now : viewModel.CurrentDateProvider.Today;
+                DateTimeAxis.Maximum = viewModel.SettingsWidget.Step == Model.Dashboard.TimeInterval.Hour ? viewModel.CurrentDateProvider.Now : viewModel.CurrentDateProvider.Today;
 
                 DateTime minValue = viewModel.BarItems.Min(i => i.Date);
                 DateTimeAxis.Minimum = minValue > DateTimeAxis.Maximum ? DateTimeAxis.Maximum : minValue;

@@ -1,7 +1,5 @@
-using CYLATRO.MobileApp.Shared.Core.Events;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
-using CYLATRO.MobileApp.Shared.Extensions;
 using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
@@ -10,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
+using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 {

@@ -1,4 +1,3 @@
-using CYLATRO.MobileApp.Shared.Xamarin.Services;
 using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using CYLATRO.MobileApp.Shared;
 using CYLATRO.WMS.MobileApp.ViewModel;

@@ -13,7 +13,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
         public DefaultPopupMenuButton()
         {
             // A dynamic resource, so the button restyles if "DropMenuButton" changes at runtime.
-            SetDynamicResource(Style.StyleProperty, "DropMenuButton");
+            SetDynamicResource(StyleProperty, "DropMenuButton");
         }
 
         /// <summary>

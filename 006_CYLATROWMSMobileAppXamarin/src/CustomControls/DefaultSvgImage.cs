@@ -1,7 +1,6 @@
 using System;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
-using CYLATRO.WMS.MobileApp.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -25,6 +25,16 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
         /// <summary>
         /// Does not show any border
         /// </summary>
-        None
+        None,
+
+        /// <summary>
+        /// Android: only the first item of a group (and a collapsed group header) gets the separator shape.
+        /// </summary>
+        Top,
+
+        /// <summary>
+        /// Android: only the last item of a group (and a collapsed group header) gets the separator shape.
+        /// </summary>
+        Bottom
     }
 }

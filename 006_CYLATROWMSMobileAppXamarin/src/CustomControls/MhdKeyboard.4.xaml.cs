@@ -5,8 +5,6 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 {
     public partial class MhdKeyboard : ContentView
     {
-        public MhdKeyboardViewModel ViewModel { get; }
-
         /// <summary>
         /// Paths are resolved against the inherited BindingContext, so the keypad needs it to be an
         /// MhdKeyboardViewModel. Renaming a view model member only stays in sync through nameof. A

@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
-using CYLATRO.WMS.MobileApp.Xamarin.Infrastructure;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -22,6 +21,12 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 			typeof(ServiceRequestListView),
 			defaultBindingMode: BindingMode.OneWay);
 
+		public static readonly BindableProperty GroupHeaderTemplateProperty = BindableProperty.Create(
+			nameof(GroupHeaderTemplate),
+			typeof(DataTemplate),
+			typeof(ServiceRequestListView),
+			defaultBindingMode: BindingMode.OneWay);
+
 		public ServiceRequestListView()
 		{
 			InitializeComponent();
@@ -35,6 +40,15 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 		{
 			get => (GroupedSeparatorVisibility)GetValue(SeparatorVisibilityProperty);
 			set => SetValue(SeparatorVisibilityProperty, value);
+		}
+
+		/// <summary>
+		/// Header row of each group; a list given one shows its items grouped.
+		/// </summary>
+		public DataTemplate GroupHeaderTemplate
+		{
+			get => (DataTemplate)GetValue(GroupHeaderTemplateProperty);
+			set => SetValue(GroupHeaderTemplateProperty, value);
 		}
 
 		public Style TitleStyle

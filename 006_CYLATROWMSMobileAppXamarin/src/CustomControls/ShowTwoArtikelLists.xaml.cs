@@ -3,9 +3,6 @@ using Xamarin.Forms.Xaml;
 
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Components;
-using CYLATRO.MobileApp.Shared.Xamarin.Forms.ExtendedControls;
-using CYLATRO.MobileApp.Shared.Xamarin.Forms.ExtendedControls.ExtendedCells;
-using CYLATRO.WMS.MobileApp.Xamarin.Extensions;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 {

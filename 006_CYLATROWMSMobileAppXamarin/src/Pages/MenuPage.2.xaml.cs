@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MenuPage : ViewModelContentPage
     {
         private bool hasAlreadyAppearing = false;

@@ -15,6 +15,7 @@ using Rg.Plugins.Popup.Interfaces.Animations;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 using Xamarin.Forms.Xaml;
 using Device = Xamarin.Forms.Device;
 using Stepper = CYLATRO.WMS.MobileApp.Xamarin.CustomControls.Stepper;
@@ -436,7 +437,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
             {
                 WorkflowItem = new ToolbarItem("Workflows", "workflows.png", () =>
                                                                              {
-                                                                                 _ = workflowsPage.OpenWorkflowsCommand.ExecuteIfCan(null, true);
+                                                                                 workflowsPage.OpenWorkflowsCommand.ExecuteIfCan(null, true);
                                                                              }, ToolbarItemOrder.Primary, 10){AutomationId = "ToolbarWorkflowItem"};
 
                 ToolbarItems.Add(WorkflowItem);
@@ -452,7 +453,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
             {
                 DruckItem = new ToolbarItem("Drucken", "printer.png", () =>
                                                                        {
-                                                                           _ = druckPage.OpenDruckVorlagenCommand.ExecuteIfCan(null, true);
+                                                                           druckPage.OpenDruckVorlagenCommand.ExecuteIfCan(null, true);
                                                                        }, ToolbarItemOrder.Default, 20){AutomationId = "ToolbarDruckItem"};
 
                 ToolbarItems.Add(DruckItem);

@@ -1,6 +1,5 @@
 using System;
 using FFImageLoading.Svg.Forms;
-using CYLATRO.MobileApp.Shared.Xamarin.Extensions;
 using CYLATRO.WMS.MobileApp.ViewModel;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
@@ -9,7 +8,6 @@ using Rg.Plugins.Popup.Animations;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing;
-using Point = CYLATRO.MobileApp.Shared.Xamarin.Point;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
 {

@@ -7,7 +7,6 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
     using global::Android.Widget;
     using global::Xamarin.Forms;
     using global::Xamarin.Forms.Platform.Android;
-    using CYLATRO.WMS.MobileApp.Xamarin.Controls.Helpers;
 
     /// <summary>
     /// This renderer is needed by <see cref="ImageCropHandler" /> to provide an instance of

@@ -19,6 +19,9 @@ using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using CYLATRO.WMS.MobileApp.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using IApplicationController = CYLATRO.MobileApp.Shared.Core.IApplicationController;
+using Rect = Android.Graphics.Rect;
+using TextChangedEventArgs = Android.Text.TextChangedEventArgs;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {

@@ -24,7 +24,7 @@ namespace FFImageLoading.Svg.Forms
 
 		public Assembly ResourceAssembly { get; }
 
-		public Dictionary<string, string> ReplaceStringMap { get; }
+		public Dictionary<string, string> ReplaceStringMap { get; set; }
 
 		/// <summary>
 		/// Without an assembly, every loaded assembly is searched for the resource. The vector

@@ -187,7 +187,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion
             var viewModel = ViewModelFactory.CreateViewModel<SelectPicklisteViewModel>(CurrentDomain);
             // The pick list page becomes the navigation root, so returning to it discards the
             // deeper pages.
-            NavigateTo(typeof(SelectPicklisteViewModel).FullName, viewModel, true);
+            NavigateTo("NachschubProduktion.SelectPickliste", viewModel, true);
         }
         private void NavigateToSelectBereich()
         {
@@ -203,7 +203,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion
             if (!NavigationService.GoBackTo(_selectBereichPageId))
             {
                 var viewModelFromFactory = ViewModelFactory.CreateViewModel<SelectBereichViewModel>(CurrentDomain);
-                _selectBereichPageId = NavigateTo(typeof(SelectBereichViewModel).FullName, viewModelFromFactory, root: false);
+                _selectBereichPageId = NavigateTo("NachschubProduktion.SelectBereich", viewModelFromFactory, root: false);
             }
         }
         private void NavigateToSelectBox()
@@ -218,7 +218,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion
             if (!NavigationService.GoBackTo(_selectBoxPageId))
             {
                 var viewModelFromFactory = ViewModelFactory.CreateViewModel<SelectBoxViewModel>(CurrentDomain);
-                _selectBoxPageId = NavigateTo(typeof(SelectBoxViewModel).FullName, viewModelFromFactory, root: false);
+                _selectBoxPageId = NavigateTo("NachschubProduktion.SelectBox", viewModelFromFactory, root: false);
             }
         }
         private void NavigateToDistributeArtikel()

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using CYLATRO.WMS.MobileApp.ViewModel.Artikelzustand;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
-using CYLATRO.WMS.MobileApp.Xamarin.Services;
-using CYLATRO.WMS.MobileApp.Xamarin.Services.Contracts;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

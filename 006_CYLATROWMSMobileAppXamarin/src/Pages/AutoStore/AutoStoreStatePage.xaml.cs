@@ -1,5 +1,3 @@
-using CYLATRO.WMS.MobileApp.Xamarin.Helpers;
-using CYLATRO.WMS.MobileApp.Xamarin.ViewModels.AutoStore;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -16,5 +14,6 @@ public partial class AutoStoreStatePage : ViewModelPopupPage
         // Must run first: it builds the compiled XAML layout, and named elements are null before
         // it.
         InitializeComponent();
+        BuildLayout();
     }
 }

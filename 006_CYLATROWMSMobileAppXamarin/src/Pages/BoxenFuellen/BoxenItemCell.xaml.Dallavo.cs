@@ -1,8 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CYLATRO.WMS.MobileApp.Shared.XamarinForms.Pages;
-using CYLATRO.WMS.MobileApp.Shared.Core.Constants;
-using CYLATRO.WMS.MobileApp.Shared.Core;
 using Xamarin.Essentials;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.BoxenFuellen

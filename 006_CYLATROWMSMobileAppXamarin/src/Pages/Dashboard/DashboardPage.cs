@@ -6,6 +6,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using BaseViewModel = CYLATRO.MobileApp.Shared.Core.ViewModel.Base.BaseViewModel;
 using Xamarin.Forms.Xaml;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Dashboard {
@@ -95,10 +96,10 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Dashboard {
 
                 if (model is CategoryWidget category) {
                     switch (category.WidgetType) {
-                        case WidgetType.Donut:
+                        case WidgetType.Pie:
                             view = new DefaultPie() { ViewModel = widgetListViewModel };
                             break;
-                        case WidgetType.Column:
+                        case WidgetType.Bar:
                             view = new DefaultChart() { ViewModel = widgetListViewModel };
                             break;
                     }
@@ -113,7 +114,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Dashboard {
                     view = new DefaultChartTimeSince { ViewModel = widgetListViewModel };
                 }
 
-                // A category widget with a type other than Donut or Column leaves view null and
+                // A category widget with a type other than Pie or Bar leaves view null and
                 // adds no tile.
                 if (view != null) {
                     view.GestureRecognizers.Add(OnWidgetTap);

@@ -1,6 +1,5 @@
 using CYLATRO.WMS.MobileApp.Model.Dashboard;
 using CYLATRO.WMS.MobileApp.Resources;
-using CYLATRO.WMS.MobileApp.Theming.Extensions;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Dashboard;
 using System;

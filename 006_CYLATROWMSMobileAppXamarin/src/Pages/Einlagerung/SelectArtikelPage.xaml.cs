@@ -1,4 +1,3 @@
-using CYLATRO.MobileApp.Shared.Xamarin.Interfaces;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 using CYLATRO.WMS.MobileApp.ViewModel;
 using Xamarin.Essentials;

@@ -2,7 +2,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Einlagerung
 {
     using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
     using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
-    using Xamarin.Forms.Xaml;
+    using global::Xamarin.Forms.Xaml;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectZielLagerPlatzForKomplettenPlatzPage : ViewModelContentPage

@@ -67,7 +67,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
             addImageLoader.parentValues = new object[] { addImageTemplate, resources, this };
             resources.Add("AddImage", addImageTemplate);
 
-            SetBinding(TitleProperty, "Title");
+            this.SetBinding(TitleProperty, "Title");
 
             mainLayout.Style = (Style)FindStaticResource("PageNonePadding");
             mainLayout.Spacing = 0;
@@ -128,7 +128,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
             Grid.SetColumn(pageSlideView, 0);
             pageSlideView.SetValue(RadSlideView.IndicatorFontSizeProperty, 1d);
             pageSlideView.SetValue(RadSlideView.SelectedIndicatorFontSizeProperty, 1d);
-            pageSlideView.SetValue(Layout.PaddingProperty, new Thickness(16, 0));
+            pageSlideView.SetValue(global::Xamarin.Forms.Layout.PaddingProperty, new Thickness(16, 0));
             contentGrid.Children.Add(pageSlideView);
 
             mainLayout.Children.Add(contentGrid);

@@ -4,9 +4,9 @@ using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using ImageViewModel = CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels.ImageViewModel;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info;
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ArtikelPage : ViewModelContentPage
 {
     /// <summary>

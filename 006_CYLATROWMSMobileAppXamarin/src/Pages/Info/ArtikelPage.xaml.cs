@@ -1,12 +1,8 @@
-using CYLATRO.MobileApp.Api.DataModels;
-using CYLATRO.MobileApp.Api.Services;
 using CYLATRO.MobileApp.Shared.Core;
-using CYLATRO.MobileApp.Shared.Core.Services;
 using CYLATRO.MobileApp.Shared.Xamarin;
 using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
-using CYLATRO.WMS.MobileApp.Xamarin.DataModels;
-using CYLATRO.WMS.MobileApp.Xamarin.Services;
-using CYLATRO.WMS.MobileApp.Xamarin.Validation;
+using CYLATRO.WMS.MobileApp.ViewModel.Generic;
+using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
 using System;
 using System.Linq;
 using Telerik.XamarinForms.DataControls.ListView;
@@ -27,6 +23,9 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
         /// </summary>
         internal class LastDataTemplateSelector : DataTemplateSelector
         {
+            private DataTemplate AddImageTemplate { get; }
+            private DataTemplate ImageTemplate { get; }
+
             public LastDataTemplateSelector(DataTemplate addImageTpl, DataTemplate ImageTpl)
             {
                 AddImageTemplate = addImageTpl;
@@ -42,11 +41,11 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
                     var index = slideView.ItemsSource.Cast<object>().ToList().FindIndex(x => x.Equals(item));
 
                     // Only the last slide can get AddImageTemplate by position: with three items,
-                    // indices 0 and 1 get ImageTemplate if they are ArtikelImage or
+                    // indices 0 and 1 get ImageTemplate if they are ImageViewModel or
                     // ArtikelImageViewModel, and index 2 always gets AddImageTemplate. Any
                     // non-image item gets AddImageTemplate too. An item not found gives index -1,
                     // which passes the position check whenever the source is non-empty.
-                    return (index < slideView.ItemsSource.Cast<object>().Count() - 1 && (item is ArtikelImage || item is ArtikelImageViewModel)) ? ImageTemplate : AddImageTemplate;
+                    return (index < slideView.ItemsSource.Cast<object>().Count() - 1 && (item is ImageViewModel || item is ArtikelImageViewModel)) ? ImageTemplate : AddImageTemplate;
                 }
                 // Containers other than RadSlideView get no template.
                 return null;

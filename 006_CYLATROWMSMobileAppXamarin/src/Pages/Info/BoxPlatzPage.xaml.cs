@@ -1,5 +1,3 @@
-using CYLATRO.MobileApp.Shared.Xamarin.Localize;
-using CYLATRO.WMS.MobileApp.Xamarin.ViewModels.Info;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,14 +5,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
     using global::Xamarin.Forms.Xaml;
     using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PickArtikelContent : ContentView
     {
-        public PickArtikelContent()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreatePickPositionTemplate()
         {
             // The factory runs once per row the list creates, so every row gets its own grid,

@@ -1,7 +1,6 @@
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CYLATRO.WMS.MobileApp.ViewModel.Pages.Minusbuchung;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Minusbuchung
 {

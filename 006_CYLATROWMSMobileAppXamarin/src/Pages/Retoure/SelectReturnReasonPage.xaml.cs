@@ -1,8 +1,6 @@
-using CYLATRO.MobileApp.Shared.Xamarin.Extensions;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Retoure;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
-using CYLATRO.WMS.MobileApp.Xamarin.Styles.Resources.Layout;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages;
-using CYLATRO.WMS.MobileApp.Xamarin.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

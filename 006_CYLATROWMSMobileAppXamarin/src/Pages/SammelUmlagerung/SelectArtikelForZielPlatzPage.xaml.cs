@@ -1,5 +1,3 @@
-using CYLATRO.MobileApp.Shared.Xamarin.Enums.Styles;
-using CYLATRO.MobileApp.Shared.Xamarin.Pages;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using CYLATRO.WMS.MobileApp.Xamarin.ViewModels.SammelUmlagerung;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.SammelUmlagerung

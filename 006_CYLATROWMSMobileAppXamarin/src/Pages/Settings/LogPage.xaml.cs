@@ -1,9 +1,6 @@
-using CYLATRO.WMS.MobileApp.Xamarin.Controller;
-using CYLATRO.WMS.MobileApp.Xamarin.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using CYLATRO.WMS.MobileApp.Xamarin.Helper;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Settings
 {

@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
-using CYLATRO.MobileApp.Shared.Xamarin.Pages;
 using CYLATRO.WMS.MobileApp.ViewModel.Settings;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CYLATRO.WMS.MobileApp.Xamarin.Services.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

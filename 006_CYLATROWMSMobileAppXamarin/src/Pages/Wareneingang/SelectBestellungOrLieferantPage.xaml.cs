@@ -1,5 +1,3 @@
-using CYLATRO.MobileApp.Core.ViewModels.Wareneingang;
-using CYLATRO.MobileApp.PresentationHandlers.Xamarin.Forms.Pages;
 using Xamarin.Forms.Xaml;
 
 namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Wareneingang

@@ -2,7 +2,6 @@ using CYLATRO.MobileApp.Shared.Xamarin;
 using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
-using CYLATRO.WMS.MobileApp.Xamarin.Pages.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using Xamarin.Forms;

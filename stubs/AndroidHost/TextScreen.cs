@@ -1,0 +1,501 @@
+// Stand-in for Android's renderer: shows the current Xamarin.Forms page as text and acts on typed commands.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace AndroidHost
+{
+	/// <summary>
+	/// Plain text screen: the page title, its labels, entries, buttons, switches, pickers, list items and toolbar items,
+	/// an open popup, alert or action sheet on top. Commands: tap TEXT, type ENTRY TEXT, scan BARCODE, back.
+	/// </summary>
+	public class TextScreen
+	{
+		private readonly List<object> _dialogs = new List<object>();
+		private readonly Action<string> _scan;
+		private readonly Func<bool> _back;
+
+		public TextScreen(Action<string> scan, Func<bool> back)
+		{
+			_scan = scan;
+			_back = back;
+			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => Add(args));
+			MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => Add(args));
+			MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, args) => Add(args));
+		}
+
+		private void Add(object dialog)
+		{
+			lock (_dialogs)
+			{
+				_dialogs.Add(dialog);
+			}
+		}
+
+		private object TopDialog()
+		{
+			lock (_dialogs)
+			{
+				return _dialogs.LastOrDefault();
+			}
+		}
+
+		private void CloseDialog(object dialog)
+		{
+			lock (_dialogs)
+			{
+				_dialogs.Remove(dialog);
+			}
+		}
+
+		/// <summary>
+		/// The page that is shown: the top popup, else the current page of the navigation inside the main page.
+		/// </summary>
+		private static Page CurrentPage()
+		{
+			var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+			return popup ?? Inner(Application.Current?.MainPage);
+		}
+
+		private static Page Inner(Page page)
+		{
+			while (true)
+			{
+				if (page != null)
+				{
+					// The renderer's part: alerts wait until the platform has taken the page, and a page shown appears.
+					page.IsPlatformEnabled = true;
+					page.SendAppearing();
+				}
+
+				switch (page)
+				{
+					case FlyoutPage flyout when flyout.IsPresented:
+						Inner(flyout.Detail);
+						page = flyout.Flyout;
+						break;
+					case FlyoutPage flyout:
+						flyout.Flyout.IsPlatformEnabled = true;
+						page = flyout.Detail;
+						break;
+					case NavigationPage navigation:
+						page = navigation.Navigation.ModalStack.LastOrDefault() ?? navigation.CurrentPage;
+						break;
+					default:
+						return page;
+				}
+			}
+		}
+
+		public string Render()
+		{
+			var text = new StringBuilder();
+			var page = CurrentPage();
+			var mainPage = Application.Current?.MainPage;
+
+			if (page == null)
+			{
+				return "(no page)\n";
+			}
+
+			text.AppendLine($"== {page.Title ?? page.GetType().Name} ==");
+			var toolbar = ToolbarItems(mainPage, page).Select(i => $"[{i.Text}]").ToList();
+			if (toolbar.Count > 0)
+			{
+				text.AppendLine("toolbar: " + string.Join(" ", toolbar));
+			}
+
+			foreach (var (line, _) in Items(page))
+			{
+				text.AppendLine(line);
+			}
+
+			switch (TopDialog())
+			{
+				case AlertArguments alert:
+					text.AppendLine($"** alert: {alert.Title} - {alert.Message} ** [{alert.Accept}]" + (alert.Cancel != null ? $" [{alert.Cancel}]" : string.Empty));
+					break;
+				case ActionSheetArguments sheet:
+					text.AppendLine($"** action sheet: {sheet.Title} ** " + string.Join(" ", sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(b => b != null).Select(b => $"[{b}]")));
+					break;
+				case PromptArguments prompt:
+					text.AppendLine($"** prompt: {prompt.Title} - {prompt.Message} ** type the answer with: type prompt TEXT, or tap [{prompt.Cancel}]");
+					break;
+			}
+
+			return text.ToString();
+		}
+
+		private static IEnumerable<ToolbarItem> ToolbarItems(Page mainPage, Page page)
+		{
+			var pages = new List<Page>();
+			for (Element element = page; element != null; element = element.Parent)
+			{
+				if (element is Page p)
+				{
+					pages.Add(p);
+				}
+			}
+
+			return pages.SelectMany(p => p.ToolbarItems).Where(i => i.IsEnabled);
+		}
+
+		/// <summary>
+		/// Each visible element worth a line, with the action a tap on it runs (null if none).
+		/// </summary>
+		private static IEnumerable<(string Line, Action Tap)> Items(Element element)
+		{
+			if (element is VisualElement { IsVisible: false })
+			{
+				yield break;
+			}
+
+			switch (element)
+			{
+				case Label label:
+					var labelText = label.FormattedText?.ToString() ?? label.Text;
+					if (!string.IsNullOrWhiteSpace(labelText))
+					{
+						yield return (labelText.Trim(), TapOf(label));
+					}
+
+					yield break;
+				case Entry entry:
+					yield return ($"[entry] {entry.Placeholder}: {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text)}", null);
+					yield break;
+				case Editor editor:
+					yield return ($"[editor] {editor.Placeholder}: {editor.Text}", null);
+					yield break;
+				case Button button:
+					if (!string.IsNullOrWhiteSpace(button.Text))
+					{
+						yield return ($"[{button.Text}]" + (button.IsEnabled ? string.Empty : " (disabled)"), () => ((IButtonController)button).SendClicked());
+					}
+
+					yield break;
+				case ImageButton imageButton:
+					yield return ($"[{imageButton.AutomationId ?? "image"}]", () => ((IButtonController)imageButton).SendClicked());
+					yield break;
+				case Switch toggle:
+					yield return ($"[switch] {(toggle.IsToggled ? "on" : "off")}", () => toggle.IsToggled = !toggle.IsToggled);
+					yield break;
+				case CheckBox checkBox:
+					yield return ($"[checkbox] {(checkBox.IsChecked ? "x" : " ")}", () => checkBox.IsChecked = !checkBox.IsChecked);
+					yield break;
+				case Picker picker:
+					var selected = picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : string.Empty;
+					yield return ($"[picker] {picker.Title}: {selected} (" + string.Join(", ", picker.Items) + ")", null);
+					yield break;
+				case ListView listView:
+					foreach (var row in Rows(listView))
+					{
+						yield return row;
+					}
+
+					yield break;
+				case TableView tableView:
+					foreach (var section in tableView.Root)
+					{
+						foreach (var cell in section)
+						{
+							foreach (var row in CellLines(cell, () => ((ICellController)cell).SendAppearing()))
+							{
+								yield return row;
+							}
+						}
+					}
+
+					yield break;
+			}
+
+			var tap = TapOf(element);
+			var children = ((IElementController)element).LogicalChildren;
+			if (element is ContentPage { Content: { } content } && !children.Contains(content))
+			{
+				children = new[] { (Element)content }.ToList().AsReadOnly();
+			}
+
+			foreach (var child in children.ToList())
+			{
+				foreach (var (line, childTap) in Items(child))
+				{
+					yield return (line, childTap ?? tap);
+				}
+			}
+		}
+
+		private static Action TapOf(Element element)
+		{
+			var recognizer = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+			return recognizer == null ? null : () => recognizer.SendTapped((View)element);
+		}
+
+		private static IEnumerable<(string Line, Action Tap)> Rows(ListView listView)
+		{
+			var templatedItems = listView.TemplatedItems;
+			if (!listView.IsGroupingEnabled)
+			{
+				for (var index = 0; index < templatedItems.Count; index++)
+				{
+					var cell = templatedItems[index];
+					var rowIndex = index;
+					foreach (var row in CellLines(cell, () => listView.NotifyRowTapped(rowIndex, cell)))
+					{
+						yield return row;
+					}
+				}
+
+				yield break;
+			}
+
+			for (var groupIndex = 0; groupIndex < templatedItems.Count; groupIndex++)
+			{
+				var group = ((ITemplatedItemsList<Cell>)templatedItems).GetGroup(groupIndex);
+				if (group.HeaderContent != null)
+				{
+					foreach (var row in CellLines(group.HeaderContent, null))
+					{
+						yield return row;
+					}
+				}
+
+				for (var index = 0; index < group.Count; index++)
+				{
+					var cell = group[index];
+					var inGroupIndex = index;
+					var sectionIndex = groupIndex;
+					foreach (var row in CellLines(cell, () => listView.NotifyRowTapped(sectionIndex, inGroupIndex, cell)))
+					{
+						yield return row;
+					}
+				}
+			}
+		}
+
+		private static IEnumerable<(string Line, Action Tap)> CellLines(Cell cell, Action tap)
+		{
+			switch (cell)
+			{
+				case TextCell textCell:
+					yield return ("- " + string.Join(" | ", new[] { textCell.Text, textCell.Detail }.Where(t => !string.IsNullOrWhiteSpace(t))), tap ?? (() => textCell.Command?.Execute(textCell.CommandParameter)));
+					break;
+				case SwitchCell switchCell:
+					yield return ($"- {switchCell.Text}: [switch] {(switchCell.On ? "on" : "off")}", () => switchCell.On = !switchCell.On);
+					break;
+				case EntryCell entryCell:
+					yield return ($"- [entry] {entryCell.Label}: {entryCell.Text}", null);
+					break;
+				case ViewCell { View: { } view }:
+					var lines = Items(view).ToList();
+					var labels = lines.Where(l => !l.Line.StartsWith("[")).Select(l => l.Line).ToList();
+					if (labels.Count > 0)
+					{
+						yield return ("- " + string.Join(" | ", labels), tap ?? lines.Select(l => l.Tap).FirstOrDefault(t => t != null));
+					}
+
+					foreach (var control in lines.Where(l => l.Line.StartsWith("[")))
+					{
+						yield return ("  " + control.Line, control.Tap);
+					}
+
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Runs one command line; returns a message when it could not be done.
+		/// </summary>
+		public string Act(string line)
+		{
+			var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 0)
+			{
+				return null;
+			}
+
+			var argument = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+			switch (parts[0].ToLowerInvariant())
+			{
+				case "tap":
+					return Tap(argument);
+				case "type":
+					return Type(argument);
+				case "scan":
+					_scan(argument);
+					return null;
+				case "back":
+					return _back() ? null : "back was not handled";
+				default:
+					return "commands: tap TEXT | type ENTRY TEXT | scan BARCODE | back";
+			}
+		}
+
+		private string Tap(string text)
+		{
+			switch (TopDialog())
+			{
+				case AlertArguments alert when Same(alert.Accept, text) || Same(alert.Cancel, text):
+					CloseDialog(alert);
+					alert.SetResult(Same(alert.Accept, text));
+					return null;
+				case ActionSheetArguments sheet:
+					var choice = sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).FirstOrDefault(b => Same(b, text));
+					if (choice != null)
+					{
+						CloseDialog(sheet);
+						sheet.SetResult(choice);
+						return null;
+					}
+
+					break;
+				case PromptArguments prompt when Same(prompt.Cancel, text) || Same(prompt.Accept, text):
+					CloseDialog(prompt);
+					prompt.SetResult(Same(prompt.Cancel, text) ? null : string.Empty);
+					return null;
+			}
+
+			var page = CurrentPage();
+			var toolbarItem = ToolbarItems(Application.Current?.MainPage, page).FirstOrDefault(i => Same(i.Text, text));
+			if (toolbarItem != null)
+			{
+				((IMenuItemController)toolbarItem).Activate();
+				return null;
+			}
+
+			var items = Items(page).Where(i => i.Tap != null).ToList();
+			var target = items.FirstOrDefault(i => Same(Plain(i.Line), text)).Tap
+				?? items.FirstOrDefault(i => Plain(i.Line).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Tap;
+			if (target == null)
+			{
+				return $"nothing to tap: {text}";
+			}
+
+			target();
+			return null;
+		}
+
+		private string Type(string argument)
+		{
+			if (TopDialog() is PromptArguments prompt && argument.StartsWith("prompt ", StringComparison.OrdinalIgnoreCase))
+			{
+				CloseDialog(prompt);
+				prompt.SetResult(argument.Substring(7));
+				return null;
+			}
+
+			var page = CurrentPage();
+			var inputs = Inputs(page).ToList();
+			foreach (var (name, input) in inputs.OrderByDescending(i => i.Name?.Length ?? 0))
+			{
+				if (!string.IsNullOrEmpty(name) && argument.StartsWith(name + " ", StringComparison.OrdinalIgnoreCase))
+				{
+					Enter(input, argument.Substring(name.Length + 1));
+					return null;
+				}
+			}
+
+			if (inputs.Count == 1)
+			{
+				Enter(inputs[0].Input, argument);
+				return null;
+			}
+
+			return "name the entry by its placeholder or label: " + string.Join(", ", inputs.Select(i => i.Name));
+		}
+
+		private static void Enter(Element input, string text)
+		{
+			switch (input)
+			{
+				case Entry entry:
+					entry.Focus();
+					entry.Text = text;
+					entry.SendCompleted();
+					break;
+				case Editor editor:
+					editor.Text = text;
+					editor.SendCompleted();
+					break;
+				case EntryCell entryCell:
+					entryCell.Text = text;
+					entryCell.SendCompleted();
+					break;
+				case Picker picker:
+					var item = picker.Items.FirstOrDefault(i => Same(i, text)) ?? picker.Items.FirstOrDefault(i => i.StartsWith(text.Trim(), StringComparison.OrdinalIgnoreCase));
+					if (item != null)
+					{
+						picker.SelectedIndex = picker.Items.IndexOf(item);
+					}
+
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Every visible entry, editor and picker with its name: placeholder, title, or the label just before it.
+		/// </summary>
+		private static IEnumerable<(string Name, Element Input)> Inputs(Element root)
+		{
+			string lastLabel = null;
+			foreach (var element in Descendants(root))
+			{
+				switch (element)
+				{
+					case Label label:
+						lastLabel = label.Text;
+						break;
+					case Entry entry:
+						yield return (string.IsNullOrEmpty(entry.Placeholder) ? lastLabel : entry.Placeholder, entry);
+						break;
+					case Editor editor:
+						yield return (string.IsNullOrEmpty(editor.Placeholder) ? lastLabel : editor.Placeholder, editor);
+						break;
+					case Picker picker:
+						yield return (string.IsNullOrEmpty(picker.Title) ? lastLabel : picker.Title, picker);
+						break;
+					case EntryCell entryCell:
+						yield return (entryCell.Label, entryCell);
+						break;
+				}
+			}
+		}
+
+		private static IEnumerable<Element> Descendants(Element element)
+		{
+			if (element is VisualElement { IsVisible: false })
+			{
+				yield break;
+			}
+
+			yield return element;
+			IEnumerable children = ((IElementController)element).LogicalChildren;
+			if (element is TableView tableView)
+			{
+				children = tableView.Root.SelectMany(s => s);
+			}
+
+			foreach (var child in children.OfType<Element>().ToList())
+			{
+				foreach (var descendant in Descendants(child))
+				{
+					yield return descendant;
+				}
+			}
+		}
+
+		private static string Plain(string line)
+		{
+			return line.TrimStart('-', ' ').Trim('[', ']');
+		}
+
+		private static bool Same(string a, string b)
+		{
+			return a != null && string.Equals(a.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
+		}
+	}
+}
