@@ -5,6 +5,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.ViewModel.Components;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
+using ImageViewModel = CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels.ImageViewModel;
 using System.Linq;
 
 namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
