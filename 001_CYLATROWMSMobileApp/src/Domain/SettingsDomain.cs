@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
     /// Settings flavour of the mobile server domain: holds no navigation itself and only raises
     /// events that SettingsController turns into pages.
     /// </summary>
-    public class SettingsDomain: MobileServerDomain, ISettingsDomain
+    public class SettingsDomain: MobileServerDomain, ISettingsDomain, IMobileServerListDomain
     {
         public SettingsDomain(
             ITestIpServiceRequest testIpServiceRequest,

@@ -15,7 +15,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Info
     /// Holds the current article, box and bin selection and fills the service requests from it.
     /// Each operation sets the request inputs first and only then calls Refresh.
     /// </summary>
-    public class InfoDomain : DomainModel, IInfoDomain
+    public class InfoDomain : DomainModel, IInfoDomain, ITeilmengenZuschnittDomain
     {
         public InfoDomain(IChangeVorgabeplatzServiceRequest changeVorgabeplatzServiceRequest,
                           IDeleteVorgabeplatzServiceRequest deleteVorgabeplatzServiceRequest,
