@@ -73,6 +73,8 @@ namespace CYLATRO.MobileApp.Shared.Xamarin
             PreparePage(page);
 
             var navigation = _application.NavigationPage.Navigation;
+            // A page opened from the menu shows in place of the menu, as a new root page does.
+            CloseMenu();
             await navigation.PushAsync(page);
 
             // The pages are taken out below the new page, so the user does not see them go.

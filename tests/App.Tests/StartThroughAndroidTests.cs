@@ -12,7 +12,7 @@ namespace App.Tests
 		/// <summary>
 		/// Started as Android starts it (the host: MainApplication, MainActivity, main looper), the app in Fake mode
 		/// saves the server, logs in to the dashboard, opens the menu with its workflows, and a menu entry opens the
-		/// first page of its workflow.
+		/// first page of its workflow; the settings, opened from the menu, show in its place.
 		/// </summary>
 		[Fact]
 		public async Task FakeModeLogsInToTheMenuAndOpensAWorkflow()
@@ -36,6 +36,8 @@ namespace App.Tests
 				"type Passwort pass",
 				"back",
 				"tap Umlagerung",
+				"back",
+				"tap Einstellungen",
 				""));
 			host.StandardInput.Close();
 			using (var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60)))
@@ -62,6 +64,7 @@ namespace App.Tests
 			}
 
 			Assert.Contains("> tap Umlagerung\n== Umlagerung – Quellplatz ==", menu);
+			Assert.Contains("> tap Einstellungen\n== Einstellungen ==", menu);
 		}
 	}
 }

@@ -269,9 +269,12 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Base
             AnalyticsTracker.TrackEvent("Dispose", "PageViewModel", GetType().Name);
 
             // Nested parts are disposed before the list is cleared, so none survive the page, and
-            // the base is disposed last.
-            CallForEachSubViewModel(s => s.Dispose());
-            SubViewModels.Clear();
+            // the base is disposed last. The finalizer leaves them alone: they are finalized on their own.
+            if (disposing)
+            {
+                CallForEachSubViewModel(s => s.Dispose());
+                SubViewModels.Clear();
+            }
             
             base.Dispose(disposing);
         }
