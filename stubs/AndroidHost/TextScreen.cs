@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -16,7 +17,13 @@ namespace AndroidHost
 	/// </summary>
 	public class TextScreen
 	{
+		private static readonly BindablePropertyKey IsFocusedKey = (BindablePropertyKey)typeof(VisualElement)
+			.GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+
+		private static readonly HashSet<VisualElement> Focusable = new HashSet<VisualElement>();
+		private static VisualElement _focused;
 		private readonly List<object> _dialogs = new List<object>();
+		private List<Page> _shown = new List<Page>();
 		private readonly Action<string> _scan;
 		private readonly Func<bool> _back;
 
@@ -55,28 +62,46 @@ namespace AndroidHost
 
 		/// <summary>
 		/// The page that is shown: the top popup, else the current page of the navigation inside the main page.
+		/// As the renderer does, the pages on the way to it appear and the pages no longer shown disappear.
 		/// </summary>
-		private static Page CurrentPage()
+		private Page CurrentPage()
 		{
-			var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
-			return popup ?? Inner(Application.Current?.MainPage);
+			var shown = new List<Page>();
+			var page = Inner(Application.Current?.MainPage, shown);
+			foreach (var gone in _shown.Where(p => !shown.Contains(p)).Reverse())
+			{
+				gone.SendDisappearing();
+			}
+
+			foreach (var come in shown.Where(p => !_shown.Contains(p)))
+			{
+				// Alerts wait until the platform has taken the page.
+				come.IsPlatformEnabled = true;
+				foreach (var element in Descendants(come).OfType<VisualElement>())
+				{
+					TakeFocusRequests(element);
+				}
+
+				come.SendAppearing();
+			}
+
+			_shown = shown;
+			return PopupNavigation.Instance.PopupStack.LastOrDefault() ?? page;
 		}
 
-		private static Page Inner(Page page)
+		private static Page Inner(Page page, List<Page> shown)
 		{
 			while (true)
 			{
 				if (page != null)
 				{
-					// The renderer's part: alerts wait until the platform has taken the page, and a page shown appears.
-					page.IsPlatformEnabled = true;
-					page.SendAppearing();
+					shown.Add(page);
 				}
 
 				switch (page)
 				{
 					case FlyoutPage flyout when flyout.IsPresented:
-						Inner(flyout.Detail);
+						Inner(flyout.Detail, shown);
 						page = flyout.Flyout;
 						break;
 					case FlyoutPage flyout:
@@ -90,6 +115,29 @@ namespace AndroidHost
 						return page;
 				}
 			}
+		}
+
+		/// <summary>
+		/// The renderer's part of focus: a focus request moves the focus to the element.
+		/// </summary>
+		private static void TakeFocusRequests(VisualElement element)
+		{
+			if (!Focusable.Add(element))
+			{
+				return;
+			}
+
+			element.FocusChangeRequested += (sender, e) =>
+			{
+				if (e.Focus && _focused != null && _focused != element)
+				{
+					((IElementController)_focused).SetValueFromRenderer(IsFocusedKey, false);
+				}
+
+				((IElementController)element).SetValueFromRenderer(IsFocusedKey, e.Focus);
+				_focused = e.Focus ? element : null;
+				e.Result = true;
+			};
 		}
 
 		public string Render()
@@ -166,10 +214,12 @@ namespace AndroidHost
 
 					yield break;
 				case Entry entry:
-					yield return ($"[entry] {entry.Placeholder}: {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text)}", null);
+					TakeFocusRequests(entry);
+					yield return ($"[entry] {entry.Placeholder}: {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text)}" + (entry.IsFocused ? " (focus)" : string.Empty), () => entry.Focus());
 					yield break;
 				case Editor editor:
-					yield return ($"[editor] {editor.Placeholder}: {editor.Text}", null);
+					TakeFocusRequests(editor);
+					yield return ($"[editor] {editor.Placeholder}: {editor.Text}" + (editor.IsFocused ? " (focus)" : string.Empty), () => editor.Focus());
 					yield break;
 				case Button button:
 					if (!string.IsNullOrWhiteSpace(button.Text))
@@ -220,12 +270,16 @@ namespace AndroidHost
 				children = new[] { (Element)content }.ToList().AsReadOnly();
 			}
 
-			foreach (var child in children.ToList())
+			var lines = children.ToList().SelectMany(Items).Select(l => (l.Line, l.Tap ?? tap)).ToList();
+			if (tap != null && lines.Count == 0)
 			{
-				foreach (var (line, childTap) in Items(child))
-				{
-					yield return (line, childTap ?? tap);
-				}
+				// A tappable icon without text goes by its automation id.
+				lines.Add(($"[{(element as VisualElement)?.AutomationId ?? element.GetType().Name}]", tap));
+			}
+
+			foreach (var line in lines)
+			{
+				yield return line;
 			}
 		}
 
