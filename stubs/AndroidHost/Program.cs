@@ -25,23 +25,36 @@ namespace AndroidHost
 			Looper.PrepareMainLooper();
 			Toast.Shown += (sender, e) => Console.WriteLine("toast: " + TextOf(((Toast)sender).View));
 
-			var application = new MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
-			application.OnCreate();
-
-			var activity = new MainActivity();
-			activity.PerformCreate(null);
-			activity.PerformStart();
-			activity.PerformResume();
-
-			var screen = new TextScreen(
-				code => activity.SendBroadcast(new Intent(DefaultBarcodeScanReceiver.IntentAction).PutExtra("barcode_string", code)),
-				() => activity.OnKeyDown(Keycode.Back, new KeyEvent(KeyEventActions.Down, Keycode.Back)));
-
+			MainActivity activity = null;
+			TextScreen screen = null;
 			var input = new Thread(() =>
 			{
 				while (!Looper.MainLooper.IsLooping)
 				{
 					Thread.Sleep(10);
+				}
+
+				// Android starts the app on its main thread, inside the main loop.
+				var started = OnMain(() =>
+				{
+					var application = new MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+					application.OnCreate();
+
+					activity = new MainActivity();
+					activity.PerformCreate(null);
+					activity.PerformStart();
+					activity.PerformResume();
+
+					screen = new TextScreen(
+						code => activity.SendBroadcast(new Intent(DefaultBarcodeScanReceiver.IntentAction).PutExtra("barcode_string", code)),
+						() => activity.OnKeyDown(Keycode.Back, new KeyEvent(KeyEventActions.Down, Keycode.Back)));
+					return (string)null;
+				});
+				if (started != null)
+				{
+					Console.WriteLine(started);
+					Looper.MainLooper.Quit();
+					return;
 				}
 
 				Console.Write(WaitForScreen(screen));

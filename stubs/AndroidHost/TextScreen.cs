@@ -398,7 +398,8 @@ namespace AndroidHost
 					alert.SetResult(Same(alert.Accept, text));
 					return null;
 				case ActionSheetArguments sheet:
-					var choice = sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).FirstOrDefault(b => Same(b, text));
+					var choices = sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(b => b != null).ToList();
+					var choice = choices.FirstOrDefault(b => Same(b, text)) ?? choices.FirstOrDefault(b => b.IndexOf(text.Trim(), StringComparison.OrdinalIgnoreCase) >= 0);
 					if (choice != null)
 					{
 						CloseDialog(sheet);

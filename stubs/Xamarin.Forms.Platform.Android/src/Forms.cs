@@ -50,7 +50,7 @@ namespace Xamarin.Forms.Platform.Android
 	{
 		private static readonly HttpClient s_httpClient = new HttpClient();
 
-		public bool IsInvokeRequired => false;
+		public bool IsInvokeRequired => Looper.MyLooper() != Looper.MainLooper;
 
 		public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
