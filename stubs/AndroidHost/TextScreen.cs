@@ -215,7 +215,7 @@ namespace AndroidHost
 					yield break;
 				case Entry entry:
 					TakeFocusRequests(entry);
-					yield return ($"[entry] {entry.Placeholder}: {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text)}" + (entry.IsFocused ? " (focus)" : string.Empty), () => entry.Focus());
+					yield return ($"[entry] {(string.IsNullOrEmpty(entry.Placeholder) ? entry.AutomationId : entry.Placeholder)}: {(entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text)}" + (entry.IsFocused ? " (focus)" : string.Empty), () => entry.Focus());
 					yield break;
 				case Editor editor:
 					TakeFocusRequests(editor);
@@ -239,7 +239,7 @@ namespace AndroidHost
 					yield break;
 				case Picker picker:
 					var selected = picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : string.Empty;
-					yield return ($"[picker] {picker.Title}: {selected} (" + string.Join(", ", picker.Items) + ")", null);
+					yield return ($"[picker] {(string.IsNullOrEmpty(picker.Title) ? picker.AutomationId : picker.Title)}: {selected} (" + string.Join(", ", picker.Items) + ")", null);
 					yield break;
 				case ListView listView:
 					foreach (var row in Rows(listView))
@@ -504,6 +504,16 @@ namespace AndroidHost
 					case Label label:
 						lastLabel = label.Text;
 						break;
+					case VisualElement { AutomationId: { Length: > 0 } } named when named is Entry || named is Editor || named is Picker:
+						// An input without placeholder or label is also named by its automation id.
+						yield return (named.AutomationId, named);
+						goto default;
+					default:
+						break;
+				}
+
+				switch (element)
+				{
 					case Entry entry:
 						yield return (string.IsNullOrEmpty(entry.Placeholder) ? lastLabel : entry.Placeholder, entry);
 						break;

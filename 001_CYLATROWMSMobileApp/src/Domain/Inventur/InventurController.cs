@@ -503,13 +503,13 @@ namespace CYLATRO.WMS.MobileApp.Domain.Inventur
             var inventurBuchenViewModel = ViewModelFactory.CreateViewModel<InventurBuchenViewModel>(CurrentInventur);
             inventurBuchenViewModel.InventurId = inventur.Key;
 
-            // The posting page becomes the root and the page stored before the count is passed
-            // along. With a null value, it becomes the root of this process.
+            // The posting page is pushed after the page stored before the count, so the count's
+            // pages above that page are removed. With a null value, it is pushed on the list page.
             NavigationService.NavigateTo(
                 this,
                 "Inventur.InventurBuchen",
                 inventurBuchenViewModel,
-                NavigationOptions.SetRoot,
+                NavigationOptions.Push,
                 _pageIdBeforeInventur
             );
         }

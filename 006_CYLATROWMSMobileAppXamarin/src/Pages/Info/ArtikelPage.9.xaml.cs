@@ -37,6 +37,7 @@ public partial class ArtikelPage : ViewModelContentPage
         var lagerPlatzBereichPicker = new Picker();
         lagerPlatzBereichPicker.SetBinding(Picker.TitleProperty, nameof(ArtikelVorgabeViewModel.LagerPlatzBereichPickerTitle));
         lagerPlatzBereichPicker.SetBinding(Picker.ItemsSourceProperty, nameof(ArtikelVorgabeViewModel.LagerPlatzBereiche));
+        lagerPlatzBereichPicker.ItemDisplayBinding = new Binding("Title");
         lagerPlatzBereichPicker.SetBinding(Picker.SelectedItemProperty, nameof(ArtikelVorgabeViewModel.LagerPlatzBereich), BindingMode.TwoWay);
 
         var submitRemoveVorgabeButton = new Button();

@@ -190,7 +190,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             if (artikelInfo != null)
             {
                 // With article info only that single position is moved, and the box is not reset.
-                var position = positionen.FirstOrDefault(pos => pos.Artikel.Key == artikelInfo.Key);
+                var position = positionen.FirstOrDefault(pos => pos.Key == artikelInfo.PositionKey);
                 CheckNachschubZielplatz(newLagerPlatz, position);
                 NachschubProduktion(position, newLagerPlatz, artikelInfo);
                 return;
