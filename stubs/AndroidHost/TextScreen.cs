@@ -253,7 +253,8 @@ namespace AndroidHost
 					{
 						foreach (var cell in section)
 						{
-							foreach (var row in CellLines(cell, () => ((ICellController)cell).SendAppearing()))
+							((ICellController)cell).SendAppearing();
+							foreach (var row in CellLines(cell, null))
 							{
 								yield return row;
 							}
