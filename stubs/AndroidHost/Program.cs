@@ -17,7 +17,7 @@ namespace AndroidHost
 	/// </summary>
 	public static class Program
 	{
-		private static readonly TimeSpan Settle = TimeSpan.FromMilliseconds(300);
+		private static readonly TimeSpan Settle = TimeSpan.FromMilliseconds(1000);
 		private static readonly TimeSpan MaxWait = TimeSpan.FromSeconds(10);
 
 		public static int Main(string[] args)
