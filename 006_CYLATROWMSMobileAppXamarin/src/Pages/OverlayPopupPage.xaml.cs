@@ -1,5 +1,4 @@
 using CYLATRO.MobileApp.Shared.Xamarin;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Essentials;
 using Xamarin.Forms;
