@@ -144,7 +144,6 @@ namespace AndroidHost
 		{
 			var text = new StringBuilder();
 			var page = CurrentPage();
-			var mainPage = Application.Current?.MainPage;
 
 			if (page == null)
 			{
@@ -152,7 +151,7 @@ namespace AndroidHost
 			}
 
 			text.AppendLine($"== {page.Title ?? page.GetType().Name} ==");
-			var toolbar = ToolbarItems(mainPage, page).Select(i => $"[{i.Text}]").ToList();
+			var toolbar = ToolbarItems(page).Select(i => $"[{i.Text}]").ToList();
 			if (toolbar.Count > 0)
 			{
 				text.AppendLine("toolbar: " + string.Join(" ", toolbar));
@@ -179,7 +178,7 @@ namespace AndroidHost
 			return text.ToString();
 		}
 
-		private static IEnumerable<ToolbarItem> ToolbarItems(Page mainPage, Page page)
+		private static IEnumerable<ToolbarItem> ToolbarItems(Page page)
 		{
 			var pages = new List<Page>();
 			for (Element element = page; element != null; element = element.Parent)
@@ -416,7 +415,7 @@ namespace AndroidHost
 			}
 
 			var page = CurrentPage();
-			var toolbarItem = ToolbarItems(Application.Current?.MainPage, page).FirstOrDefault(i => Same(i.Text, text));
+			var toolbarItem = ToolbarItems(page).FirstOrDefault(i => Same(i.Text, text));
 			if (toolbarItem != null)
 			{
 				((IMenuItemController)toolbarItem).Activate();
