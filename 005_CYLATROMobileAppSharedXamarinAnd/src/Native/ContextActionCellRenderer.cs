@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ViewRenderer = Xamarin.Forms.Platform.Android.ViewRenderer;
 
+[assembly: ExportRenderer(typeof(ContextActionCell), typeof(CYLATRO.MobileApp.Shared.Xamarin.Android.Native.ContextActionCellRenderer))]
 namespace CYLATRO.MobileApp.Shared.Xamarin.Android.Native
 {
     /// <summary>

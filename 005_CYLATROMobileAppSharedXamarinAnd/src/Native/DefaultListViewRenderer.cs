@@ -2,6 +2,7 @@ using Android.Content;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(ListView), typeof(CYLATRO.MobileApp.Shared.Xamarin.Android.Native.DefaultListViewRenderer))]
 namespace CYLATRO.MobileApp.Shared.Xamarin.Android.Native;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ScrollView), typeof(CYLATRO.MobileApp.Shared.Xamarin.Android.Native.DefaultScrollViewRenderer))]
 namespace CYLATRO.MobileApp.Shared.Xamarin.Android.Native;
 
 /// <summary>

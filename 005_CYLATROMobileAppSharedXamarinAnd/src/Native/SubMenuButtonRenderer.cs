@@ -4,6 +4,7 @@ using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SubMenuButton), typeof(CYLATRO.MobileApp.Shared.Xamarin.Android.Native.SubMenuButtonRenderer))]
 namespace CYLATRO.MobileApp.Shared.Xamarin.Android.Native;
 
 public class SubMenuButtonRenderer : ViewRenderer

@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Telerik.XamarinForms.ImageEditor.CropToolbarItem), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.CropToolbarItemRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     using global::Android.Content;

@@ -7,6 +7,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Xamarin.Pages;
 using Xamarin.Forms.Internals;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CYLATRO.WMS.MobileApp.Xamarin.CustomNavigationPage), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.CustomNavigationPageRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     using global::Android.App;

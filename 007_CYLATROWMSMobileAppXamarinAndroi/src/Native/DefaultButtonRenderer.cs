@@ -5,6 +5,7 @@ using Android.Widget;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(DefaultButton), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.DefaultButtonRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     public class DefaultButtonRenderer : global::Xamarin.Forms.Platform.Android.AppCompat.ButtonRenderer

@@ -6,6 +6,7 @@ using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(DefaultEditor), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.DefaultEditorRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     /// <summary>

@@ -23,6 +23,7 @@ using IApplicationController = CYLATRO.MobileApp.Shared.Core.IApplicationControl
 using Rect = Android.Graphics.Rect;
 using TextChangedEventArgs = Android.Text.TextChangedEventArgs;
 
+[assembly: ExportRenderer(typeof(DefaultEntry), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.DefaultEntryRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 
+[assembly: ExportRenderer(typeof(FlyoutPage), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.DefaultFlyoutPageRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     using global::Android.Content;

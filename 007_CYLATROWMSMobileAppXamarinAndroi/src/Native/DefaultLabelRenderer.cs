@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Widget;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CYLATRO.WMS.MobileApp.Xamarin.CustomControls.DefaultLabel), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.DefaultLabelRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     public class DefaultLabelRenderer : LabelRenderer

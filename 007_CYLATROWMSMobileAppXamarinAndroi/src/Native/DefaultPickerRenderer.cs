@@ -8,6 +8,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms.Platform.Android.AppCompat;
 
+[assembly: ExportRenderer(typeof(DefaultPicker), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.DefaultPickerRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     /// <summary>

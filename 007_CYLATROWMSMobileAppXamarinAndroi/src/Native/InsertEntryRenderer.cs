@@ -6,6 +6,7 @@ using AndroidX.Core.Content;
 using AndroidX.Core.Graphics.Drawable;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(InsertEntry), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.InsertEntryRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     /// <summary>

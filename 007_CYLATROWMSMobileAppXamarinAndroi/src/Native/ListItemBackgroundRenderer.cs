@@ -9,6 +9,7 @@ using System;
 using System.ComponentModel;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ViewCell), typeof(CYLATRO.WMS.MobileApp.Xamarin.Android.Native.ListItemBackgroundRenderer))]
 namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 {
     /// <summary>
