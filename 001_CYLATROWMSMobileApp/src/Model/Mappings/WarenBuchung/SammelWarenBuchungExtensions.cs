@@ -30,7 +30,7 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenBuchung
                 return withSeriennummer;
             }
 
-            var result = new WarenBuchungArtikelInfoWithSeriennummer();
+            var result = new WarenBuchungArtikelInfoWithSeriennummer { Key = item.Key };
             result.AssignValuesFromObject(item);
             return result;
         }
