@@ -1,5 +1,5 @@
-// Example server host for CYLATRO.WMS.Domain: reads pairs of request type name and JSON arguments, starts the
-// module once and sends each request in order, printing one line per request.
+// Example server host for CYLATRO.WMS.Domain: reads pairs of request type name (or IServiceName.MethodName) and JSON
+// arguments, starts the module once and sends each request in order, printing one line per request.
 using System.Text.Json;
 
 namespace WmsDomainHost;
@@ -11,7 +11,7 @@ public static class Program
     {
         if (args.Length == 0 || args.Length % 2 != 0)
         {
-            Console.Error.WriteLine("usage: WmsDomainHost <CommandOrQueryTypeName> <json> [<CommandOrQueryTypeName> <json> ...]");
+            Console.Error.WriteLine("usage: WmsDomainHost <CommandOrQueryTypeName|IServiceName.MethodName> <json> [...]");
             return 2;
         }
 
@@ -31,10 +31,10 @@ public static class Program
 
         var host = new DomainHost();
         int exitCode = 0;
-        foreach (object request in requests)
+        for (int i = 0; i < requests.Count; i++)
         {
-            string answer = await host.RunAsync(request);
-            Console.WriteLine(request.GetType().Name + " -> " + answer);
+            string answer = await host.RunAsync(requests[i]);
+            Console.WriteLine(args[2 * i] + " -> " + answer);
             if (answer.StartsWith(DomainHost.Failed, StringComparison.Ordinal))
             {
                 exitCode = 1;

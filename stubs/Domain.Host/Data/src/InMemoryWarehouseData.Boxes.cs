@@ -29,7 +29,7 @@ public sealed class ShippingBoxTypeRecord : IShippingBoxTypeItem
     public string Name { get; set; } = string.Empty;
 }
 
-/// <summary>A pick list as a box scan finds it: by its number or by the picking trolley it is on.</summary>
+/// <summary>A pick list: a box scan finds it by its number or by the picking trolley it is on.</summary>
 public sealed class PicklistRecord : IPicklisteScanItem
 {
     public int kPickliste { get; set; }
@@ -43,6 +43,10 @@ public sealed class PicklistRecord : IPicklisteScanItem
     public int WarehouseId { get; set; }
 
     public string PickingTrolley { get; set; } = string.Empty;
+
+    public int TemplateId { get; set; }
+
+    public int Status { get; set; }
 }
 
 public sealed partial class InMemoryWarehouseData : IShippingBoxRepository, IShippingBoxQueryRepository, IBoxenRepository

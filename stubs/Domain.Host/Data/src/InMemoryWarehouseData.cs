@@ -1,5 +1,24 @@
 // Stand-in for the WMS data layer: bin locations, zones, SSCC settings, shipping boxes and pick lists kept in memory instead of a database.
 using CYLATRO.Data.Contracts.Keys;
+using CYLATRO.Data.Contracts.TransferObjects.WMS;
+using CYLATRO.WMS.Domain.Contracts.BinLocationOccupancy;
+using CYLATRO.WMS.Domain.Contracts.BinLocationPickHeatmap;
+using CYLATRO.WMS.Domain.Contracts.Domain.Entities;
+using CYLATRO.WMS.Domain.Contracts.EmployeeLocationHistory;
+using CYLATRO.WMS.Domain.Contracts.ErrorLog.Services;
+using CYLATRO.WMS.Domain.Contracts.Inventory;
+using CYLATRO.WMS.Domain.Contracts.Pickliste;
+using CYLATRO.WMS.Domain.Contracts.Picklists;
+using CYLATRO.WMS.Domain.Contracts.Returns;
+using CYLATRO.WMS.Domain.Contracts.Shipment.OrderShipmentState;
+using CYLATRO.WMS.Domain.Contracts.Shipment.PackageCompletion;
+using CYLATRO.WMS.Domain.Contracts.Shipment.Packages;
+using CYLATRO.WMS.Domain.Contracts.StockMovementHistory;
+using CYLATRO.WMS.Domain.Contracts.StockQuery;
+using CYLATRO.WMS.Domain.Contracts.Warenlagerplatz;
+using CYLATRO.WMS.Domain.Contracts.WMS;
+using CYLATRO.Wawi.Warenlagerverwaltung.Core.Contracts.ApplicationServices;
+using CYLATRO.WMS.Domain.Types.Warenlagerplatz;
 using CYLATRO.WMS.Domain.Contracts.BinLocationManagement;
 using CYLATRO.WMS.Domain.Contracts.BinLocationManagement.Models;
 using CYLATRO.WMS.Domain.Contracts.BinLocationManagement.Queries;
@@ -13,7 +32,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace CYLATRO.WMS.Domain.Data.InMemory;
 
-public sealed class BinLocationRecord : IBinLocationListItem
+public sealed class BinLocationRecord : IBinLocationListItem, IWarenlagerplatzEntity
 {
     public WarenLagerPlatzKey BinLocationId { get; set; } = new WarenLagerPlatzKey();
 
@@ -34,6 +53,16 @@ public sealed class BinLocationRecord : IBinLocationListItem
     public bool? HasReservedStock { get; set; } = false;
 
     public bool IsInventoryManaged { get; set; }
+
+    /// <summary>What the place serves for (automatic storage, port ...), besides its type of <see cref="Type"/>.</summary>
+    public WarenlagerPlatzTyp PlatzTyp { get; set; }
+
+    /// <summary>The flag given with the last change of <see cref="PlatzTyp"/>; null while none was given.</summary>
+    public bool? PlatzTypFlag { get; set; }
+
+    public decimal Capacity { get; set; }
+
+    int IWarenlagerplatzEntity.kWarenLagerPlatz => BinLocationId.kWarenLagerPlatz;
 }
 
 public sealed class ZoneRecord : IWarehouseZoneListItem
@@ -79,7 +108,7 @@ public sealed partial class InMemoryWarehouseData :
     ILoadSsccNumberRepository
 {
     private readonly object _lock = new object();
-    private readonly HashSet<int> _warehouses = new HashSet<int>();
+    private readonly Dictionary<Type, object> _tables = new Dictionary<Type, object>();
     private readonly List<BinLocationRecord> _binLocations = new List<BinLocationRecord>();
     private readonly Dictionary<int, string> _binLocationTypes = new Dictionary<int, string>();
     private readonly List<ZoneRecord> _zones = new List<ZoneRecord>();
@@ -89,11 +118,25 @@ public sealed partial class InMemoryWarehouseData :
     private int _lastBinLocationId;
     private int _lastZoneId;
 
-    public void AddWarehouse(int warehouseId)
+    public void AddWarehouse(int warehouseId, string name = "", WarehouseKind kind = WarehouseKind.Wms, WarehouseOptions options = null) =>
+        Add(new WarehouseRecord(warehouseId, name, kind, options ?? new WarehouseOptions()));
+
+    /// <summary>Stores a row of the other tables (stock, movements, orders, packages ...): each row type is a table.</summary>
+    public void Add<T>(T row)
     {
         lock (_lock)
         {
-            _warehouses.Add(warehouseId);
+            Table<T>().Add(row);
+        }
+    }
+
+    private List<T> Table<T>() => (List<T>)(_tables.TryGetValue(typeof(T), out object table) ? table : _tables[typeof(T)] = new List<T>());
+
+    private T Locked<T>(Func<T> read)
+    {
+        lock (_lock)
+        {
+            return read();
         }
     }
 
@@ -113,18 +156,18 @@ public sealed partial class InMemoryWarehouseData :
         }
     }
 
-    /// <summary>Stores a bin location as it is; a new one (id 0) gets the next id.</summary>
+    /// <summary>Stores a bin location as it is; a new one (id 0) gets the next id that no bin location has.</summary>
     public BinLocationRecord AddBinLocation(BinLocationRecord binLocation)
     {
         lock (_lock)
         {
             if (binLocation.BinLocationId.IsNew())
             {
-                binLocation.BinLocationId = new WarenLagerPlatzKey(++_lastBinLocationId);
-            }
-            else
-            {
-                _lastBinLocationId = Math.Max(_lastBinLocationId, binLocation.BinLocationId.kWarenLagerPlatz);
+                while (FindBinLocation(++_lastBinLocationId) != null)
+                {
+                }
+
+                binLocation.BinLocationId = new WarenLagerPlatzKey(_lastBinLocationId);
             }
 
             _binLocations.Add(binLocation);
@@ -263,7 +306,7 @@ public sealed partial class InMemoryWarehouseData :
     {
         lock (_lock)
         {
-            return Task.FromResult(_warehouses.Contains(warehouseId.kWarenlager));
+            return Task.FromResult(Table<WarehouseRecord>().Any(w => w.kWarenLager == warehouseId.kWarenlager));
         }
     }
 
@@ -418,6 +461,29 @@ public static class InMemoryDataLayer
         services.AddSingleton<IShippingBoxRepository>(data);
         services.AddSingleton<IShippingBoxQueryRepository>(data);
         services.AddSingleton<IBoxenRepository>(data);
+        services.AddSingleton<IBinLocationOccupancyQueryRepository>(data);
+        services.AddSingleton<IBinLocationPickHeatmapQueryRepository>(data);
+        services.AddSingleton<CYLATRO.WMS.Domain.Contracts.BinLocationSelection.IBinLocationSelectionRepository>(data);
+        services.AddSingleton<IStockQueryRepository>(data);
+        services.AddSingleton<IStockMovementHistoryQueryRepository>(data);
+        services.AddSingleton<IArtikelRepository>(data);
+        services.AddSingleton<IEmployeeLocationQueryRepository>(data);
+        services.AddSingleton<IPicklistQueryRepository>(data);
+        services.AddSingleton<IPicklisteRepository>(data);
+        services.AddSingleton<IWarenlagerPlatzRepository>(data);
+        services.AddSingleton<IAutomatikLagerConfigRepository>(data);
+        services.AddSingleton<IInventoryRepository>(data);
+        services.AddSingleton<IWmsErrorLogService>(data);
+        services.AddSingleton<IReadPackageCompletionRepository>(data);
+        services.AddSingleton<IWritePackageCompletionRepository>(data);
+        services.AddSingleton<IOrderShipmentStateRepository>(data);
+        services.AddSingleton<IPackageIdRepository>(data);
+        services.AddSingleton<IPackageDimensionRepository>(data);
+        services.AddSingleton<IConfigRepository>(data);
+        services.AddSingleton<IReturnStatusRepository>(data);
+
+        // Inventory bookings change the stock kept here.
+        services.AddSingleton<IStockBookingService>(new StockBookingService(data.Book));
         return services;
     }
 }

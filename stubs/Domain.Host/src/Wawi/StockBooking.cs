@@ -34,7 +34,17 @@ public interface IInventoryVoucher
 
 public class StockBookingService : IStockBookingService
 {
+    private readonly Action<InventoryVoucher> _book;
+
+    /// <summary>Booking a voucher hands it to <paramref name="book"/>, which changes the stock where it is kept.</summary>
+    public StockBookingService(Action<InventoryVoucher> book = null)
+    {
+        _book = book;
+    }
+
     public List<InventoryVoucher> Vouchers { get; } = new();
+
+    internal void Book(InventoryVoucher voucher) => _book?.Invoke(voucher);
 
     public IInventoryVoucherBuilder CreateInventoryBuilderForBins(WarenlagerKey warehouseKey) => new InventoryVoucher(this, warehouseKey);
 }
@@ -113,6 +123,7 @@ public class InventoryVoucher : IInventoryVoucherBuilder, IInventoryVoucher
 
     public Task<bool> BookAsync(Action<string> progress)
     {
+        _service.Book(this);
         Booked = true;
         progress?.Invoke("booked");
         return Task.FromResult(true);
