@@ -1,4 +1,5 @@
-// Stand-in for the WMS data layer: bin locations, zones, SSCC settings, shipping boxes and pick lists kept in memory instead of a database.
+// Stand-in for the WMS data layer: warehouses, bin locations, zones, SSCC settings, shipping boxes and pick lists kept in memory
+// instead of a database; the partial files beside this one hold the other tables.
 using CYLATRO.Data.Contracts.Keys;
 using CYLATRO.Data.Contracts.TransferObjects.WMS;
 using CYLATRO.WMS.Domain.Contracts.BinLocationOccupancy;

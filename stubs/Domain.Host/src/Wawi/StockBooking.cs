@@ -1,4 +1,5 @@
-// Stand-in for the host's stock booking (CYLATRO.Wawi.Warenlagerverwaltung): inventory vouchers are kept in memory.
+// Stand-in for the host's stock booking (CYLATRO.Wawi.Warenlagerverwaltung): inventory vouchers are kept in memory; a booked
+// voucher is handed to whoever keeps the stock.
 using CYLATRO.Data.Contracts.Keys;
 
 namespace CYLATRO.Wawi.Warenlagerverwaltung.Core.Contracts.ApplicationServices;
