@@ -1,4 +1,5 @@
-// Stand-in for the host's stock booking (CYLATRO.Wawi.Warenlagerverwaltung): inventory vouchers are kept in memory.
+// Stand-in for the host's stock booking (CYLATRO.Wawi.Warenlagerverwaltung): inventory vouchers are kept in memory; a booked
+// voucher is handed to whoever keeps the stock.
 using CYLATRO.Data.Contracts.Keys;
 
 namespace CYLATRO.Wawi.Warenlagerverwaltung.Core.Contracts.ApplicationServices;
@@ -34,7 +35,17 @@ public interface IInventoryVoucher
 
 public class StockBookingService : IStockBookingService
 {
+    private readonly Action<InventoryVoucher> _book;
+
+    /// <summary>Booking a voucher hands it to <paramref name="book"/>, which changes the stock where it is kept.</summary>
+    public StockBookingService(Action<InventoryVoucher> book = null)
+    {
+        _book = book;
+    }
+
     public List<InventoryVoucher> Vouchers { get; } = new();
+
+    internal void Book(InventoryVoucher voucher) => _book?.Invoke(voucher);
 
     public IInventoryVoucherBuilder CreateInventoryBuilderForBins(WarenlagerKey warehouseKey) => new InventoryVoucher(this, warehouseKey);
 }
@@ -113,6 +124,7 @@ public class InventoryVoucher : IInventoryVoucherBuilder, IInventoryVoucher
 
     public Task<bool> BookAsync(Action<string> progress)
     {
+        _service.Book(this);
         Booked = true;
         progress?.Invoke("booked");
         return Task.FromResult(true);
