@@ -276,7 +276,10 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 foreach (var auftrag in Auftraege.Where(a => a.IsProduktionsAuftrag))
                     AddBestellungToPickliste(pickliste, auftrag.AuftragsNr);
             }
-            AddPickliste(pickliste);
+            // Other templates reserve no orders (GetPicklistenVorlagenAnzahl counts 0), so no list
+            // is built and the services' CheckResult answers not found.
+            if (pickliste != null)
+                AddPickliste(pickliste);
             return pickliste;
         }
     }

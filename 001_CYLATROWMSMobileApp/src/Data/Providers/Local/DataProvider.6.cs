@@ -292,6 +292,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     else if (currentUserName.Equals("laufendeInventur"))
                     {
                         rechte.Add(CreateRecht(Berechtigung.MobileRechtKey.SkipPermanentInventur));
+                        rechte.Add(CreateRecht(Berechtigung.MobileRechtKey.PermanentInventur));
                     }
                     else if (currentUserName.Equals("admin"))
                     {

@@ -111,6 +111,10 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             PerformPlusbuchung(GetAutoStoreBinPlatz(2).Name, "Crosstrainer", 2);
             PerformPlusbuchung(GetAutoStoreBinPlatz(3).Name, "Laufband", 2);
             PerformPlusbuchung(GetAutoStoreBinPlatz(4).Name, "Crosstrainer", 2);
+            // The filled bins report content (the first of the four content steps), so RequestBin
+            // does not serve them as empty bins.
+            for (var binId = 1; binId <= 4; binId++)
+                GetAutoStoreBinPlatz(binId).AutoStoreBinContentCapacity = 0.25m;
 
             var bestellung1 = new AuftragForFake();
             bestellung1.AuftragsNr = "AU201001941";
@@ -177,9 +181,10 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             // different bin is served than the one just at the port.
             portPlatz.AutoStoreBinId = 0;
 
-            // Only bins whose content capacity is 0 qualify; First throws if no such bin other
-            // than the previous one exists.
-            var binPlatz = Lagerplaetze.First(l => l.Typ == LagerPlatzTyp.Automatikplatz && l.AutoStoreBinId != prevBinId && l.AutoStoreBinContentCapacity == 0);
+            // Only bins whose content capacity is 0 and that no port holds qualify; First throws if
+            // no such bin other than the previous one exists.
+            var binPlatz = Lagerplaetze.First(l => l.Typ == LagerPlatzTyp.Automatikplatz && l.AutoStoreBinId != prevBinId && l.AutoStoreBinContentCapacity == 0
+                && !Lagerplaetze.Any(p => p.Typ == LagerPlatzTyp.Port && p.AutoStoreBinId == l.AutoStoreBinId));
 
             return OpenBin(portId, binPlatz.AutoStoreBinId);
         }

@@ -492,10 +492,13 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     // works on res, which is still held, so the bins end up active and uncounted.
                     this.DataProvider.Inventuren.Remove(res);
 
-                    // reset all lagerplatz to free
+                    // Books the differences the booking page lists (ArtikelService
+                    // GetAusbuchenArtikelAsync and GetEinbuchenArtikelAsync): each bin of the count
+                    // then holds what was counted on it, and is free and uncounted again.
                     res.Plaetze.ForEach(
                         p =>
                         {
+                            p.Artikel          = res.Log.Where(a => a.WarenLagerPlatz.Key == p.Key && a.MengeAktuell > 0).ToList();
                             p.InventurGezaehlt = false;
                             p.Status           = LagerPlatzStatus.Active;
                         });

@@ -350,8 +350,8 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     {
                         if (bestellNumber != null)
                         {
-                            // First throws when no order matches the given number.
-                            var auftrag = DataProvider.Auftraege.First(b => b.AuftragsNr == bestellNumber);
+                            // No order with the given number answers not found.
+                            var auftrag = CheckResult(DataProvider.Auftraege.FirstOrDefault(b => b.AuftragsNr == bestellNumber));
                             clone.AuftragKey = auftrag.Key;
                         }
                         list.Add(clone);

@@ -41,6 +41,13 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         {
             return await DelayedTaskAsync(cancellationToken, () =>
             {
+                // Article and place are looked up before the old defaults are cleared, so an
+                // unknown place answers not found and the article keeps its default.
+                var vorgabeArtikel = DataProvider.ArtikelList
+                    .First(a => a.Key == artikelId);
+                var vorgabePlatz = string.IsNullOrEmpty(vorgabe.LagerPlatzName) ? null
+                    : CheckResult(DataProvider.Lagerplaetze.FirstOrDefault(l => l.Name == vorgabe.LagerPlatzName));
+
                 // Clears every place that holds the article as a default. The whole VorgabeArtikel
                 // list is replaced, so other articles' defaults on that place are dropped too. The
                 // inner loop keeps going over the old list because reassigning the property does
@@ -56,19 +63,11 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     }
                 }
 
-                // First throws when artikelId is unknown, and this happens after the old defaults
-                // have already been cleared.
-                var vorgabeArtikel = DataProvider.ArtikelList
-                    .First(a => a.Key == artikelId);
-
                 // A place name takes priority over a storage area. If neither a name nor a
                 // non-zero area key is given, the call only clears the article's defaults.
-                if (!string.IsNullOrEmpty(vorgabe.LagerPlatzName))
+                if (vorgabePlatz != null)
                 {
-                    var lagerPlatz = DataProvider.Lagerplaetze
-                        .First(l => l.Name == vorgabe.LagerPlatzName);
-
-                    lagerPlatz.VorgabeArtikel.Add(vorgabeArtikel);
+                    vorgabePlatz.VorgabeArtikel.Add(vorgabeArtikel);
                 }
                 else if ((vorgabe.LagerBereich?.Key ?? 0) != 0)
                 {

@@ -1,0 +1,170 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
+using CYLATRO.WMS.MobileApp.Model.Artikel;
+using CYLATRO.WMS.MobileApp.Model.Inventur;
+using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
+using CYLATRO.WMS.MobileApp.Service.Requests;
+using CYLATRO.WMS.MobileApp.Service.Requests.AutoStore;
+using CYLATRO.WMS.MobileApp.Service.Requests.Authorization;
+using CYLATRO.WMS.MobileApp.Service.Requests.Informationen;
+using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
+using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
+using Xunit;
+using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
+
+namespace ClientLib.Tests
+{
+	/// <summary>
+	/// The offline backend answers not found where the app expects it, books a stock-taking, grants
+	/// the permanent count and serves empty AutoStore bins. The demo data holds 2 Crosstrainer and
+	/// 2 Laufband on place "22"; Crosstrainer's default place is "8".
+	/// </summary>
+	public class FakeBackendNotFoundAndInventurTests
+	{
+		[Fact]
+		public async Task UnknownOrderNumberFindsNoTemplate()
+		{
+			using var app = await FakeModeClient.StartAsync("autostore");
+			var request = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			request.BestellNummer = "AU999";
+
+			await Assert.ThrowsAsync<NotFoundException>(() => app.RunAsync(request));
+		}
+
+		[Fact]
+		public async Task TemplateWithoutOrdersCreatesNoPickList()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			await app.RunAsync(vorlagen);
+			var create = app.Get<ICreatePicklisteServiceRequest>();
+			create.PicklistenVorlageId = vorlagen.ResultList.First(v => v.Name == "Zone20 - Fitness").Key;
+
+			await Assert.ThrowsAsync<NotFoundException>(() => app.RunAsync(create));
+		}
+
+		[Fact]
+		public async Task UnknownDefaultPlaceIsNotFoundAndKeepsTheOldDefault()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var artikel = await ArticleAsync(app, "01-02-08");
+			var change = app.Get<IChangeVorgabeplatzServiceRequest>();
+			change.ArtikelId = artikel.Key;
+			change.SetVorgabe("ZZ.99.99");
+
+			await Assert.ThrowsAsync<NotFoundException>(() => app.RunAsync(change));
+			var vorgabe = app.Get<IGetVorgabeplatzByArtikelServiceRequest>();
+			vorgabe.ArtikelId = artikel.Key;
+			await app.RunAsync(vorgabe);
+			Assert.Equal("8", vorgabe.Result.LagerPlatzName);
+		}
+
+		/// <summary>
+		/// 5 Crosstrainer counted on "22" and no Laufband: the booking books 3 in and 2 out.
+		/// </summary>
+		[Fact]
+		public async Task BookedStockTakingLeavesThePlaceWithWhatWasCounted()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var platz = await PlaceAsync(app, "22");
+			var crosstrainer = await ArticleAsync(app, "01-02-08");
+			var create = app.Get<ICreateSingleInventurServiceRequest>();
+			create.LagerplatzKey = platz.Key;
+			await app.RunAsync(create);
+			var id = create.Result.Key;
+			var start = app.Get<IStartInventurServiceRequest>();
+			start.InventurId = id;
+			await app.RunAsync(start);
+			var select = app.Get<ISelectLagerPlatzServiceRequest>();
+			select.InventurId = id;
+			select.LagerPlatzName = platz.Name;
+			await app.RunAsync(select);
+			var gezaehlt = new ArtikelInventur { MengeAktuell = 5 };
+			gezaehlt.AssignValuesFrom(crosstrainer);
+			var save = app.Get<ISaveArtikelServiceRequest>();
+			save.InventurId = id;
+			save.LagerPlatzId = platz.Key;
+			save.Done = true;
+			save.InventurBuchung = new InventurBuchung { ArtikelList = new List<ArtikelInventur> { gezaehlt } };
+			await app.RunAsync(save);
+			var counted = app.Get<ISetInventurGezaehltServiceRequest>();
+			counted.InventurId = id;
+			await app.RunAsync(counted);
+
+			var buche = app.Get<IBucheInventurServiceRequest>();
+			buche.InventurId = id;
+			await app.RunAsync(buche);
+
+			var artikel = await ArticlesOnPlaceAsync(app, platz.Key);
+			Assert.Equal(5m, Assert.Single(artikel, a => a.Key == crosstrainer.Key).MengeAktuell);
+			Assert.DoesNotContain(artikel, a => a.Name == "Laufband");
+		}
+
+		[Fact]
+		public async Task PermanentCountUserMayBookThePermanentCount()
+		{
+			using var app = await FakeModeClient.StartAsync("laufendeInventur");
+			var login = app.Get<ILoginServiceRequest>();
+			login.Username = "laufendeInventur";
+			login.Passwort = "pass";
+			await app.RunAsync(login);
+
+			Assert.Contains(MobileRechtKey.PermanentInventur, login.Result.BenutzerRechte);
+		}
+
+		/// <summary>
+		/// Bins 1 to 4 hold stock; two ports asking for an empty bin get two different empty ones.
+		/// </summary>
+		[Fact]
+		public async Task EmptyBinRequestsServeDistinctEmptyBins()
+		{
+			using var app = await FakeModeClient.StartAsync("autostore");
+			var bins = new List<int>();
+			for (var portId = 1; portId <= 2; portId++)
+			{
+				var request = app.Get<IRequestAutoStoreBinServiceRequest>();
+				request.PortId = portId;
+				await app.RunAsync(request);
+				var bin = request.Result.Bin;
+				Assert.Empty(await ArticlesOnPlaceAsync(app, bin.WarenLagerPlatz.Key));
+				bins.Add(bin.BinId);
+			}
+
+			Assert.NotEqual(bins[0], bins[1]);
+		}
+
+		private static async Task<WarenLagerPlatz> PlaceAsync(FakeModeClient app, string name)
+		{
+			var request = app.Get<ILagerPlatzServiceRequest>();
+			request.Name = name;
+			await app.RunAsync(request);
+			return request.Result;
+		}
+
+		private static async Task<Artikel> ArticleAsync(FakeModeClient app, string nummer)
+		{
+			var request = app.Get<IFindArtikelByKeywordServiceListRequest>();
+			request.SearchKeyword = nummer;
+			await app.RunAsync(request);
+			return request.ArtikelList.Single(a => a.Nummer == nummer);
+		}
+
+		/// <summary>The place's article list as Info shows it; an empty place has none.</summary>
+		private static async Task<List<ArtikelAufPlatzMitMhdChargen>> ArticlesOnPlaceAsync(FakeModeClient app, int platzKey)
+		{
+			var request = app.Get<IGetAllArtikelAufWarenLagerPlatzServiceRequest>();
+			request.PlatzId = platzKey;
+			try
+			{
+				await app.RunAsync(request);
+			}
+			catch (NotFoundException)
+			{
+				return new List<ArtikelAufPlatzMitMhdChargen>();
+			}
+			return request.ArtikelList.ToList();
+		}
+	}
+}
