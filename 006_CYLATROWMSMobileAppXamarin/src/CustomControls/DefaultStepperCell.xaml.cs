@@ -23,13 +23,15 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
               -1);
 
         /// <summary>
-        /// Starts at 1, the same as the default minimum.
+        /// Starts at 1, the same as the default minimum. Two-way by default, so a step writes back
+        /// to the bound setting.
         /// </summary>
         public static readonly BindableProperty StepperValueProperty =
          BindableProperty.Create("StepperValue",
              typeof(int),
              typeof(DefaultStepperCell),
-             1);
+             1,
+             BindingMode.TwoWay);
         public static readonly BindableProperty EnabledProperty =
         BindableProperty.Create("Enabled",
             typeof(bool),
