@@ -16,6 +16,16 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             // view model and ViewModel is never null.
             ViewModel = viewModel ?? throw new ArgumentNullException(nameof(viewModel));
             InitializeComponent();
+            // Five columns: months 1 to 10 fill two rows, the last two start the third.
+            for (var index = 0; index < 10; index++)
+            {
+                MonthPanel.Children.Add(CreateMonthButton(index), index % 5, index / 5);
+            }
+            AddLastMonthButtons(MonthPanel, 2);
+            KeyboardGrid.Children.Add(CreateYearPanel(), 0, 1);
+            AddActionButtons(ActionPanel);
+            ActionPanel.Children[0].SetDynamicResource(StyleProperty, "OverlayCancelButton");
+            ActionPanel.Children[1].SetDynamicResource(StyleProperty, "OverlayOkButton");
             // Set after InitializeComponent so the XAML bindings resolve against this view model.
             BindingContext = viewModel;
         }
