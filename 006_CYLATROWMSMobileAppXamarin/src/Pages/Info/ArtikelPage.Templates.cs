@@ -2,6 +2,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Generic;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
 using CYLATRO.WMS.MobileApp.Xamarin.CustomControls;
+using FFImageLoading.Svg.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using SharedControls = CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
@@ -53,12 +54,37 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
             return listView;
         }
 
+        /// <summary>
+        /// The article details; a changeable detail shows an edit icon that runs the slide's
+        /// ChangeArtikelDetailCommand with the row's detail.
+        /// </summary>
         private class ArtikelInfoTemplate : TemplateLoader
         {
             public override object LoadDataTemplate()
             {
                 var listView = CreateListView("ArtikelDetailList", nameof(ArtikelDetailViewModel.Value), nameof(ArtikelDetailViewModel.Key));
                 listView.SetBinding(SharedControls.ServiceRequestListView.ViewModelProperty, nameof(ArtikelDetailPageViewModel.ArtikelDetails));
+                listView.ItemTemplate = new DataTemplate(() =>
+                {
+                    var valueLabel = new Label { Style = (Style)root.FindStaticResource("InfoListItemText") };
+                    valueLabel.SetBinding(Label.TextProperty, nameof(ArtikelDetailViewModel.Value));
+                    var editIcon = new SvgCachedImage
+                    {
+                        Source = CustomSvgImageSource.FromResource("CYLATRO.WMS.MobileApp.Xamarin.Resources.edit-24px.svg"),
+                        HeightRequest = 18,
+                        WidthRequest = 18,
+                        Margin = new Thickness(19, 0),
+                        AutomationId = "ChangeArtikelDetailButton"
+                    };
+                    editIcon.SetBinding(VisualElement.IsVisibleProperty, nameof(ArtikelDetailViewModel.CanChange));
+                    var editTap = new TapGestureRecognizer();
+                    editTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext." + nameof(ArtikelDetailPageViewModel.ChangeArtikelDetailCommand), source: listView));
+                    editTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, nameof(ArtikelDetailViewModel.Detail));
+                    editIcon.GestureRecognizers.Add(editTap);
+                    var keyLabel = new Label { Style = (Style)root.FindStaticResource("InfoListItemDetailText") };
+                    keyLabel.SetBinding(Label.TextProperty, nameof(ArtikelDetailViewModel.Key));
+                    return new ViewCell { View = new StackLayout { Style = (Style)root.FindStaticResource("InfoListStyle"), Children = { valueLabel, editIcon, keyLabel } } };
+                });
                 return listView;
             }
         }
