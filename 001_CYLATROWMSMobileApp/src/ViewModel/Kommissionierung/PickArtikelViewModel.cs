@@ -210,8 +210,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
             private set => Set(ref _progressText, value);
         }
 
-        private bool ItemInfoButtonVisible => ArtikelInfoCommand.CanExecute(null);
-        private bool PickPosOptionsVisible => ClearStockCommand.CanExecute(null) || KeepStockCommand.CanExecute(null) || SkipCommand.CanExecute(null);
+        public bool ItemInfoButtonVisible => ArtikelInfoCommand.CanExecute(null);
+        public bool PickPosOptionsVisible => ClearStockCommand.CanExecute(null) || KeepStockCommand.CanExecute(null) || SkipCommand.CanExecute(null);
         private bool IsBoxenButtonVisible => BoxenCommand?.CanExecute(null) ?? false;
         #endregion
 

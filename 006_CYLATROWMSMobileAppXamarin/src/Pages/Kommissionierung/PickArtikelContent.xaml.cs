@@ -11,6 +11,12 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
         {
             InitializeComponent();
 
+            // The first commit's code templates, each on the list of the view model it shows.
+            BindableLayout.SetItemTemplate(ArtikelSpeicherLayout, new DataTemplate(LagerPlatzDataTemplate));
+            PickDetailList.ItemTemplate = CreateInfoItemTemplate();
+            BindableLayout.SetItemTemplate(QuickButtonLayout, new DataTemplate(LoadDataTemplate));
+            PositionList.ItemTemplate = CreatePickPositionTemplate();
+
             ContentLayout.SizeChanged += SetExpanderMaxContentHeight;
 
             // The position section is re-pinned whenever its own height or this view's height
