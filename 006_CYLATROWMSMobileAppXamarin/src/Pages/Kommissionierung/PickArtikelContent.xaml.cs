@@ -11,7 +11,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
         {
             InitializeComponent();
 
-            // The first commit's code templates, each on the list of the view model it shows.
+            // The row templates written in code, each on the view model's list it shows.
             BindableLayout.SetItemTemplate(ArtikelSpeicherLayout, new DataTemplate(LagerPlatzDataTemplate));
             PickDetailList.ItemTemplate = CreateInfoItemTemplate();
             BindableLayout.SetItemTemplate(QuickButtonLayout, new DataTemplate(LoadDataTemplate));
