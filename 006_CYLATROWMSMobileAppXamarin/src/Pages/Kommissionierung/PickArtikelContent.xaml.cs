@@ -11,6 +11,12 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
         {
             InitializeComponent();
 
+            // The row templates written in code, each on the view model's list it shows.
+            BindableLayout.SetItemTemplate(ArtikelSpeicherLayout, new DataTemplate(LagerPlatzDataTemplate));
+            PickDetailList.ItemTemplate = CreateInfoItemTemplate();
+            BindableLayout.SetItemTemplate(QuickButtonLayout, new DataTemplate(LoadDataTemplate));
+            PositionList.ItemTemplate = CreatePickPositionTemplate();
+
             ContentLayout.SizeChanged += SetExpanderMaxContentHeight;
 
             // The position section is re-pinned whenever its own height or this view's height
