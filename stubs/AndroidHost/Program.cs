@@ -1,5 +1,6 @@
 // Stand-in for Android itself: starts the app as Android would and shows it on a text screen (see TextScreen).
 using System;
+using System.IO;
 using System.Threading;
 using Android.Content;
 using Android.OS;
@@ -12,7 +13,7 @@ namespace AndroidHost
 {
 	/// <summary>
 	/// Does Android's part: creates the [Application] and calls OnCreate, creates the launcher activity and runs its
-	/// lifecycle, then reads commands from standard input (see TextScreen) and prints the page after each one.
+	/// lifecycle (with the intent named on the command line: a URI to view, or a file sent to the app), then reads commands from standard input (see TextScreen) and prints the page after each one.
 	/// The main thread runs the main looper; commands are posted to it, as input events are on a device.
 	/// </summary>
 	public static class Program
@@ -41,6 +42,13 @@ namespace AndroidHost
 					application.OnCreate();
 
 					activity = new MainActivity();
+					if (args.Length > 0)
+					{
+						activity.Intent = args[0].Contains("://")
+							? new Intent(Intent.ActionView, Android.Net.Uri.Parse(args[0]))
+							: new Intent(Intent.ActionSend).PutExtra(Intent.ExtraStream, Android.Net.Uri.Parse(Path.GetFullPath(args[0])));
+					}
+
 					activity.PerformCreate(null);
 					activity.PerformStart();
 					activity.PerformResume();

@@ -165,7 +165,7 @@ namespace AndroidHost
 			switch (TopDialog())
 			{
 				case AlertArguments alert:
-					text.AppendLine($"** alert: {alert.Title} - {alert.Message} ** [{alert.Accept}]" + (alert.Cancel != null ? $" [{alert.Cancel}]" : string.Empty));
+					text.AppendLine($"** alert: {alert.Title} - {alert.Message} ** " + string.Join(" ", new[] { alert.Accept, alert.Cancel }.Where(b => b != null).Select(b => $"[{b}]")));
 					break;
 				case ActionSheetArguments sheet:
 					text.AppendLine($"** action sheet: {sheet.Title} ** " + string.Join(" ", sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(b => b != null).Select(b => $"[{b}]")));
@@ -383,7 +383,7 @@ namespace AndroidHost
 					_scan(argument);
 					return null;
 				case "back":
-					return _back() ? null : "back was not handled";
+					return CancelDialog() || _back() ? null : "back was not handled";
 				default:
 					return "commands: tap TEXT | type ENTRY TEXT | scan BARCODE | back";
 			}
@@ -414,6 +414,12 @@ namespace AndroidHost
 					return null;
 			}
 
+			if (TopDialog() != null)
+			{
+				// A dialog is modal: the page under it takes no taps.
+				return $"nothing to tap in the dialog: {text}";
+			}
+
 			var page = CurrentPage();
 			var toolbarItem = ToolbarItems(page).FirstOrDefault(i => Same(i.Text, text));
 			if (toolbarItem != null)
@@ -434,6 +440,29 @@ namespace AndroidHost
 			return null;
 		}
 
+		/// <summary>
+		/// Back cancels the open dialog, as on a device: an alert answers false, an action sheet and a prompt null.
+		/// </summary>
+		private bool CancelDialog()
+		{
+			var dialog = TopDialog();
+			CloseDialog(dialog);
+			switch (dialog)
+			{
+				case AlertArguments alert:
+					alert.SetResult(false);
+					return true;
+				case ActionSheetArguments sheet:
+					sheet.SetResult(null);
+					return true;
+				case PromptArguments prompt:
+					prompt.SetResult(null);
+					return true;
+				default:
+					return false;
+			}
+		}
+
 		private string Type(string argument)
 		{
 			if (TopDialog() is PromptArguments prompt && argument.StartsWith("prompt ", StringComparison.OrdinalIgnoreCase))
@@ -441,6 +470,11 @@ namespace AndroidHost
 				CloseDialog(prompt);
 				prompt.SetResult(argument.Substring(7));
 				return null;
+			}
+
+			if (TopDialog() != null)
+			{
+				return "a dialog is open: tap its choice, or back";
 			}
 
 			var page = CurrentPage();
