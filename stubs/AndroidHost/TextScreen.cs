@@ -250,6 +250,11 @@ namespace AndroidHost
 				case TableView tableView:
 					foreach (var section in tableView.Root)
 					{
+						if (!string.IsNullOrEmpty(section.Title))
+						{
+							yield return ($"-- {section.Title} --", null);
+						}
+
 						foreach (var cell in section)
 						{
 							((ICellController)cell).SendAppearing();
@@ -270,11 +275,20 @@ namespace AndroidHost
 				children = new[] { (Element)content }.ToList().AsReadOnly();
 			}
 
-			var lines = children.ToList().SelectMany(Items).Select(l => (l.Line, l.Tap ?? tap)).ToList();
+			var lines = children.ToList().SelectMany(Items).Select(l => (l.Line, Tap: l.Tap ?? tap)).ToList();
 			if (tap != null && lines.Count == 0)
 			{
-				// A tappable icon without text goes by its automation id.
-				lines.Add(($"[{(element as VisualElement)?.AutomationId ?? element.GetType().Name}]", tap));
+				// A tappable icon without text goes by its automation id, or that of the image in it.
+				lines.Add(($"[{Descendants(element).OfType<VisualElement>().Select(v => v.AutomationId).FirstOrDefault(id => !string.IsNullOrEmpty(id)) ?? element.GetType().Name}]", tap));
+			}
+
+			for (var i = 1; i < lines.Count; i++)
+			{
+				// A label just before a switch names it: tapping the label toggles the switch.
+				if (lines[i].Line.StartsWith("[switch]") && lines[i - 1].Tap == null)
+				{
+					lines[i - 1] = (lines[i - 1].Line, lines[i].Tap);
+				}
 			}
 
 			foreach (var line in lines)
@@ -428,8 +442,23 @@ namespace AndroidHost
 				return null;
 			}
 
-			var items = Items(page).Where(i => i.Tap != null).ToList();
+			var items = Items(page).ToList();
+			var slash = text.IndexOf('/');
+			var section = slash > 0 ? items.FindIndex(i => Same(i.Line, $"-- {text.Substring(0, slash).Trim()} --")) : -1;
+			if (section >= 0)
+			{
+				// SECTION/ROW: the row in that table section.
+				items = items.Skip(section + 1).TakeWhile(i => !i.Line.StartsWith("-- ")).ToList();
+				text = text.Substring(slash + 1);
+			}
+
+			// The exact line first, then the row whose first part is the text, an automation id, a line that starts with
+			// the text, one that contains it.
+			items = items.Where(i => i.Tap != null).ToList();
 			var target = items.FirstOrDefault(i => Same(Plain(i.Line), text)).Tap
+				?? items.FirstOrDefault(i => Same(Plain(i.Line).Split(" | ")[0], text)).Tap
+				?? Descendants(page).Where(e => Same((e as VisualElement)?.AutomationId, text)).Select(TapOf).FirstOrDefault(t => t != null)
+				?? items.FirstOrDefault(i => Plain(i.Line).StartsWith(text.Trim(), StringComparison.OrdinalIgnoreCase)).Tap
 				?? items.FirstOrDefault(i => Plain(i.Line).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Tap;
 			if (target == null)
 			{
