@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -21,9 +22,12 @@ namespace AndroidHost
 			.GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
 
 		private static readonly HashSet<VisualElement> Focusable = new HashSet<VisualElement>();
+		private static readonly List<Cell> ShownCells = new List<Cell>();
+		private static readonly ConditionalWeakTable<ListView, ConditionalWeakTable<object, Cell>> RecycledCells = new ConditionalWeakTable<ListView, ConditionalWeakTable<object, Cell>>();
 		private static VisualElement _focused;
 		private readonly List<object> _dialogs = new List<object>();
 		private List<Page> _shown = new List<Page>();
+		private List<Cell> _cells = new List<Cell>();
 		private readonly Action<string> _scan;
 		private readonly Func<bool> _back;
 
@@ -157,10 +161,25 @@ namespace AndroidHost
 				text.AppendLine("toolbar: " + string.Join(" ", toolbar));
 			}
 
+			ShownCells.Clear();
 			foreach (var (line, _) in Items(page))
 			{
 				text.AppendLine(line);
 			}
+
+			// As the list and table renderers do, cells newly shown appear (a list's last row then asks for more) and
+			// cells no longer shown disappear.
+			foreach (var gone in _cells.Except(ShownCells).ToList())
+			{
+				((ICellController)gone).SendDisappearing();
+			}
+
+			foreach (var come in ShownCells.Except(_cells).ToList())
+			{
+				((ICellController)come).SendAppearing();
+			}
+
+			_cells = ShownCells.ToList();
 
 			switch (TopDialog())
 			{
@@ -257,7 +276,6 @@ namespace AndroidHost
 
 						foreach (var cell in section)
 						{
-							((ICellController)cell).SendAppearing();
 							foreach (var row in CellLines(cell, null))
 							{
 								yield return row;
@@ -310,7 +328,7 @@ namespace AndroidHost
 			{
 				for (var index = 0; index < templatedItems.Count; index++)
 				{
-					var cell = templatedItems[index];
+					var cell = RowCell(listView, templatedItems, index);
 					var rowIndex = index;
 					foreach (var row in CellLines(cell, () => listView.NotifyRowTapped(rowIndex, cell)))
 					{
@@ -334,7 +352,7 @@ namespace AndroidHost
 
 				for (var index = 0; index < group.Count; index++)
 				{
-					var cell = group[index];
+					var cell = RowCell(listView, group, index);
 					var inGroupIndex = index;
 					var sectionIndex = groupIndex;
 					foreach (var row in CellLines(cell, () => listView.NotifyRowTapped(sectionIndex, inGroupIndex, cell)))
@@ -345,8 +363,21 @@ namespace AndroidHost
 			}
 		}
 
+		/// <summary>
+		/// The cell of a row. A recycling list keeps no cells, its renderer does: the host keeps one per item, so that a
+		/// row stays the cell that appeared.
+		/// </summary>
+		private static Cell RowCell(ListView listView, ITemplatedItemsList<Cell> rows, int index)
+		{
+			var item = rows.ListProxy[index];
+			return (listView.CachingStrategy & ListViewCachingStrategy.RecycleElement) != 0 && item != null
+				? RecycledCells.GetOrCreateValue(listView).GetValue(item, _ => rows[index])
+				: rows[index];
+		}
+
 		private static IEnumerable<(string Line, Action Tap)> CellLines(Cell cell, Action tap)
 		{
+			ShownCells.Add(cell);
 			switch (cell)
 			{
 				case TextCell textCell:
