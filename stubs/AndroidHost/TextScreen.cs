@@ -249,6 +249,10 @@ namespace AndroidHost
 				case ImageButton imageButton:
 					yield return ($"[{imageButton.AutomationId ?? "image"}]", () => ((IButtonController)imageButton).SendClicked());
 					yield break;
+				case CYLATRO.MobileApp.Shared.Xamarin.CustomControls.SubMenuButton menu:
+					// Its renderer opens the menu on a touch.
+					yield return ($"[{menu.AutomationId}]", menu.OpenMenu);
+					yield break;
 				case Switch toggle:
 					yield return ($"[switch] {(toggle.IsToggled ? "on" : "off")}", () => toggle.IsToggled = !toggle.IsToggled);
 					yield break;
