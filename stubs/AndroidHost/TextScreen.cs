@@ -9,6 +9,7 @@ using System.Text;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using ZXing.Net.Mobile.Forms;
 
 namespace AndroidHost
 {
@@ -429,6 +430,14 @@ namespace AndroidHost
 				case "type":
 					return Type(argument);
 				case "scan":
+					// While a camera scanner view scans, the code is what its camera reads; else it comes from the scanner.
+					var camera = Descendants(CurrentPage()).OfType<ZXingScannerView>().FirstOrDefault(v => v.IsScanning && v.IsAnalyzing);
+					if (camera != null)
+					{
+						camera.RaiseScanResult(new ZXing.Result(argument, null, null, ZXing.BarcodeFormat.QR_CODE));
+						return null;
+					}
+
 					_scan(argument);
 					return null;
 				case "back":

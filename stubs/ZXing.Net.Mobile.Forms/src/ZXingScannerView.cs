@@ -17,7 +17,7 @@ namespace ZXing.Net.Mobile.Forms
 		public static readonly BindableProperty IsTorchOnProperty =
 			BindableProperty.Create(nameof(IsTorchOn), typeof(bool), typeof(ZXingScannerView), false);
 
-		/// <summary>Raised for each code read; with no camera nothing raises it.</summary>
+		/// <summary>Raised for each code read; with no camera, only a host that plays the camera raises it.</summary>
 		public event ScanResultDelegate OnScanResult;
 
 		public bool IsScanning
@@ -36,6 +36,12 @@ namespace ZXing.Net.Mobile.Forms
 		{
 			get => (bool)GetValue(IsTorchOnProperty);
 			set => SetValue(IsTorchOnProperty, value);
+		}
+
+		/// <summary>Hands a code read by the camera to the view, as the platform's renderer does.</summary>
+		public void RaiseScanResult(Result result)
+		{
+			OnScanResult?.Invoke(result);
 		}
 	}
 }
