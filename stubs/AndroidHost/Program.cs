@@ -13,7 +13,8 @@ namespace AndroidHost
 {
 	/// <summary>
 	/// Does Android's part: creates the [Application] and calls OnCreate, creates the launcher activity and runs its
-	/// lifecycle (with the intent named on the command line: a URI to view, or a file sent to the app), then reads commands from standard input (see TextScreen) and prints the page after each one.
+	/// lifecycle with the intent named on the command line (a URI to view, or a file sent to the app), then reads commands
+	/// from standard input (see TextScreen) and prints the page after each one.
 	/// The main thread runs the main looper; commands are posted to it, as input events are on a device.
 	/// </summary>
 	public static class Program
