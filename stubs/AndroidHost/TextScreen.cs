@@ -4,10 +4,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using ZXing.Net.Mobile.Forms;
 
 namespace AndroidHost
 {
@@ -21,9 +23,12 @@ namespace AndroidHost
 			.GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
 
 		private static readonly HashSet<VisualElement> Focusable = new HashSet<VisualElement>();
+		private static readonly List<Cell> ShownCells = new List<Cell>();
+		private static readonly ConditionalWeakTable<ListView, ConditionalWeakTable<object, Cell>> RecycledCells = new ConditionalWeakTable<ListView, ConditionalWeakTable<object, Cell>>();
 		private static VisualElement _focused;
 		private readonly List<object> _dialogs = new List<object>();
 		private List<Page> _shown = new List<Page>();
+		private List<Cell> _cells = new List<Cell>();
 		private readonly Action<string> _scan;
 		private readonly Func<bool> _back;
 
@@ -157,15 +162,30 @@ namespace AndroidHost
 				text.AppendLine("toolbar: " + string.Join(" ", toolbar));
 			}
 
+			ShownCells.Clear();
 			foreach (var (line, _) in Items(page))
 			{
 				text.AppendLine(line);
 			}
 
+			// As the list and table renderers do, cells newly shown appear (a list's last row then asks for more) and
+			// cells no longer shown disappear.
+			foreach (var gone in _cells.Except(ShownCells).ToList())
+			{
+				((ICellController)gone).SendDisappearing();
+			}
+
+			foreach (var come in ShownCells.Except(_cells).ToList())
+			{
+				((ICellController)come).SendAppearing();
+			}
+
+			_cells = ShownCells.ToList();
+
 			switch (TopDialog())
 			{
 				case AlertArguments alert:
-					text.AppendLine($"** alert: {alert.Title} - {alert.Message} ** [{alert.Accept}]" + (alert.Cancel != null ? $" [{alert.Cancel}]" : string.Empty));
+					text.AppendLine($"** alert: {alert.Title} - {alert.Message} ** " + string.Join(" ", new[] { alert.Accept, alert.Cancel }.Where(b => b != null).Select(b => $"[{b}]")));
 					break;
 				case ActionSheetArguments sheet:
 					text.AppendLine($"** action sheet: {sheet.Title} ** " + string.Join(" ", sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(b => b != null).Select(b => $"[{b}]")));
@@ -230,6 +250,10 @@ namespace AndroidHost
 				case ImageButton imageButton:
 					yield return ($"[{imageButton.AutomationId ?? "image"}]", () => ((IButtonController)imageButton).SendClicked());
 					yield break;
+				case CYLATRO.MobileApp.Shared.Xamarin.CustomControls.SubMenuButton menu:
+					// Its renderer opens the menu on a touch.
+					yield return ($"[{menu.AutomationId}]", menu.OpenMenu);
+					yield break;
 				case Switch toggle:
 					yield return ($"[switch] {(toggle.IsToggled ? "on" : "off")}", () => toggle.IsToggled = !toggle.IsToggled);
 					yield break;
@@ -250,9 +274,13 @@ namespace AndroidHost
 				case TableView tableView:
 					foreach (var section in tableView.Root)
 					{
+						if (!string.IsNullOrEmpty(section.Title))
+						{
+							yield return ($"-- {section.Title} --", null);
+						}
+
 						foreach (var cell in section)
 						{
-							((ICellController)cell).SendAppearing();
 							foreach (var row in CellLines(cell, null))
 							{
 								yield return row;
@@ -270,11 +298,20 @@ namespace AndroidHost
 				children = new[] { (Element)content }.ToList().AsReadOnly();
 			}
 
-			var lines = children.ToList().SelectMany(Items).Select(l => (l.Line, l.Tap ?? tap)).ToList();
+			var lines = children.ToList().SelectMany(Items).Select(l => (l.Line, Tap: l.Tap ?? tap)).ToList();
 			if (tap != null && lines.Count == 0)
 			{
-				// A tappable icon without text goes by its automation id.
-				lines.Add(($"[{(element as VisualElement)?.AutomationId ?? element.GetType().Name}]", tap));
+				// A tappable icon without text goes by its automation id, or that of the image in it.
+				lines.Add(($"[{Descendants(element).OfType<VisualElement>().Select(v => v.AutomationId).FirstOrDefault(id => !string.IsNullOrEmpty(id)) ?? element.GetType().Name}]", tap));
+			}
+
+			for (var i = 1; i < lines.Count; i++)
+			{
+				// A label just before a switch names it: tapping the label toggles the switch.
+				if (lines[i].Line.StartsWith("[switch]") && lines[i - 1].Tap == null)
+				{
+					lines[i - 1] = (lines[i - 1].Line, lines[i].Tap);
+				}
 			}
 
 			foreach (var line in lines)
@@ -296,7 +333,7 @@ namespace AndroidHost
 			{
 				for (var index = 0; index < templatedItems.Count; index++)
 				{
-					var cell = templatedItems[index];
+					var cell = RowCell(listView, templatedItems, index);
 					var rowIndex = index;
 					foreach (var row in CellLines(cell, () => listView.NotifyRowTapped(rowIndex, cell)))
 					{
@@ -320,7 +357,7 @@ namespace AndroidHost
 
 				for (var index = 0; index < group.Count; index++)
 				{
-					var cell = group[index];
+					var cell = RowCell(listView, group, index);
 					var inGroupIndex = index;
 					var sectionIndex = groupIndex;
 					foreach (var row in CellLines(cell, () => listView.NotifyRowTapped(sectionIndex, inGroupIndex, cell)))
@@ -331,8 +368,21 @@ namespace AndroidHost
 			}
 		}
 
+		/// <summary>
+		/// The cell of a row. A recycling list keeps no cells, its renderer does: the host keeps one per item, so that a
+		/// row stays the cell that appeared.
+		/// </summary>
+		private static Cell RowCell(ListView listView, ITemplatedItemsList<Cell> rows, int index)
+		{
+			var item = rows.ListProxy[index];
+			return (listView.CachingStrategy & ListViewCachingStrategy.RecycleElement) != 0 && item != null
+				? RecycledCells.GetOrCreateValue(listView).GetValue(item, _ => rows[index])
+				: rows[index];
+		}
+
 		private static IEnumerable<(string Line, Action Tap)> CellLines(Cell cell, Action tap)
 		{
+			ShownCells.Add(cell);
 			switch (cell)
 			{
 				case TextCell textCell:
@@ -380,10 +430,18 @@ namespace AndroidHost
 				case "type":
 					return Type(argument);
 				case "scan":
+					// While a camera scanner view scans, the code is what its camera reads; else it comes from the scanner.
+					var camera = Descendants(CurrentPage()).OfType<ZXingScannerView>().FirstOrDefault(v => v.IsScanning && v.IsAnalyzing);
+					if (camera != null)
+					{
+						camera.RaiseScanResult(new ZXing.Result(argument, null, null, ZXing.BarcodeFormat.QR_CODE));
+						return null;
+					}
+
 					_scan(argument);
 					return null;
 				case "back":
-					return _back() ? null : "back was not handled";
+					return CancelDialog() || _back() ? null : "back was not handled";
 				default:
 					return "commands: tap TEXT | type ENTRY TEXT | scan BARCODE | back";
 			}
@@ -414,6 +472,12 @@ namespace AndroidHost
 					return null;
 			}
 
+			if (TopDialog() != null)
+			{
+				// A dialog is modal: the page under it takes no taps.
+				return $"nothing to tap in the dialog: {text}";
+			}
+
 			var page = CurrentPage();
 			var toolbarItem = ToolbarItems(page).FirstOrDefault(i => Same(i.Text, text));
 			if (toolbarItem != null)
@@ -422,8 +486,23 @@ namespace AndroidHost
 				return null;
 			}
 
-			var items = Items(page).Where(i => i.Tap != null).ToList();
+			var items = Items(page).ToList();
+			var slash = text.IndexOf('/');
+			var section = slash > 0 ? items.FindIndex(i => Same(i.Line, $"-- {text.Substring(0, slash).Trim()} --")) : -1;
+			if (section >= 0)
+			{
+				// SECTION/ROW: the row in that table section.
+				items = items.Skip(section + 1).TakeWhile(i => !i.Line.StartsWith("-- ")).ToList();
+				text = text.Substring(slash + 1);
+			}
+
+			// The exact line first, then the row whose first part is the text, an automation id, a line that starts with
+			// the text, one that contains it.
+			items = items.Where(i => i.Tap != null).ToList();
 			var target = items.FirstOrDefault(i => Same(Plain(i.Line), text)).Tap
+				?? items.FirstOrDefault(i => Same(Plain(i.Line).Split(" | ")[0], text)).Tap
+				?? Descendants(page).Where(e => Same((e as VisualElement)?.AutomationId, text)).Select(TapOf).FirstOrDefault(t => t != null)
+				?? items.FirstOrDefault(i => Plain(i.Line).StartsWith(text.Trim(), StringComparison.OrdinalIgnoreCase)).Tap
 				?? items.FirstOrDefault(i => Plain(i.Line).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Tap;
 			if (target == null)
 			{
@@ -434,6 +513,29 @@ namespace AndroidHost
 			return null;
 		}
 
+		/// <summary>
+		/// Back cancels the open dialog, as on a device: an alert answers false, an action sheet and a prompt null.
+		/// </summary>
+		private bool CancelDialog()
+		{
+			var dialog = TopDialog();
+			CloseDialog(dialog);
+			switch (dialog)
+			{
+				case AlertArguments alert:
+					alert.SetResult(false);
+					return true;
+				case ActionSheetArguments sheet:
+					sheet.SetResult(null);
+					return true;
+				case PromptArguments prompt:
+					prompt.SetResult(null);
+					return true;
+				default:
+					return false;
+			}
+		}
+
 		private string Type(string argument)
 		{
 			if (TopDialog() is PromptArguments prompt && argument.StartsWith("prompt ", StringComparison.OrdinalIgnoreCase))
@@ -441,6 +543,11 @@ namespace AndroidHost
 				CloseDialog(prompt);
 				prompt.SetResult(argument.Substring(7));
 				return null;
+			}
+
+			if (TopDialog() != null)
+			{
+				return "a dialog is open: tap its choice, or back";
 			}
 
 			var page = CurrentPage();
