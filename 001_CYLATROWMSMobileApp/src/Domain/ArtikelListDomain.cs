@@ -206,7 +206,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
             CheckArtikel(buchungArtikel.ArtikelInfo.Stueckzahl, buchungArtikel.Artikel, () => { AddArtikelInternal(buchungArtikel); });
         }
 
-        public void UpdateArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> referenceArtikel, WarenBuchungArtikel<TArtikel, TArtikelInfo> artikelWithUpdatedData)
+        public void UpdateArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> referenceArtikel, WarenBuchungArtikel<TArtikel, TArtikelInfo> artikelWithUpdatedData, Action continueAction = null)
         {
             // Checked before validation so that a missing reference fails before CheckArtikel
             // runs, not only inside the continuation.
@@ -215,7 +215,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
                 throw new ArgumentException("List does not contain referenceArtikel", nameof(referenceArtikel));
             }
 
-            CheckArtikel(artikelWithUpdatedData.ArtikelInfo.Stueckzahl, referenceArtikel.Artikel, () => { UpdateArtikelInternal(referenceArtikel, artikelWithUpdatedData); });
+            CheckArtikel(artikelWithUpdatedData.ArtikelInfo.Stueckzahl, referenceArtikel.Artikel, () => { UpdateArtikelInternal(referenceArtikel, artikelWithUpdatedData); continueAction?.Invoke(); });
         }
 
         public void DeleteArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> buchungArtikel)

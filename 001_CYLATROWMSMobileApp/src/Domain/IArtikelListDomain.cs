@@ -32,8 +32,9 @@ namespace CYLATRO.WMS.MobileApp.Domain
         void AddArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> buchungArtikel);
         /// <summary>
         /// The reference names the entry to change; the second argument supplies the new data.
+        /// continueAction runs once the change is applied, and not when it is cancelled.
         /// </summary>
-        void UpdateArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> referenceArtikel, WarenBuchungArtikel<TArtikel, TArtikelInfo> artikelWithUpdatedData);
+        void UpdateArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> referenceArtikel, WarenBuchungArtikel<TArtikel, TArtikelInfo> artikelWithUpdatedData, Action continueAction = null);
         void DeleteArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> buchungArtikel);
         bool ContainsArtikel(WarenBuchungArtikel<TArtikel, TArtikelInfo> buchungArtikel);
         /// <summary>

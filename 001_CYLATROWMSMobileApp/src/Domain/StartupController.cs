@@ -109,8 +109,10 @@ namespace CYLATRO.WMS.MobileApp.Domain
             if (_enterMobileServerViewModel != null)
                 _enterMobileServerViewModel.OnAppearingEvent -= EnterMobileServerViewModel_OnAppearing;
             _enterMobileServerViewModel = ViewModelFactory.CreateViewModel<EnterMobileServerViewModel>(CurrentStartup);
-            _enterMobileServerViewModel.OnAppearingEvent += EnterMobileServerViewModel_OnAppearing;
             NavigateTo("Startup.EnterMobileServer", _enterMobileServerViewModel);
+            // Hooked after the navigation service's own handler, which trims the pages above a page
+            // that appears again, so that it does not trim the login page pushed here.
+            _enterMobileServerViewModel.OnAppearingEvent += EnterMobileServerViewModel_OnAppearing;
         }
 
         private void EnterMobileServerViewModel_OnAppearing(BaseViewModel viewModel)

@@ -84,8 +84,8 @@ namespace CYLATRO.WMS.MobileApp.Domain.NachschubProduktion
         private void BereichSelected()
         {
             CurrentDomain.Positionen = null;
-            // Lists whose result type is Boxenplatz skip box selection and go straight to distribution.
-            if (CurrentDomain.Pickliste.ResultTyp == NachschubSearchResultType.Boxenplatz)
+            // A pick list or a box place has no boxes to choose: it goes straight to distribution.
+            if (CurrentDomain.Pickliste.ResultTyp == NachschubSearchResultType.Boxenplatz || CurrentDomain.Pickliste.ResultTyp == NachschubSearchResultType.Pickliste)
             {
                 NavigateToDistributeArtikel();
             }

@@ -150,10 +150,11 @@ namespace CYLATRO.WMS.MobileApp.Domain.Umlagerung
                 {
                     this.BroadcastBuchungSuccess(result, "Umlagerung_Buchung_Success", "Umlagerung_Buchung_Success_Speech");
 
-                    // Clears the move and the article page before navigating back, so the
-                    // source-bin page opens empty for the next move.
+                    // Clears the move, the article page and the source-bin page before
+                    // navigating back, so the source-bin page opens empty for the next move.
                     this.CurrentUmlagerung.ResetAfterUmlagerung(true);
                     this._selectArtikelViewModel?.Reset();
+                    this._selectQuellLagerPlatzViewModel?.Reset();
 
                     // Returns to the source-bin page remembered at start; if that page is no
                     // longer on the stack, the whole process is closed.

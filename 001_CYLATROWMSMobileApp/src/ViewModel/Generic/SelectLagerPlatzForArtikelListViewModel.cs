@@ -233,6 +233,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
         protected override void LagerPlatz_OnSucceeded()
         {
             decimal eingabeMenge = MengenEingabeViewModel.Menge;
+            var lagerPlatz = LagerPlatzServiceRequest.Result;
             // A quantity other than 1 entered in manual mode replaces the quantity of the item in
             // process before the bin is set. Items carrying one or more serial numbers keep their
             // quantity, because their count follows from the serial numbers.
@@ -246,12 +247,14 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
                     newArtikel.ArtikelInfo.AssignValuesFromObject(currentArtikel.ArtikelInfo);
                     newArtikel.ArtikelInfo.Stueckzahl = eingabeMenge;
                             
-                    ArtikelListDomain.UpdateArtikel(currentArtikel, newArtikel);
+                    // The bin is set once the update has run (it may wait for the user to
+                    // confirm); a cancelled update sets none.
+                    ArtikelListDomain.UpdateArtikel(currentArtikel, newArtikel, () => SetLagerPlatz(lagerPlatz));
+                    return;
                 }
             }
 
-            // The bin is set in every case, whether or not the quantity was adjusted.
-            SetLagerPlatz(LagerPlatzServiceRequest.Result);
+            SetLagerPlatz(lagerPlatz);
         }
 
         protected virtual void HandleArtikelNotFoundInBackground()

@@ -63,7 +63,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Umlagerung
                     LocalizationProvider.Localize(nameof(Resource
                         .Umlagerung_SelectZielLagerPlatzForArtikelList_Kommentar_Fehlt));
                 TextBroadcastService.Broadcast(TextBroadcastType.Error, errorMessage);
-                ArtikelEingabe.SetFocus(nameof(Comment));
+                SetFocus(nameof(Comment));
                 return;
             }
             // The target bin is set only after the comment rule has passed.

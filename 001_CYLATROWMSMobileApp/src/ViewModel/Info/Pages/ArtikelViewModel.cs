@@ -312,6 +312,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
             
             // New areas are appended, so each successful request adds to the list already present.
             ArtikelVorgabe.LagerPlatzBereiche.AddRange(warenLagerBereiche, NotifyCollectionChangedAction.Add);
+            // A default that arrived before the areas finds its area only now.
+            ArtikelVorgabe.SetVorgabeplatz(ArtikelVorgabe.VorgabeFromGetRequest);
         }       
         
         private void AddArtikelImageServiceRequest_OnSucceeded()
