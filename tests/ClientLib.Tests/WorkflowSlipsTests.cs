@@ -1,0 +1,201 @@
+using System.Linq;
+using System.Threading.Tasks;
+using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Service.Requests;
+using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
+using CYLATRO.WMS.MobileApp.Domain;
+using CYLATRO.WMS.MobileApp.Model;
+using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
+using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
+using CYLATRO.WMS.MobileApp.ViewModel.NachschubProduktion;
+using CYLATRO.WMS.MobileApp.ViewModel.Startup;
+using CYLATRO.WMS.MobileApp.ViewModel.Umlagerung;
+using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
+using Xunit;
+using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
+using WareneingangArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Wareneingang.SelectArtikelViewModel;
+
+namespace ClientLib.Tests
+{
+	/// <summary>
+	/// Workflows walked as a user does, through the app's controllers and view models in Fake mode (see
+	/// <see cref="FakeModeScreen"/>). The demo data holds 2 Crosstrainer on place "22"; "A.01.21" starts empty.
+	/// </summary>
+	public class WorkflowSlipsTests
+	{
+		private const string Crosstrainer = "01-02-08";
+
+		/// <summary>
+		/// Back on the login page right after the first start: the server is known, so the server page gives way to
+		/// a new login page, which shows its view model.
+		/// </summary>
+		[Fact]
+		public void BackOnTheLoginPageAfterTheFirstStartShowsTheLoginAgain()
+		{
+			using var app = FakeModeScreen.Start();
+			app.Shown<EnterMobileServerViewModel>();
+			var startup = (StartupController)app.Get<INavigationService>().GetCurrentProcessController();
+			app.Post(() =>
+			{
+				startup.CurrentStartup.MobileServerInProcess = new MobileServer { Name = "Demo", Url = MobileServer.FakeUrl };
+				startup.CurrentStartup.SaveMobileServerInProcess();
+			});
+			var login = app.Shown<LoginViewModel>();
+
+			app.Post(() => app.Get<IApplicationController>().HandleBackButtonPressed());
+
+			app.Until(() => app.Top.CoreViewModel is LoginViewModel again && again != login && again.HasAppearance);
+			Assert.Same(app.Top.CoreViewModel, app.Get<INavigationService>().GetCurrentViewModel());
+		}
+
+		/// <summary>A required comment that is missing stops the move and puts the focus on the page's comment.</summary>
+		[Fact]
+		public void UmlagerungWithoutTheRequiredCommentFocusesTheComment()
+		{
+			using var app = FakeModeScreen.Start("kommentarPflicht");
+			var ziel = ToTargetPlace(app);
+			var focus = new FocusRecorder();
+			ziel.RegisterControl(focus);
+
+			app.Scan("A.01.21");
+
+			app.Until(() => focus.Identifier != null);
+			Assert.Equal("Comment", focus.Identifier);
+			Assert.Null(ziel.Domain.ZielLagerPlatz);
+		}
+
+		/// <summary>After a move the source-place page shows again, empty for the next move.</summary>
+		[Fact]
+		public void UmlagerungBookedReturnsToAnEmptySourcePlace()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			ToTargetPlace(app);
+
+			app.Scan("A.01.21");
+
+			Assert.Equal(string.Empty, app.Shown<SelectQuellLagerPlatzViewModel>().ArtikelOrLagerPlatz);
+		}
+
+		/// <summary>
+		/// Goods in from Milch Heinrich, 5 Milchkännchen entered on the place page with 3 open: nothing is booked
+		/// while the over-delivery is asked; confirmed, the 5 are booked; cancelled, nothing is.
+		/// </summary>
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void OverDeliveryFromThePlacePageIsBookedOnlyWhenConfirmed(bool confirm)
+		{
+			using var app = FakeModeScreen.Start("bestaetigen");
+			app.Post(() => app.Get<IApplicationController>().NavigateToWareneingang());
+			var auswahl = app.Shown<SelectBestellungOrLieferantViewModel>();
+			app.Scan("MI0002");
+			app.Post(() => auswahl.ModeIndex = (int)BestellungOrLieferantDomainMode.Lieferant);
+			app.Until(() => auswahl.LieferantenViewModel.Items.Count > 0);
+			app.Post(() =>
+			{
+				auswahl.LieferantenViewModel.SelectedItem = auswahl.LieferantenViewModel.Items.Single(l => l.Lieferant.Firma == "Milch Heinrich");
+				auswahl.ContinueCommand.Execute(null);
+			});
+			app.Shown<WareneingangArtikelViewModel>();
+			app.Scan("MI0002");
+			var platz = app.Shown<SelectLagerPlatzViewModel>();
+			app.Post(() => platz.MengenEingabeViewModel.Menge = 5);
+
+			app.Scan("A.01.21");
+
+			app.Until(() => app.Alert != null);
+			var einlagerung = platz.Wareneingang.EinlagerungServiceRequest;
+			Assert.Null(einlagerung.Einlagerung);
+			app.Alert(confirm);
+			if (confirm)
+			{
+				app.Shown<WareneingangArtikelViewModel>();
+				Assert.Equal(5m, einlagerung.Einlagerung.Artikel.Single().Stueckzahl);
+			}
+			else
+			{
+				app.Until(() => app.Alert == null);
+				Assert.Null(einlagerung.Einlagerung);
+				Assert.Same(platz, app.Top.CoreViewModel);
+			}
+		}
+
+		/// <summary>
+		/// Info, second lookup of an article whose default is an area: the default arrives before the areas, as on
+		/// the device, and the area picker shows it once the areas are there.
+		/// </summary>
+		[Fact]
+		public void DefaultAreaShowsWhenTheAreasArriveAfterTheDefault()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToInformationenStartPage());
+			app.Shown<SearchViewModel>();
+			app.Scan(Crosstrainer);
+			var artikel = app.Shown<ArtikelViewModel>();
+			app.Post(() => artikel.ArtikelInfoViews.SelectedAdditionalInfoView = artikel.ArtikelVorgabe);
+			app.Until(() => artikel.ArtikelVorgabe.LagerPlatzBereiche.Count > 0);
+			var zone = artikel.ArtikelVorgabe.LagerPlatzBereiche.Single(b => b.WarenLagerBereich.Kuerzel == "Zone 10").WarenLagerBereich;
+			app.Post(() => artikel.ArtikelVorgabe.LagerPlatzBereich = artikel.ArtikelVorgabe.LagerPlatzBereiche.Single(b => b.WarenLagerBereich == zone));
+			app.Until(() => artikel.ArtikelVorgabe.VorgabeFromGetRequest?.LagerBereich?.Key == zone.Key);
+			app.Post(() => app.Get<IApplicationController>().HandleBackButtonPressed());
+			app.Shown<SearchViewModel>();
+			app.Scan(Crosstrainer);
+			var again = app.Shown<ArtikelViewModel>();
+			app.Post(again.GetVorgabeplatzByArtikelServiceRequest.Refresh);
+			app.Until(() => again.GetVorgabeplatzByArtikelServiceRequest.RequestStatus == ServiceRequestStatus.Loaded);
+
+			app.Post(() => again.ArtikelInfoViews.SelectedAdditionalInfoView = again.ArtikelVorgabe);
+
+			app.Until(() => again.ArtikelVorgabe.LagerPlatzBereiche.Count > 0);
+			Assert.Equal(zone.Key, again.ArtikelVorgabe.LagerPlatzBereich?.WarenLagerBereich.Key);
+		}
+
+		/// <summary>Nachschub Produktion: an area of a pick list (not a cart) goes to the distribution of its articles.</summary>
+		[Fact]
+		public async Task PickListAreaGoesToTheDistribution()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			await vorlagen.RefreshAsync();
+			var create = app.Get<ICreatePicklisteServiceRequest>();
+			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Nachschub für Produktion").Key;
+			await create.RefreshAsync();
+			app.Post(() => app.Get<IApplicationController>().NavigateToNachschubProduktion());
+			app.Shown<SelectPicklisteViewModel>();
+			app.Scan(create.Result.PicklisteNr);
+			var bereiche = app.Shown<SelectBereichViewModel>().BereichViewModel;
+			app.Until(() => bereiche.Items.Count > 0);
+
+			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
+
+			app.Shown<DistributeArtikelViewModel>();
+		}
+
+		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>
+		private static SelectZielLagerPlatzForArtikelListViewModel ToTargetPlace(FakeModeScreen app)
+		{
+			app.Post(() => app.Get<IApplicationController>().NavigateToUmlagerung());
+			app.Shown<SelectQuellLagerPlatzViewModel>();
+			app.Scan("22");
+			app.Shown<CYLATRO.WMS.MobileApp.ViewModel.Umlagerung.SelectArtikelViewModel>();
+			app.Scan(Crosstrainer);
+			return app.Shown<SelectZielLagerPlatzForArtikelListViewModel>();
+		}
+
+		/// <summary>A control of the page that takes the focus asked of it, as the page's entries do.</summary>
+		private sealed class FocusRecorder : IViewModelControl
+		{
+			public string Identifier { get; private set; }
+
+			public bool SetFocus(string identifier)
+			{
+				Identifier = identifier;
+				return true;
+			}
+
+			public bool RemoveFocus(string identifier) => true;
+			public bool HasFocus() => Identifier != null;
+			public string GetFocusIdentifier() => Identifier;
+		}
+	}
+}
