@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -47,44 +45,6 @@ namespace App.Tests
 			Assert.Contains("- Inventur 1 | 20.04.2018\n", screen);
 		}
 
-		/// <summary>Runs the host on a device in the language, started with the intent (if any), and returns its screen.</summary>
-		private static async Task<string> Run(string language, string intent, params string[] lines)
-		{
-			var data = Directory.CreateTempSubdirectory("app-tests-");
-			var host = new ProcessStartInfo("dotnet")
-			{
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				Environment = { ["ANDROID_STANDIN_DATA"] = data.FullName, ["LANG"] = language }
-			};
-			host.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll"));
-			if (intent != null)
-			{
-				host.ArgumentList.Add(intent);
-			}
-
-			using var process = Process.Start(host);
-			var output = process.StandardOutput.ReadToEndAsync();
-			var error = process.StandardError.ReadToEndAsync();
-			process.StandardInput.Write(string.Join("\n", lines) + "\n");
-			process.StandardInput.Close();
-			using (var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60)))
-			{
-				try
-				{
-					await process.WaitForExitAsync(timeout.Token);
-				}
-				catch (OperationCanceledException)
-				{
-					process.Kill(true);
-				}
-			}
-
-			var screen = await output;
-			data.Delete(true);
-			Assert.True(process.HasExited && process.ExitCode == 0, "host did not end well:\n" + screen + await error);
-			return screen;
-		}
+		private static Task<string> Run(string language, string intent, params string[] lines) => AndroidHostRun.Run(lines, intent, language);
 	}
 }

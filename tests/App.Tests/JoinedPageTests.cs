@@ -1,7 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
+using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -58,47 +57,12 @@ namespace App.Tests
 			Assert.Contains("Pakete in den letzten 8 Tage\n", restarted);
 		}
 
-		private static async Task<string> RunHost(params string[] commands)
-		{
-			var data = Directory.CreateTempSubdirectory("app-tests-");
-			var screen = await RunHost(data, commands);
-			data.Delete(true);
-			return screen;
-		}
-
 		/// <summary>
-		/// Runs the host with the data folder; a first start logs in before the commands.
+		/// Runs the host with the data folder (a new one if none); a first start logs in before the commands.
 		/// </summary>
-		private static async Task<string> RunHost(DirectoryInfo data, params string[] commands)
-		{
-			var firstStart = data.GetFileSystemInfos().Length == 0;
-			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
-			{
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				Environment = { ["ANDROID_STANDIN_DATA"] = data.FullName }
-			};
-			using var host = Process.Start(start);
-			var output = host.StandardOutput.ReadToEndAsync();
-			var error = host.StandardError.ReadToEndAsync();
-			host.StandardInput.Write(string.Join("\n", firstStart ? Login : Array.Empty<string>()) + "\n" + string.Join("\n", commands) + "\n");
-			host.StandardInput.Close();
-			using (var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(90)))
-			{
-				try
-				{
-					await host.WaitForExitAsync(timeout.Token);
-				}
-				catch (OperationCanceledException)
-				{
-					host.Kill(true);
-				}
-			}
+		private static Task<string> RunHost(params string[] commands) => AndroidHostRun.Run(Login.Concat(commands).ToArray());
 
-			var screen = await output;
-			Assert.True(host.HasExited && host.ExitCode == 0, "host did not end well:\n" + screen + await error);
-			return screen;
-		}
+		private static Task<string> RunHost(DirectoryInfo data, params string[] commands) =>
+			AndroidHostRun.Run(data, data.GetFileSystemInfos().Length == 0 ? Login.Concat(commands) : commands);
 	}
 }

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -33,41 +32,23 @@ namespace App.Tests
 			}
 
 			_ = server.StandardOutput.ReadToEndAsync();
-			var data = Directory.CreateTempSubdirectory("app-tests-");
-			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+			string screen;
+			try
 			{
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				Environment = { ["ANDROID_STANDIN_DATA"] = data.FullName }
-			};
-			using var host = Process.Start(start);
-			var output = host.StandardOutput.ReadToEndAsync();
-			var error = host.StandardError.ReadToEndAsync();
-			host.StandardInput.Write(string.Join("\n",
-				"type Serveradresse http://localhost:" + port,
-				"tap Speichern",
-				"type Benutzername anna",
-				"type Passwort falsch",
-				"type Passwort lager",
-				""));
-			host.StandardInput.Close();
-			using (var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60)))
+				screen = await AndroidHostRun.Run(new[]
+				{
+					"type Serveradresse http://localhost:" + port,
+					"tap Speichern",
+					"type Benutzername anna",
+					"type Passwort falsch",
+					"type Passwort lager"
+				});
+			}
+			finally
 			{
-				try
-				{
-					await host.WaitForExitAsync(timeout.Token);
-				}
-				catch (OperationCanceledException)
-				{
-					host.Kill(true);
-				}
+				server.Kill(true);
 			}
 
-			server.Kill(true);
-			var screen = await output;
-			data.Delete(true);
-			Assert.True(host.HasExited && host.ExitCode == 0, "host did not end well:\n" + screen + await error);
 			Assert.Contains("** alert: Verbindung erfolgreich", screen);
 			Assert.Contains("> tap Speichern\n== Anmelden ==\n[picker] Server: Mein Server (http://localhost:" + port + ")", screen);
 			Assert.Contains("(anna - Anna Becker, jonas - Jonas Wolf, leitung - Lager Leitung)", screen);

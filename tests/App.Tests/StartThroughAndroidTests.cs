@@ -1,7 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -17,44 +14,17 @@ namespace App.Tests
 		[Fact]
 		public async Task FakeModeLogsInToTheMenuAndOpensAWorkflow()
 		{
-			var data = Directory.CreateTempSubdirectory("app-tests-");
-			var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+			var screen = await AndroidHostRun.Run(new[]
 			{
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				Environment = { ["ANDROID_STANDIN_DATA"] = data.FullName }
-			};
-			using var host = Process.Start(start);
-			var output = host.StandardOutput.ReadToEndAsync();
-			var error = host.StandardError.ReadToEndAsync();
-			host.StandardInput.Write(string.Join("\n",
 				"type Serveradresse Fake",
-				"tap Speichern",
 				"tap Speichern",
 				"type Benutzername admin",
 				"type Passwort pass",
 				"back",
 				"tap Umlagerung",
 				"back",
-				"tap Einstellungen",
-				""));
-			host.StandardInput.Close();
-			using (var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60)))
-			{
-				try
-				{
-					await host.WaitForExitAsync(timeout.Token);
-				}
-				catch (OperationCanceledException)
-				{
-					host.Kill(true);
-				}
-			}
-
-			var screen = await output;
-			data.Delete(true);
-			Assert.True(host.HasExited && host.ExitCode == 0, "host did not end well:\n" + screen + await error);
+				"tap Einstellungen"
+			});
 			Assert.Contains("> type Passwort pass\n== Dashboard ==", screen);
 			Assert.Contains("> back\n== Menü ==", screen);
 			var menu = screen.Substring(screen.IndexOf("> back\n== Menü ==", StringComparison.Ordinal));

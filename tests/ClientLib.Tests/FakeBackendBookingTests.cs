@@ -28,8 +28,8 @@ namespace ClientLib.Tests
 		public async Task PlusbuchungAddsTheQuantityToThePlace()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var platz = await PlaceAsync(app, "A.01.21");
-			var artikel = await ArticleAsync(app, Crosstrainer);
+			var platz = await app.PlaceAsync("A.01.21");
+			var artikel = await app.ArticleAsync(Crosstrainer);
 
 			var booking = await PlusbuchungAsync(app, platz, artikel, 3);
 
@@ -41,8 +41,8 @@ namespace ClientLib.Tests
 		public async Task MinusbuchungTakesTheQuantityOffThePlace()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var platz = await PlaceAsync(app, "22");
-			var artikel = await ArticleAsync(app, Crosstrainer);
+			var platz = await app.PlaceAsync("22");
+			var artikel = await app.ArticleAsync(Crosstrainer);
 
 			var request = app.Get<IMinusbuchungServiceRequest>();
 			request.LagerPlatz = platz;
@@ -57,8 +57,8 @@ namespace ClientLib.Tests
 		public async Task MinusbuchungOfAnArticleNotOnThePlaceIsRefused()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var platz = await PlaceAsync(app, "A.01.21");
-			var artikel = await ArticleAsync(app, Crosstrainer);
+			var platz = await app.PlaceAsync("A.01.21");
+			var artikel = await app.ArticleAsync(Crosstrainer);
 
 			var request = app.Get<IMinusbuchungServiceRequest>();
 			request.LagerPlatz = platz;
@@ -71,9 +71,9 @@ namespace ClientLib.Tests
 		public async Task UmlagerungMovesTheQuantityFromSourceToTarget()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var quelle = await PlaceAsync(app, "22");
-			var ziel = await PlaceAsync(app, "A.01.21");
-			var artikel = await ArticleAsync(app, Crosstrainer);
+			var quelle = await app.PlaceAsync("22");
+			var ziel = await app.PlaceAsync("A.01.21");
+			var artikel = await app.ArticleAsync(Crosstrainer);
 
 			var request = app.Get<IUmlagerungServiceRequest>();
 			request.QuellplatzKey = quelle.Key;
@@ -89,8 +89,8 @@ namespace ClientLib.Tests
 		public async Task PlusbuchungWithAnExpiredBestBeforeDateIsRefused()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var platz = await PlaceAsync(app, "A.01.21");
-			var artikel = await ArticleAsync(app, IsotonicDrink);
+			var platz = await app.PlaceAsync("A.01.21");
+			var artikel = await app.ArticleAsync(IsotonicDrink);
 
 			var exception = await Assert.ThrowsAsync<ForbiddenContentException>(
 				() => PlusbuchungAsync(app, platz, artikel, 1, "L1", DateTime.Today.AddDays(-1)));
@@ -107,8 +107,8 @@ namespace ClientLib.Tests
 		public async Task SingleKindPlaceTakesAnotherBatchOnlyWhenTheWarningIsConfirmed()
 		{
 			using var app = await FakeModeClient.StartAsync("sortenreinEinlagern");
-			var platz = await PlaceAsync(app, "A.01.21");
-			var artikel = await ArticleAsync(app, IsotonicDrink);
+			var platz = await app.PlaceAsync("A.01.21");
+			var artikel = await app.ArticleAsync(IsotonicDrink);
 			var mhd = DateTime.Today.AddYears(1);
 			await PlusbuchungAsync(app, platz, artikel, 1, "L1", mhd);
 
@@ -137,24 +137,6 @@ namespace ClientLib.Tests
 			request.IgnoreWarnings = ignoreWarnings;
 			await app.RunAsync(request);
 			return request.Result;
-		}
-
-		/// <summary>The place as a scan of its name finds it.</summary>
-		private static async Task<WarenLagerPlatz> PlaceAsync(FakeModeClient app, string name)
-		{
-			var request = app.Get<ILagerPlatzServiceRequest>();
-			request.Name = name;
-			await app.RunAsync(request);
-			return request.Result;
-		}
-
-		/// <summary>The article as a scan of its number finds it.</summary>
-		private static async Task<Artikel> ArticleAsync(FakeModeClient app, string nummer)
-		{
-			var request = app.Get<IFindArtikelByKeywordServiceListRequest>();
-			request.SearchKeyword = nummer;
-			await app.RunAsync(request);
-			return request.ArtikelList.Single(a => a.Nummer == nummer);
 		}
 
 		/// <summary>The article's quantity in the place's article list; an empty place has none.</summary>

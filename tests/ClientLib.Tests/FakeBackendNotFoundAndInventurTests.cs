@@ -49,7 +49,7 @@ namespace ClientLib.Tests
 		public async Task UnknownDefaultPlaceIsNotFoundAndKeepsTheOldDefault()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var artikel = await ArticleAsync(app, "01-02-08");
+			var artikel = await app.ArticleAsync("01-02-08");
 			var change = app.Get<IChangeVorgabeplatzServiceRequest>();
 			change.ArtikelId = artikel.Key;
 			change.SetVorgabe("ZZ.99.99");
@@ -68,8 +68,8 @@ namespace ClientLib.Tests
 		public async Task BookedStockTakingLeavesThePlaceWithWhatWasCounted()
 		{
 			using var app = await FakeModeClient.StartAsync();
-			var platz = await PlaceAsync(app, "22");
-			var crosstrainer = await ArticleAsync(app, "01-02-08");
+			var platz = await app.PlaceAsync("22");
+			var crosstrainer = await app.ArticleAsync("01-02-08");
 			var create = app.Get<ICreateSingleInventurServiceRequest>();
 			create.LagerplatzKey = platz.Key;
 			await app.RunAsync(create);
@@ -133,22 +133,6 @@ namespace ClientLib.Tests
 			}
 
 			Assert.NotEqual(bins[0], bins[1]);
-		}
-
-		private static async Task<WarenLagerPlatz> PlaceAsync(FakeModeClient app, string name)
-		{
-			var request = app.Get<ILagerPlatzServiceRequest>();
-			request.Name = name;
-			await app.RunAsync(request);
-			return request.Result;
-		}
-
-		private static async Task<Artikel> ArticleAsync(FakeModeClient app, string nummer)
-		{
-			var request = app.Get<IFindArtikelByKeywordServiceListRequest>();
-			request.SearchKeyword = nummer;
-			await app.RunAsync(request);
-			return request.ArtikelList.Single(a => a.Nummer == nummer);
 		}
 
 		/// <summary>The place's article list as Info shows it; an empty place has none.</summary>

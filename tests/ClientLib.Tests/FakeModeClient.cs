@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
@@ -8,7 +9,10 @@ using IBluetoothControllerService = CYLATRO.MobileApp.Shared.Core.Service.IBluet
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Model;
+using CYLATRO.WMS.MobileApp.Model.Artikel;
+using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service;
+using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Authorization;
 using MobileClient = CYLATRO.WMS.MobileApp.Core.MobileClient;
 using ServiceProvider = CYLATRO.MobileApp.Shared.Xamarin.ServiceProvider;
@@ -62,6 +66,24 @@ namespace ClientLib.Tests
 			{
 				throw request.Exception;
 			}
+		}
+
+		/// <summary>The place as a scan of its name finds it.</summary>
+		public async Task<WarenLagerPlatz> PlaceAsync(string name)
+		{
+			var request = Get<ILagerPlatzServiceRequest>();
+			request.Name = name;
+			await RunAsync(request);
+			return request.Result;
+		}
+
+		/// <summary>The article as a scan of its number finds it.</summary>
+		public async Task<Artikel> ArticleAsync(string nummer)
+		{
+			var request = Get<IFindArtikelByKeywordServiceListRequest>();
+			request.SearchKeyword = nummer;
+			await RunAsync(request);
+			return request.ArtikelList.Single(a => a.Nummer == nummer);
 		}
 
 		public void Dispose() => _client.Dispose();
