@@ -4,8 +4,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Localization;
-using CYLATRO.MobileApp.Shared.Core.Logging;
-using IBluetoothControllerService = CYLATRO.MobileApp.Shared.Core.Service.IBluetoothControllerService;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Model;
@@ -95,33 +93,11 @@ namespace ClientLib.Tests
 		public void RegisterServices()
 		{
 			_serviceProvider.Register<IStorage>(() => _storage);
+			Silent.RegisterPlatform(_serviceProvider);
 			_serviceProvider.Register<IMainThreadDispatcher>(() => new InlineDispatcher());
-			RegisterSilent<ILogger>();
-			RegisterSilent<ILogManager>();
-			RegisterSilent<IApplicationInfo>();
-			RegisterSilent<IVibrationService>();
-			RegisterSilent<ITextBroadcaster>();
-			RegisterSilent<ITextToSpeechBroadcaster>();
-			RegisterSilent<ISoundPlayer>();
-			RegisterSilent<IKeyboardVisibilityChanger>();
-			RegisterSilent<IScreenshotService>();
-			RegisterSilent<IPlatformInternationalization>();
-			RegisterSilent<IBluetoothControllerService>();
-			RegisterSilent<IViewModelContainerPresenter>();
-			RegisterSilent<IPopupPresenter>();
-			RegisterSilent<IAlertPresenter>();
-			RegisterSilent<IActionSheetPresenter>();
-			RegisterSilent<IProgressPresenter>();
-			RegisterSilent<IPackageManagePresenter>();
-			RegisterSilent<ISharePresenter>();
-			RegisterSilent<ICameraPresenter>();
-			RegisterSilent<IPermissionPresenter>();
-		}
-
-		private void RegisterSilent<T>() where T : class
-		{
-			var silent = DispatchProxy.Create<T, Silent>();
-			_serviceProvider.Register(() => silent);
+			Silent.Register<IApplicationInfo>(_serviceProvider);
+			Silent.Register<IViewModelContainerPresenter>(_serviceProvider);
+			Silent.Register<IAlertPresenter>(_serviceProvider);
 		}
 
 		public void RegisterPages(IPageMapper pageMapper)

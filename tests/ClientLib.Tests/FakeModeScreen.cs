@@ -7,13 +7,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Localization;
-using CYLATRO.MobileApp.Shared.Core.Logging;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Core;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Service;
-using IBluetoothControllerService = CYLATRO.MobileApp.Shared.Core.Service.IBluetoothControllerService;
 using MobileClient = CYLATRO.WMS.MobileApp.Core.MobileClient;
 using ServiceProvider = CYLATRO.MobileApp.Shared.Xamarin.ServiceProvider;
 
@@ -157,33 +155,11 @@ namespace ClientLib.Tests
 		public void RegisterServices()
 		{
 			_serviceProvider.Register<IStorage>(() => _storage);
+			Silent.RegisterPlatform(_serviceProvider);
 			_serviceProvider.Register<IMainThreadDispatcher>(() => this);
 			_serviceProvider.Register<IViewModelContainerPresenter>(() => this);
 			_serviceProvider.Register<IAlertPresenter>(() => this);
-			RegisterSilent<ILogger>();
-			RegisterSilent<ILogManager>();
 			_serviceProvider.Register(() => DispatchProxy.Create<IApplicationInfo, AppInfo>());
-			RegisterSilent<IVibrationService>();
-			RegisterSilent<ITextBroadcaster>();
-			RegisterSilent<ITextToSpeechBroadcaster>();
-			RegisterSilent<ISoundPlayer>();
-			RegisterSilent<IKeyboardVisibilityChanger>();
-			RegisterSilent<IScreenshotService>();
-			RegisterSilent<IPlatformInternationalization>();
-			RegisterSilent<IBluetoothControllerService>();
-			RegisterSilent<IPopupPresenter>();
-			RegisterSilent<IActionSheetPresenter>();
-			RegisterSilent<IProgressPresenter>();
-			RegisterSilent<IPackageManagePresenter>();
-			RegisterSilent<ISharePresenter>();
-			RegisterSilent<ICameraPresenter>();
-			RegisterSilent<IPermissionPresenter>();
-		}
-
-		private void RegisterSilent<T>() where T : class
-		{
-			var silent = DispatchProxy.Create<T, Silent>();
-			_serviceProvider.Register(() => silent);
 		}
 
 		public void RegisterPages(IPageMapper pageMapper)

@@ -4,7 +4,12 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Localization;
+using CYLATRO.MobileApp.Shared.Core.Logging;
+using CYLATRO.WMS.MobileApp.Core;
+using IBluetoothControllerService = CYLATRO.MobileApp.Shared.Core.Service.IBluetoothControllerService;
 using CYLATRO.WMS.MobileApp.Service;
+using ServiceProvider = CYLATRO.MobileApp.Shared.Xamarin.ServiceProvider;
 
 namespace ClientLib.Tests
 {
@@ -50,6 +55,35 @@ namespace ClientLib.Tests
 					.Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
 			}
 			return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+		}
+
+		/// <summary>Registers the platform part as one that does nothing.</summary>
+		public static void Register<T>(ServiceProvider serviceProvider) where T : class
+		{
+			var silent = DispatchProxy.Create<T, Silent>();
+			serviceProvider.Register(() => silent);
+		}
+
+		/// <summary>Registers the platform parts that no test plays (log, sound, vibration, popups ...) as doing nothing.</summary>
+		public static void RegisterPlatform(ServiceProvider serviceProvider)
+		{
+			Register<ILogger>(serviceProvider);
+			Register<ILogManager>(serviceProvider);
+			Register<IVibrationService>(serviceProvider);
+			Register<ITextBroadcaster>(serviceProvider);
+			Register<ITextToSpeechBroadcaster>(serviceProvider);
+			Register<ISoundPlayer>(serviceProvider);
+			Register<IKeyboardVisibilityChanger>(serviceProvider);
+			Register<IScreenshotService>(serviceProvider);
+			Register<IPlatformInternationalization>(serviceProvider);
+			Register<IBluetoothControllerService>(serviceProvider);
+			Register<IPopupPresenter>(serviceProvider);
+			Register<IActionSheetPresenter>(serviceProvider);
+			Register<IProgressPresenter>(serviceProvider);
+			Register<IPackageManagePresenter>(serviceProvider);
+			Register<ISharePresenter>(serviceProvider);
+			Register<ICameraPresenter>(serviceProvider);
+			Register<IPermissionPresenter>(serviceProvider);
 		}
 	}
 }
