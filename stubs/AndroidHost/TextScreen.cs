@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -15,7 +16,8 @@ namespace AndroidHost
 {
 	/// <summary>
 	/// Plain text screen: the page title, its labels, entries, buttons, switches, pickers, list items and toolbar items,
-	/// an open popup, alert or action sheet on top. Commands: tap TEXT, type ENTRY TEXT, scan BARCODE, back.
+	/// an open popup, alert or action sheet on top. Commands: tap TEXT, type ENTRY TEXT, scan BARCODE, back; TEXT#N and
+	/// ENTRY#N name the Nth of the controls that answer to the name.
 	/// </summary>
 	public class TextScreen
 	{
@@ -443,7 +445,7 @@ namespace AndroidHost
 				case "back":
 					return CancelDialog() || _back() ? null : "back was not handled";
 				default:
-					return "commands: tap TEXT | type ENTRY TEXT | scan BARCODE | back";
+					return "commands: tap TEXT[#N] | type ENTRY[#N] TEXT | scan BARCODE | back";
 			}
 		}
 
@@ -478,8 +480,13 @@ namespace AndroidHost
 				return $"nothing to tap in the dialog: {text}";
 			}
 
+			// TEXT#N: the Nth of the controls that answer to the text, in the order the page prints them.
+			var asked = text;
+			var nth = Regex.Match(text, @"^(.+)#(\d+)$");
+			var index = nth.Success ? int.Parse(nth.Groups[2].Value) - 1 : 0;
+			text = nth.Success ? nth.Groups[1].Value : text;
 			var page = CurrentPage();
-			var toolbarItem = ToolbarItems(page).FirstOrDefault(i => Same(i.Text, text));
+			var toolbarItem = ToolbarItems(page).Where(i => Same(i.Text, text)).ElementAtOrDefault(index);
 			if (toolbarItem != null)
 			{
 				((IMenuItemController)toolbarItem).Activate();
@@ -499,14 +506,14 @@ namespace AndroidHost
 			// The exact line first, then the row whose first part is the text, an automation id, a line that starts with
 			// the text, one that contains it.
 			items = items.Where(i => i.Tap != null).ToList();
-			var target = items.FirstOrDefault(i => Same(Plain(i.Line), text)).Tap
-				?? items.FirstOrDefault(i => Same(Plain(i.Line).Split(" | ")[0], text)).Tap
-				?? Descendants(page).Where(e => Same((e as VisualElement)?.AutomationId, text)).Select(TapOf).FirstOrDefault(t => t != null)
-				?? items.FirstOrDefault(i => Plain(i.Line).StartsWith(text.Trim(), StringComparison.OrdinalIgnoreCase)).Tap
-				?? items.FirstOrDefault(i => Plain(i.Line).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Tap;
+			var target = items.Where(i => Same(Plain(i.Line), text)).ElementAtOrDefault(index).Tap
+				?? items.Where(i => Same(Plain(i.Line).Split(" | ")[0], text)).ElementAtOrDefault(index).Tap
+				?? Descendants(page).Where(e => Same((e as VisualElement)?.AutomationId, text)).Select(TapOf).Where(t => t != null).ElementAtOrDefault(index)
+				?? items.Where(i => Plain(i.Line).StartsWith(text.Trim(), StringComparison.OrdinalIgnoreCase)).ElementAtOrDefault(index).Tap
+				?? items.Where(i => Plain(i.Line).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).ElementAtOrDefault(index).Tap;
 			if (target == null)
 			{
-				return $"nothing to tap: {text}";
+				return $"nothing to tap: {asked}";
 			}
 
 			target();
@@ -552,25 +559,27 @@ namespace AndroidHost
 
 			var page = CurrentPage();
 			var inputs = Inputs(page).ToList();
-			foreach (var (name, input) in inputs.OrderByDescending(i => i.Name?.Length ?? 0))
+			foreach (var (name, _) in inputs.OrderByDescending(i => i.Name?.Length ?? 0))
 			{
-				if (!string.IsNullOrEmpty(name) && argument.StartsWith(name + " ", StringComparison.OrdinalIgnoreCase))
+				// ENTRY#N: the Nth of the inputs that answer to the name, in the order the page prints them.
+				var nth = string.IsNullOrEmpty(name) || !argument.StartsWith(name, StringComparison.OrdinalIgnoreCase) ? Match.Empty : Regex.Match(argument.Substring(name.Length), @"^(?:#(\d+))? ");
+				if (nth.Success)
 				{
-					Enter(input, argument.Substring(name.Length + 1));
-					return null;
+					var index = nth.Groups[1].Success ? int.Parse(nth.Groups[1].Value) - 1 : 0;
+					var input = inputs.Where(i => Same(i.Name, name)).Select(i => i.Input).Distinct().ElementAtOrDefault(index);
+					return input == null ? $"nothing to type into: {name}#{index + 1}" : Enter(input, argument.Substring(name.Length + nth.Length));
 				}
 			}
 
 			if (inputs.Count == 1)
 			{
-				Enter(inputs[0].Input, argument);
-				return null;
+				return Enter(inputs[0].Input, argument);
 			}
 
 			return "name the entry by its placeholder or label: " + string.Join(", ", inputs.Select(i => i.Name));
 		}
 
-		private static void Enter(Element input, string text)
+		private static string Enter(Element input, string text)
 		{
 			switch (input)
 			{
@@ -589,13 +598,16 @@ namespace AndroidHost
 					break;
 				case Picker picker:
 					var item = picker.Items.FirstOrDefault(i => Same(i, text)) ?? picker.Items.FirstOrDefault(i => i.StartsWith(text.Trim(), StringComparison.OrdinalIgnoreCase));
-					if (item != null)
+					if (item == null)
 					{
-						picker.SelectedIndex = picker.Items.IndexOf(item);
+						return $"the picker has no item {text} (" + string.Join(", ", picker.Items) + ")";
 					}
 
+					picker.SelectedIndex = picker.Items.IndexOf(item);
 					break;
 			}
+
+			return null;
 		}
 
 		/// <summary>
