@@ -52,10 +52,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 
 
         #region members
-        /// <summary>
-        /// Reads and writes the value registered as StepperMinimum.
-        /// </summary>
-        public int Minimum
+        public int StepperMinimum
         {
             get => (int)GetValue(StepperMinimumProperty);
             set => SetValue(StepperMinimumProperty, value);
