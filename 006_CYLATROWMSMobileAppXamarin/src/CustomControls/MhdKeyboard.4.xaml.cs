@@ -68,10 +68,10 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             var yearPanel = new Grid();
             // The year buttons are shown only while the year is the component being entered.
             yearPanel.SetBinding(IsVisibleProperty, nameof(MhdKeyboardViewModel.IsYearCurrentComponent));
-            // This makes five year buttons in one row, using indices 0 to 4 of the year lists.
-            for (int index = 0; index <= 4; index++)
+            // One button for each of the view model's 14 years, five to a row as the months.
+            for (int index = 0; index < 14; index++)
             {
-                yearPanel.Children.Add(CreateYearButton(index), index, 0);
+                yearPanel.Children.Add(CreateYearButton(index), index % 5, index / 5);
             }
             return yearPanel;
         }
