@@ -4,6 +4,7 @@ using System.Linq;
 using CYLATRO.MobileApp.Shared.Core;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
+using CYLATRO.MobileApp.Shared.Xamarin.CustomControls;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 
@@ -23,7 +24,12 @@ namespace CYLATRO.MobileApp.Shared.Xamarin
 
         public BaseViewModel CurrentPopupPageViewModel => _popups.LastOrDefault()?.CoreViewModel;
 
-        public int PopupCount => _popups.Count;
+        public int PopupCount => _popups.Count + (OpenMenu != null ? 1 : 0);
+
+        /// <summary>
+        /// A menu button's menu open above all popups: not shown here, but closed here on Back, as a tap outside it does.
+        /// </summary>
+        private PopupPage OpenMenu => PopupNavigation.Instance.PopupStack.LastOrDefault() as SubMenuButton.MenuPopupPage;
 
         public void DisplayPopup(IViewModelContainer viewModelpage, string pageKey)
         {
@@ -40,6 +46,12 @@ namespace CYLATRO.MobileApp.Shared.Xamarin
 
         public void ClosePopup()
         {
+            if (OpenMenu != null)
+            {
+                PopupNavigation.Instance.RemovePageAsync(OpenMenu).FireAndForget();
+                return;
+            }
+
             var container = _popups.LastOrDefault();
             if (container == null)
             {

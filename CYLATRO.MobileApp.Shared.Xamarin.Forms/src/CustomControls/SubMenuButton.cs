@@ -38,13 +38,20 @@ namespace CYLATRO.MobileApp.Shared.Xamarin.CustomControls
 
             menuContent.BindingContext = BindingContext;
 
-            var popupPage = new PopupPage
+            var popupPage = new MenuPopupPage
             {
                 Content = menuContent,
                 CloseWhenBackgroundIsClicked = true
             };
 
             PopupNavigation.Instance.PushAsync(popupPage).FireAndForget();
+        }
+
+        /// <summary>
+        /// The menu's popup; the popup presenter closes it on Back.
+        /// </summary>
+        internal class MenuPopupPage : PopupPage
+        {
         }
     }
 }
