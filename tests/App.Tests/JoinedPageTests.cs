@@ -58,6 +58,28 @@ namespace App.Tests
 		}
 
 		/// <summary>
+		/// The dashboard's period stepper stops at its minimum of one day: seven steps down from seven days leave one.
+		/// </summary>
+		[Fact]
+		public async Task DashboardPeriodStepperStopsAtItsMinimum()
+		{
+			var screen = await RunHost(new[] { "tap Einstellungen", "tap Dashboard" }.Concat(Enumerable.Repeat("tap Aufträge/-", 7)).Append("back").Append("back").ToArray());
+
+			Assert.Contains("Aufträge in den letzten 1 Tage\n", screen.Substring(screen.LastIndexOf("== Dashboard ==", StringComparison.Ordinal)));
+		}
+
+		/// <summary>
+		/// Back with the picking page's menu open closes the menu and leaves the page as it is.
+		/// </summary>
+		[Fact]
+		public async Task BackClosesAnOpenMenuAndKeepsThePage()
+		{
+			var screen = await RunHost("tap Sammelkommissionierung", "tap 4 | Alle", "tap MoreButton", "back");
+
+			Assert.Contains("> back\n== Pickliste 4 ==\n", screen);
+		}
+
+		/// <summary>
 		/// Runs the host with the data folder (a new one if none); a first start logs in before the commands.
 		/// </summary>
 		private static Task<string> RunHost(params string[] commands) => AndroidHostRun.Run(Login.Concat(commands).ToArray());
