@@ -96,6 +96,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
                 if (value != null && Set(ref _selectedSearchType, value))
                 {
                     SearchResultListViewModel.Items.Clear(); // clear search results, because they might invalid
+                    SearchResultListViewModel.FilteredItems.Clear();
                     SettingsData.InfoSearchType = value.EnumValue;
                 }
             }
@@ -108,6 +109,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
                 if (value != null && Set(ref _selectedSearchOption, value))
                 {
                     SearchResultListViewModel.Items.Clear(); // clear search results, because they might invalid
+                    SearchResultListViewModel.FilteredItems.Clear();
                     SettingsData.InfoSearchOption = value.EnumValue;
                 }
             }
