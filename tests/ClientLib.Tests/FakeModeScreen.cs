@@ -23,12 +23,13 @@ namespace ClientLib.Tests
 	/// test's thread while it waits (<see cref="Until"/>); the screen, like the renderer, tells a view model that it
 	/// appears or disappears once the navigation is done. Alerts stay open until the test answers them.
 	/// </summary>
-	public sealed class FakeModeScreen : IMobileClientConsumer, IViewModelContainerPresenter, IAlertPresenter, IMainThreadDispatcher, IDisposable
+	public sealed class FakeModeScreen : IMobileClientConsumer, IViewModelContainerPresenter, IAlertPresenter, IActionSheetPresenter, IMainThreadDispatcher, IDisposable
 	{
 		/// <summary>The page keys the tests go through, each shown as a plain container.</summary>
 		private static readonly string[] PageKeys =
 		{
-			"Startup.EnterMobileServer", "Startup.Login", "Dashboard", "Info.Search", "Info.Artikel",
+			"Startup.EnterMobileServer", "Startup.Login", "Dashboard", "Info.Search", "Info.Artikel", "Info.LagerPlatz",
+			"Sammelkommissionierung.SelectPickliste",
 			"Umlagerung.SelectQuellLagerPlatz", "Umlagerung.SelectArtikel", "Umlagerung.SelectZielLagerPlatzForArtikelList",
 			"Wareneingang.SelectBestellungOrLieferant", "Wareneingang.SelectArtikel", "Wareneingang.SelectLagerPlatz",
 			"NachschubProduktion.SelectPickliste", "NachschubProduktion.SelectBereich", "NachschubProduktion.SelectBox",
@@ -50,6 +51,9 @@ namespace ClientLib.Tests
 
 		/// <summary>The open alert, to be answered (true: accept); null when none is open.</summary>
 		public Action<bool> Alert { get; private set; }
+
+		/// <summary>The titles of the last action sheet shown, its cancel button last; null when none was shown.</summary>
+		public string[] ActionSheet { get; private set; }
 
 		/// <summary>The page shown on top, as the user sees it.</summary>
 		public IViewModelContainer Top => _stack.LastOrDefault();
@@ -159,6 +163,7 @@ namespace ClientLib.Tests
 			_serviceProvider.Register<IMainThreadDispatcher>(() => this);
 			_serviceProvider.Register<IViewModelContainerPresenter>(() => this);
 			_serviceProvider.Register<IAlertPresenter>(() => this);
+			_serviceProvider.Register<IActionSheetPresenter>(() => this);
 			_serviceProvider.Register(() => DispatchProxy.Create<IApplicationInfo, AppInfo>());
 		}
 
@@ -240,6 +245,12 @@ namespace ClientLib.Tests
 				Alert = null;
 				Post(accepted ? acceptAction ?? (() => { }) : cancelAction ?? (() => { }));
 			};
+			return Task.CompletedTask;
+		}
+
+		Task IActionSheetPresenter.DisplayActionSheetAsync(string title, ActionSheetButton cancelButton, ActionSheetButton destructionButton, params ActionSheetButton[] additionalButtons)
+		{
+			ActionSheet = additionalButtons.Append(cancelButton).Select(b => b.Title).ToArray();
 			return Task.CompletedTask;
 		}
 

@@ -6,6 +6,7 @@ using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
+using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
 using CYLATRO.WMS.MobileApp.ViewModel.NachschubProduktion;
 using CYLATRO.WMS.MobileApp.ViewModel.Startup;
@@ -13,6 +14,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Umlagerung;
 using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
 using Xunit;
 using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
+using SammelSelectPicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.SelectPicklisteViewModel;
 using WareneingangArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Wareneingang.SelectArtikelViewModel;
 
 namespace ClientLib.Tests
@@ -169,6 +171,41 @@ namespace ClientLib.Tests
 			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
 
 			app.Shown<DistributeArtikelViewModel>();
+		}
+
+		/// <summary>
+		/// Sammelkommissionierung: an order number that no pick list holds offers the templates to create one from,
+		/// with a cancel button.
+		/// </summary>
+		[Fact]
+		public void OrderNumberScanOffersTheTemplates()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToSammelkommissionierung());
+			app.Shown<SammelSelectPicklisteViewModel>();
+
+			app.Scan("AU201003245");
+
+			app.Until(() => app.ActionSheet != null);
+			Assert.Equal(new[] { "Nachschub für Produktion", "Abbrechen" }, app.ActionSheet.TakeLast(2));
+		}
+
+		/// <summary>Info, a subset article on a place: its actions are offered, with a cancel button.</summary>
+		[Fact]
+		public void SubsetArticleOnAPlaceOffersItsActions()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToInformationenStartPage());
+			var suche = app.Shown<SearchViewModel>();
+			app.Post(() => suche.SelectedSearchType = suche.SearchTypes.Single(t => t.EnumValue == SearchTypeId.Lagerplatz));
+			app.Scan("A.01.22");
+			var artikel = app.Shown<LagerPlatzPageViewModel>().LagerPlatzViewModel.ArtikelListViewModel;
+			app.Until(() => artikel.Items.Count > 0);
+
+			app.Post(() => artikel.SelectedItem = artikel.Items.First(a => a.DefinedModel.Name == "Geschenkpapier"));
+
+			app.Until(() => app.ActionSheet != null);
+			Assert.Equal("Abbrechen", app.ActionSheet.Last());
 		}
 
 		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>

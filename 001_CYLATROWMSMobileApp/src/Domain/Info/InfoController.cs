@@ -264,7 +264,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Info
                 // split page reads them from the domain.
                 CurrentInfoDomain.SetArtikelAufPlatz(artikelAufPlatz, lagerPlatz);
                 var teilmengenZuschnittButton = new Shared.Core.ActionSheetButton(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_SplitSubset"), NavigateToTeilmengenZuschnitt);
-                ActionSheetService.DisplayActionSheet(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_Title"), new Shared.Core.ActionSheetButton(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_Cancel"), null), null, new[] { teilmengenZuschnittButton, new Shared.Core.ActionSheetButton(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_Show"), NavigateToArtikel) });
+                ActionSheetService.DisplayActionSheet(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_Title"), new Shared.Core.ActionSheetButton(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_Cancel")), null, new[] { teilmengenZuschnittButton, new Shared.Core.ActionSheetButton(LocalizationProvider.Localize("Info_ArtikelAufPlatzActionChoice_Show"), NavigateToArtikel) });
             }
         }
 

@@ -202,7 +202,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung
 
             ActionSheetService.DisplayActionSheet(
                 LocalizationProvider.Localize(nameof(LocalizationKeys.Sammelkommissionierung_SelectPickliste_Select_Vorlage)),
-                new ActionSheetButton(LocalizationProvider.Localize(nameof(LocalizationKeys.Sammelkommissionierung_SelectPickliste_Select_Vorlage_Cancel)), null),
+                new ActionSheetButton(LocalizationProvider.Localize(nameof(LocalizationKeys.Sammelkommissionierung_SelectPickliste_Select_Vorlage_Cancel))),
                 null,
                 actionSheetButtons.ToArray());
         }
