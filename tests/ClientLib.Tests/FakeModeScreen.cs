@@ -33,7 +33,7 @@ namespace ClientLib.Tests
 			"Umlagerung.SelectQuellLagerPlatz", "Umlagerung.SelectArtikel", "Umlagerung.SelectZielLagerPlatzForArtikelList",
 			"Wareneingang.SelectBestellungOrLieferant", "Wareneingang.SelectArtikel", "Wareneingang.SelectLagerPlatz",
 			"NachschubProduktion.SelectPickliste", "NachschubProduktion.SelectBereich", "NachschubProduktion.SelectBox",
-			"NachschubProduktion.DistributeArtikel",
+			"NachschubProduktion.DistributeArtikel", "NachschubProduktion.LagerplatzBestaetigung",
 		};
 
 		[ThreadStatic] private static bool t_onMain;

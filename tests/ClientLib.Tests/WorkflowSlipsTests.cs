@@ -5,6 +5,7 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model;
+using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
@@ -26,6 +27,7 @@ namespace ClientLib.Tests
 	public class WorkflowSlipsTests
 	{
 		private const string Crosstrainer = "01-02-08";
+		private const string BmxRad = "0123456703926";
 
 		/// <summary>
 		/// Back on the login page right after the first start: the server is known, so the server page gives way to
@@ -157,20 +159,32 @@ namespace ClientLib.Tests
 		public async Task PickListAreaGoesToTheDistribution()
 		{
 			using var app = FakeModeScreen.Start("admin");
-			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
-			await vorlagen.RefreshAsync();
-			var create = app.Get<ICreatePicklisteServiceRequest>();
-			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Nachschub für Produktion").Key;
-			await create.RefreshAsync();
-			app.Post(() => app.Get<IApplicationController>().NavigateToNachschubProduktion());
-			app.Shown<SelectPicklisteViewModel>();
-			app.Scan(create.Result.PicklisteNr);
-			var bereiche = app.Shown<SelectBereichViewModel>().BereichViewModel;
-			app.Until(() => bereiche.Items.Count > 0);
 
-			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
+			await ToDistributionAsync(app);
+		}
 
-			app.Shown<DistributeArtikelViewModel>();
+		/// <summary>
+		/// Nachschub Produktion by pick list: the BMX-Rad, not picked yet, is moved from its storage place to the
+		/// production place confirmed for it.
+		/// </summary>
+		[Fact]
+		public async Task UnpickedPositionIsMovedFromItsStoragePlace()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			var verteilen = (await ToDistributionAsync(app)).Domain;
+			app.Until(() => verteilen.Positionen != null);
+			app.Scan(BmxRad);
+			app.Until(() => verteilen.BuchungArtikel != null);
+			var position = verteilen.BuchungArtikel.Artikel;
+
+			app.Post(() => verteilen.LagerplatzBestaetigt("AP-02"));
+
+			app.Until(() => verteilen.BuchungArtikel == null);
+			Assert.Equal(1m, verteilen.Positionen.Single(p => p.PositionKey == position.PositionKey).AnzahlZielplatz);
+			var quelle = app.Get<IGetAllArtikelAufWarenLagerPlatzServiceRequest>();
+			quelle.PlatzId = position.WarenLagerPlatzKey;
+			await quelle.RefreshAsync();
+			Assert.DoesNotContain(quelle.ArtikelList, a => a.Key == position.Key);
 		}
 
 		/// <summary>
@@ -206,6 +220,23 @@ namespace ClientLib.Tests
 
 			app.Until(() => app.ActionSheet != null);
 			Assert.Equal("Abbrechen", app.ActionSheet.Last());
+		}
+
+		/// <summary>Nachschub Produktion: a new pick list of the production template, its area "Produktionsbereich" chosen.</summary>
+		private static async Task<DistributeArtikelViewModel> ToDistributionAsync(FakeModeScreen app)
+		{
+			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			await vorlagen.RefreshAsync();
+			var create = app.Get<ICreatePicklisteServiceRequest>();
+			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Nachschub für Produktion").Key;
+			await create.RefreshAsync();
+			app.Post(() => app.Get<IApplicationController>().NavigateToNachschubProduktion());
+			app.Shown<SelectPicklisteViewModel>();
+			app.Scan(create.Result.PicklisteNr);
+			var bereiche = app.Shown<SelectBereichViewModel>().BereichViewModel;
+			app.Until(() => bereiche.Items.Count > 0);
+			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
+			return app.Shown<DistributeArtikelViewModel>();
 		}
 
 		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>

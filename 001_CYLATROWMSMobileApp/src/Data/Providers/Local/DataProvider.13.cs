@@ -55,7 +55,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             // First throws when no stock row matches. Empty charge, DateTime.MinValue expiry and
             // empty subset act as wildcards, and rows with no current quantity are skipped.
             ArtikelAufWarenLagerPlatzItemForFake artikel = oldLagerplatz.Artikel.First(a => a.Key == position.Artikel.Key
-            && (oldLagerplatz.BestellungKey == position.Bestellung.Key || a.BestellungKey == position.Bestellung.Key)
+            && (position.Status == PicklistenPositionStatus.Angelegt || oldLagerplatz.BestellungKey == position.Bestellung.Key || a.BestellungKey == position.Bestellung.Key)
             && (string.IsNullOrEmpty(artikelInfo.Charge) || a.ChargeNummer == artikelInfo.Charge) 
                 && (artikelInfo.Mhd == DateTime.MinValue || a.Mhd.Equals(artikelInfo.Mhd))  
                 && (string.IsNullOrEmpty(artikelInfo.SubsetNumber) || a.SubsetNumber == artikelInfo.SubsetNumber) 
