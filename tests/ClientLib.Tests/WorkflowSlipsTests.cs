@@ -5,7 +5,9 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model;
+using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
+using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.Pages;
 using CYLATRO.WMS.MobileApp.ViewModel.NachschubProduktion;
 using CYLATRO.WMS.MobileApp.ViewModel.Startup;
@@ -13,6 +15,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Umlagerung;
 using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
 using Xunit;
 using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
+using SammelSelectPicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.SelectPicklisteViewModel;
 using WareneingangArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Wareneingang.SelectArtikelViewModel;
 
 namespace ClientLib.Tests
@@ -24,6 +27,7 @@ namespace ClientLib.Tests
 	public class WorkflowSlipsTests
 	{
 		private const string Crosstrainer = "01-02-08";
+		private const string BmxRad = "0123456703926";
 
 		/// <summary>
 		/// Back on the login page right after the first start: the server is known, so the server page gives way to
@@ -155,6 +159,72 @@ namespace ClientLib.Tests
 		public async Task PickListAreaGoesToTheDistribution()
 		{
 			using var app = FakeModeScreen.Start("admin");
+
+			await ToDistributionAsync(app);
+		}
+
+		/// <summary>
+		/// Nachschub Produktion by pick list: the BMX-Rad, not picked yet, is moved from its storage place to the
+		/// production place confirmed for it.
+		/// </summary>
+		[Fact]
+		public async Task UnpickedPositionIsMovedFromItsStoragePlace()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			var verteilen = (await ToDistributionAsync(app)).Domain;
+			app.Until(() => verteilen.Positionen != null);
+			app.Scan(BmxRad);
+			app.Until(() => verteilen.BuchungArtikel != null);
+			var position = verteilen.BuchungArtikel.Artikel;
+
+			app.Post(() => verteilen.LagerplatzBestaetigt("AP-02"));
+
+			app.Until(() => verteilen.BuchungArtikel == null);
+			Assert.Equal(1m, verteilen.Positionen.Single(p => p.PositionKey == position.PositionKey).AnzahlZielplatz);
+			var quelle = app.Get<IGetAllArtikelAufWarenLagerPlatzServiceRequest>();
+			quelle.PlatzId = position.WarenLagerPlatzKey;
+			await quelle.RefreshAsync();
+			Assert.DoesNotContain(quelle.ArtikelList, a => a.Key == position.Key);
+		}
+
+		/// <summary>
+		/// Sammelkommissionierung: an order number that no pick list holds offers the templates to create one from,
+		/// with a cancel button.
+		/// </summary>
+		[Fact]
+		public void OrderNumberScanOffersTheTemplates()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToSammelkommissionierung());
+			app.Shown<SammelSelectPicklisteViewModel>();
+
+			app.Scan("AU201003245");
+
+			app.Until(() => app.ActionSheet != null);
+			Assert.Equal(new[] { "Nachschub für Produktion", "Abbrechen" }, app.ActionSheet.TakeLast(2));
+		}
+
+		/// <summary>Info, a subset article on a place: its actions are offered, with a cancel button.</summary>
+		[Fact]
+		public void SubsetArticleOnAPlaceOffersItsActions()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToInformationenStartPage());
+			var suche = app.Shown<SearchViewModel>();
+			app.Post(() => suche.SelectedSearchType = suche.SearchTypes.Single(t => t.EnumValue == SearchTypeId.Lagerplatz));
+			app.Scan("A.01.22");
+			var artikel = app.Shown<LagerPlatzPageViewModel>().LagerPlatzViewModel.ArtikelListViewModel;
+			app.Until(() => artikel.Items.Count > 0);
+
+			app.Post(() => artikel.SelectedItem = artikel.Items.First(a => a.DefinedModel.Name == "Geschenkpapier"));
+
+			app.Until(() => app.ActionSheet != null);
+			Assert.Equal("Abbrechen", app.ActionSheet.Last());
+		}
+
+		/// <summary>Nachschub Produktion: a new pick list of the production template, its area "Produktionsbereich" chosen.</summary>
+		private static async Task<DistributeArtikelViewModel> ToDistributionAsync(FakeModeScreen app)
+		{
 			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
 			await vorlagen.RefreshAsync();
 			var create = app.Get<ICreatePicklisteServiceRequest>();
@@ -165,10 +235,8 @@ namespace ClientLib.Tests
 			app.Scan(create.Result.PicklisteNr);
 			var bereiche = app.Shown<SelectBereichViewModel>().BereichViewModel;
 			app.Until(() => bereiche.Items.Count > 0);
-
 			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
-
-			app.Shown<DistributeArtikelViewModel>();
+			return app.Shown<DistributeArtikelViewModel>();
 		}
 
 		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>
