@@ -154,24 +154,26 @@ namespace ClientLib.Tests
 			Assert.Equal(zone.Key, again.ArtikelVorgabe.LagerPlatzBereich?.WarenLagerBereich.Key);
 		}
 
-		/// <summary>Nachschub Produktion: an area of a pick list (not a cart) goes to the distribution of its articles.</summary>
-		[Fact]
-		public async Task PickListAreaGoesToTheDistribution()
-		{
-			using var app = FakeModeScreen.Start("admin");
-
-			await ToDistributionAsync(app);
-		}
-
 		/// <summary>
-		/// Nachschub Produktion by pick list: the BMX-Rad, not picked yet, is moved from its storage place to the
-		/// production place confirmed for it.
+		/// Nachschub Produktion by pick list: an area of a pick list (not a cart) goes to the distribution of its articles,
+		/// and the BMX-Rad, not picked yet, is moved from its storage place to the production place confirmed for it.
 		/// </summary>
 		[Fact]
 		public async Task UnpickedPositionIsMovedFromItsStoragePlace()
 		{
 			using var app = FakeModeScreen.Start("admin");
-			var verteilen = (await ToDistributionAsync(app)).Domain;
+			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			await vorlagen.RefreshAsync();
+			var create = app.Get<ICreatePicklisteServiceRequest>();
+			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Nachschub für Produktion").Key;
+			await create.RefreshAsync();
+			app.Post(() => app.Get<IApplicationController>().NavigateToNachschubProduktion());
+			app.Shown<SelectPicklisteViewModel>();
+			app.Scan(create.Result.PicklisteNr);
+			var bereiche = app.Shown<SelectBereichViewModel>().BereichViewModel;
+			app.Until(() => bereiche.Items.Count > 0);
+			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
+			var verteilen = app.Shown<DistributeArtikelViewModel>().Domain;
 			app.Until(() => verteilen.Positionen != null);
 			app.Scan(BmxRad);
 			app.Until(() => verteilen.BuchungArtikel != null);
@@ -220,23 +222,6 @@ namespace ClientLib.Tests
 
 			app.Until(() => app.ActionSheet != null);
 			Assert.Equal("Abbrechen", app.ActionSheet.Last());
-		}
-
-		/// <summary>Nachschub Produktion: a new pick list of the production template, its area "Produktionsbereich" chosen.</summary>
-		private static async Task<DistributeArtikelViewModel> ToDistributionAsync(FakeModeScreen app)
-		{
-			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
-			await vorlagen.RefreshAsync();
-			var create = app.Get<ICreatePicklisteServiceRequest>();
-			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Nachschub für Produktion").Key;
-			await create.RefreshAsync();
-			app.Post(() => app.Get<IApplicationController>().NavigateToNachschubProduktion());
-			app.Shown<SelectPicklisteViewModel>();
-			app.Scan(create.Result.PicklisteNr);
-			var bereiche = app.Shown<SelectBereichViewModel>().BereichViewModel;
-			app.Until(() => bereiche.Items.Count > 0);
-			app.Post(() => bereiche.SelectedItem = bereiche.Items.Single(b => b.DefinedModel.Name == "Produktionsbereich"));
-			return app.Shown<DistributeArtikelViewModel>();
 		}
 
 		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>
