@@ -250,7 +250,7 @@ namespace CYLATRO.WMS.MobileApp.Controller
 
         public bool RequestBinEnabled()
         {
-            if (CurrentKommissionierungDomain.PickDaten != null)
+            if (CurrentKommissionierungDomain.PickDaten != null && CurrentKommissionierungDomain.CurrendPickPos != null)
             {
                 // A bin can be requested while the bin at the port differs from the current
                 // position's bin; with no bin on either side the ids are equal and requesting
