@@ -31,12 +31,12 @@ namespace CYLATRO.WMS.MobileApp.Core
         }
 
         /// <summary>
-        /// Each sound type is muted by its own setting. Send is tied to ControlSoundEnabled, and
+        /// Each sound type is muted by its own setting. Control is tied to ControlSoundEnabled, and
         /// any sound with no matching check always plays.
         /// </summary>
         public async Task PlaySoundAsync(SoundPlaySound sound)
         {
-            if (_settingsData.ControlSoundEnabled == false && sound == SoundPlaySound.Send)
+            if (_settingsData.ControlSoundEnabled == false && sound == SoundPlaySound.Control)
             {
                 return;
             }
