@@ -246,12 +246,6 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 
                         inList.Menge += artikel.Menge;
                         inList.MengeGeliefert += artikel.MengeGeliefert;
-
-                        // This early return leaves the loops as soon as the list holds length
-                        // entries and skips the later Skip(start) and CheckResult, so with start >
-                        // 0 the result still begins at the first merged item.
-                        if (resultList.Count == length)
-                            return resultList;
                     }
                 }
 
