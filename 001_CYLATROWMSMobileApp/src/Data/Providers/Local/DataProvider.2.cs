@@ -52,7 +52,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     {
                         lagerPlatzKey = position.WarenLagerPlatzKey;
                     }
-                    else if (string.IsNullOrEmpty(daten.NextLagerPlatzName))
+                    else if (string.IsNullOrEmpty(daten.NextLagerPlatzName) && position.WarenLagerPlatzKey != lagerPlatzKey)
                     {
                         daten.NextLagerPlatzName = position.WarenLagerPlatzName;
                     }
@@ -77,7 +77,8 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                             // need of 0.8 pick 1. The same entry serves as both the batch and the
                             // best-before choice.
                             var chargeCombination = artikelList.Where(a => a.BestandsFaktor >= position.BestandFactor).OrderBy(c => c.BestandsFaktor).FirstOrDefault();
-                            chargeCombi.Add(chargeCombination);
+                            if (chargeCombination != null)
+                                chargeCombi.Add(chargeCombination);
                             mhdCombi = chargeCombination;
                         }
                         else if (charges || mhds)
