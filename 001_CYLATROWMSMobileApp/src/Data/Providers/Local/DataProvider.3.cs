@@ -102,7 +102,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 {
                     var artikelAufPlatz = new List<ArtikelAufWarenLagerPlatzItemForFake>(warenLagerPlatz.Artikel);
                     // Here only log entries for this location are taken. Uncounted expected stock
-                    // is not added to the result, and an unmatched count keeps the default
+                    // is added with InvGezaehlt false, and an unmatched count keeps the default
                     // MengeSoll.
                     var artikelImLog = inventur.Log.Where(a => a.WarenLagerPlatz.Key == warenLagerPlatz.Key).ToList();
                     foreach (var itemImLog in artikelImLog)
@@ -120,6 +120,19 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                             gezaehlt.MengeSoll = soll.MengeAktuell;
                             artikelAufPlatz.Remove(soll);
                         }
+
+                        gezaehlteArtikel.Add(gezaehlt);
+                    }
+
+                    foreach (var fehlenderArtikelAufPlatz in artikelAufPlatz)
+                    {
+                        var gezaehlt = new ArtikelInventur();
+                        gezaehlt.AssignValuesFrom(fehlenderArtikelAufPlatz);
+
+                        gezaehlt.ChargeNummer = fehlenderArtikelAufPlatz.ChargeNummer;
+                        gezaehlt.Mhd = fehlenderArtikelAufPlatz.Mhd;
+                        gezaehlt.InvGezaehlt = false;
+                        gezaehlt.MengeSoll = fehlenderArtikelAufPlatz.MengeAktuell;
 
                         gezaehlteArtikel.Add(gezaehlt);
                     }

@@ -201,7 +201,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         platz.AssignValuesFrom(p);
                         platz.InvGezaehlt = p.InventurGezaehlt;
                         // IstMenge and SollMenge count article entries on the bin, not quantities.
-                        platz.IstMenge = DataProvider.GetGezaehlteArtikelAufPlatz(inventur, p).Count;
+                        platz.IstMenge = DataProvider.GetGezaehlteArtikelAufPlatz(inventur, p).Count(a => a.InvGezaehlt);
                         platz.SollMenge = p.Artikel.Count;
                         return platz;
                     }).ToList();
