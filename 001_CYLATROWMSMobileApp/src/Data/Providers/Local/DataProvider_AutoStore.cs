@@ -284,7 +284,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
             // Another place already holds this MHD and batch. The source place is not counted when
             // it holds at most the booked amount, so a full move from it passes, while a partial
             // move leaves stock behind and is reported.
-            if (GetWarenLagerPlatzWithSameMhdCharge(artikel, artikelInfo.Mhd, artikelInfo.Charge).Any(p => p.Key != quellPlatzId || p.MengeGesamt < artikelInfo.Stueckzahl))
+            if (GetWarenLagerPlatzWithSameMhdCharge(artikel, artikelInfo.Mhd, artikelInfo.Charge).Any(p => p.Key != quellPlatzId || p.MengeGesamt > artikelInfo.Stueckzahl))
             {
                 return InputErrorCode.MhdChargeExist;
             }
