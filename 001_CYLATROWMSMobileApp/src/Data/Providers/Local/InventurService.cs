@@ -429,9 +429,10 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         desiredPlatz.InventurGezaehlt = true;
                         if (bereitsGezaehlt == false)
                         {
-                            // Only the returned figure is lowered here, clamped at zero.
-                            // inventur.VerbliebeneElemente itself is not changed by this step.
-                            saveData.VerbliebenePlaetze = Math.Max(0, inventur.VerbliebeneElemente - 1);
+                            // The stored remaining figure is lowered here, clamped at zero, and
+                            // returned.
+                            inventur.VerbliebeneElemente = Math.Max(0, inventur.VerbliebeneElemente - 1);
+                            saveData.VerbliebenePlaetze  = inventur.VerbliebeneElemente;
                         }
 
                         // Komfortable ServerSeite?
@@ -528,7 +529,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         // create inventur
                         var inventur = new InventurForFake
                         {
-                            Key              = this.DataProvider.Inventuren.Max(i => i.Key) + 1,
+                            Key              = this.DataProvider.Inventuren.Select(i => i.Key).DefaultIfEmpty().Max() + 1,
                             AngelegtAm       = this.DataProvider.CurrentDateProvider.Now,
                             IsCreatedMobile  = true,
                             Status           = InventurStatus.Angelegt,
@@ -564,7 +565,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         // create inventur
                         var inventur = new InventurForFake
                         {
-                            Key             = this.DataProvider.Inventuren.Max(i => i.Key) + 1,
+                            Key             = this.DataProvider.Inventuren.Select(i => i.Key).DefaultIfEmpty().Max() + 1,
                             AngelegtAm      = this.DataProvider.CurrentDateProvider.Now,
                             IsCreatedMobile = true,
                             Status          = InventurStatus.Angelegt,
