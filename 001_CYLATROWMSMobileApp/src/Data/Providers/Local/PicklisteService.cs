@@ -275,7 +275,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 // there is in a box or belongs to another bin.
                 if (CurrentUserName() == "laufendeInventur")
                 {
-                    var currendPos = pickliste.Positionen.First(pos => pos.Key == artikelInfo.PicklistePosKey);
+                    var currendPos = position;
                     if (pickliste.Positionen.All(p => p.Status >= PicklistenPositionStatus.InBox || p.WarenLagerPlatzKey != currendPos.WarenLagerPlatzKey))
                     {
                         daten.InventurCreated = currendPos.WarenLagerPlatzKey;
@@ -552,7 +552,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     pos.Artikel.Key == artikel.Key &&
                     pos.WarenLagerPlatzKey == lagerPlatz.Key &&
                     ((pos.BoxPlatz?.Key ?? 0) == 0 ||
-                    (pos.BoxPlatz.Key == position.BoxPlatz.Key)) &&
+                    (pos.BoxPlatz.Key == (position.BoxPlatz?.Key ?? 0))) &&
                     (pos.PickAnzahl * pos.BestandFactor) <= artikelAufLagerPlatz.BestandsFaktor).ToList();
 
                 var list = new List<SubsetAuftrag>();
