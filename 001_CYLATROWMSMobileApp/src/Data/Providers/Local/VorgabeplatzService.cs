@@ -48,17 +48,17 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 var vorgabePlatz = string.IsNullOrEmpty(vorgabe.LagerPlatzName) ? null
                     : CheckResult(DataProvider.Lagerplaetze.FirstOrDefault(l => l.Name == vorgabe.LagerPlatzName));
 
-                // Clears every place that holds the article as a default. The whole VorgabeArtikel
-                // list is replaced, so other articles' defaults on that place are dropped too. The
-                // inner loop keeps going over the old list because reassigning the property does
-                // not change the enumerator already in use.
+                // Clears every place that holds the article as a default. Only this article is
+                // removed from each VorgabeArtikel list, so other articles' defaults stay. The
+                // inner loop goes over a copy of the list so removing does not disturb the
+                // enumeration.
                 foreach (var lagerPlatz in DataProvider.Lagerplaetze)
                 {
-                    foreach (var artikel in lagerPlatz.VorgabeArtikel)
+                    foreach (var artikel in lagerPlatz.VorgabeArtikel.ToList())
                     {
                         if (artikel.Key == artikelId)
                         {
-                            lagerPlatz.VorgabeArtikel = new();
+                            lagerPlatz.VorgabeArtikel.Remove(artikel);
                         }
                     }
                 }
@@ -95,11 +95,11 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 // returns true, even when no place held the article.
                 foreach (var lagerPlatz in DataProvider.Lagerplaetze)
                 {
-                    foreach (var artikel in lagerPlatz.VorgabeArtikel)
+                    foreach (var artikel in lagerPlatz.VorgabeArtikel.ToList())
                     {
                         if (artikel.Key == artikelId)
                         {
-                            lagerPlatz.VorgabeArtikel = new();
+                            lagerPlatz.VorgabeArtikel.Remove(artikel);
                         }
                     }
                 }
