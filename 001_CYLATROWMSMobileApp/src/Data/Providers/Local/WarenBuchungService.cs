@@ -220,7 +220,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
 					einlagerung3.LieferantenBestellungKey = lieferantenBestellungForFake.Key;
 					// The user name is not passed here, unlike the other PerformEinlagerung call.
 					SammelBuchungActionResult sammelBuchungActionResult2 = DataProvider.PerformEinlagerung(einlagerung3, ignoreWarnings);
-					freierWareneingangResult2.AssignValuesFrom(sammelBuchungActionResult2.ReturnObjekt);
+					freierWareneingangResult2.AssignValuesFrom(CheckActionResult(sammelBuchungActionResult2));
 					return freierWareneingangResult2;
 				}
 				// Without a supplier each item is booked on its own: batch or date conflicts and
