@@ -102,9 +102,9 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Server
 
         public async Task<List<ArtikelMitEinlagerungen>> FindAllWarehousedArtikelFromOpenBestellungenByLieferantenAsync(CancellationToken cancellationToken, int lieferantenId, int start = 0, int length = 5)
         {
-            // Unlike the per-order variant, this route sends no start and length, so the start and
-            // length arguments are never used and the server decides how much it returns.
-            var query = $"artikel/bestellung/lieferant/{lieferantenId}/warehoused";
+            // Like the per-order variant, this route sends start and length, so the server returns
+            // the requested page.
+            var query = $"artikel/bestellung/lieferant/{lieferantenId}/warehoused?start={start}&length={length}";
             var result = await GetListAsync<ArtikelWarehoused, MobileArtikelWarehousedDto>(cancellationToken, query).ConfigureAwait(false);
 
             return result != null ? ArtikelMitEinlagerungen.GroupArtikelMitEinlagerungen(result) : null;
