@@ -535,6 +535,7 @@ public class AuftragZuschnittDomain : DomainModel, IAuftragZuschnittDomain
                                                _localizationProvider.Localize("AuftragZuschnitt_ZuschnittAnpassenAlert_Accept"),
                                                () =>
                                                {
+                                                   var previousSubsetInput = SubsetInputInProgress;
                                                    // Each sibling is removed and re-added through
                                                    // AddInputToList, which recalculates its factor and
                                                    // dimension text. SubsetInputInProgress is set first
@@ -548,6 +549,15 @@ public class AuftragZuschnittDomain : DomainModel, IAuftragZuschnittDomain
                                                        var subsetsWithOriginalValue = subsetWithSameOriginal.SubsetValues;
                                                        subsetsWithOriginalValue.First(v => v.DimensionKey == dimensionKey).Value = originalValue;
                                                        AddInputToList(subsetWithSameOriginal.SubsetValues);
+                                                   }
+                                                   if (previousSubsetInput is not null && subsetsWithSameOriginalSubset.Contains(previousSubsetInput))
+                                                   {
+                                                       FindNewSubsetInProgress();
+                                                   }
+                                                   else
+                                                   {
+                                                       SubsetInputInProgress = previousSubsetInput;
+                                                       SubsetInProgressIsChanged?.Invoke();
                                                    }
                                                    SubsetInputListChanged?.Invoke();
                                                },
