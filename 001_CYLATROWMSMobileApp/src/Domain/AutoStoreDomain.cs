@@ -373,9 +373,8 @@ namespace CYLATRO.WMS.MobileApp.Domain
 
 		public void CloseBin(AutoStoreBinContent? content = null)
 		{
-			// Options are created only when content must be sent; with null content the existing
-			// Options are used as they are.
-			if (content != null && CloseBinServiceRequest.Options is null)
+			// Options are created when missing; existing Options are used as they are.
+			if (CloseBinServiceRequest.Options is null)
 			{
 				CloseBinServiceRequest.Options = new AutoStoreCloseBinOptions();
 			}
@@ -386,7 +385,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
 
 		public void ClosePort(AutoStoreBinContent? content = null)
 		{
-			if (content != null && ClosePortServiceRequest.Options is null)
+			if (ClosePortServiceRequest.Options is null)
 			{
 				ClosePortServiceRequest.Options = new AutoStoreCloseBinOptions();
 			}
