@@ -56,6 +56,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Inventur
         {
             base.Start();
             _pageIdBeforeInventur = null;
+            _isPermanentInventur = false;
             NavigateToSelectInventur(true);
 
             // The storage process is registered after the first navigation, so it starts with the
