@@ -280,7 +280,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.RollendeKommissionierung
                 return;
             
             // With no current position or box, the order quantity is 0, so 0 is booked.
-            var auftragMenge = CurrendPickPos?.BoxPlatz?.FirstOrDefault()?.AuftragMenge ?? 0;
+            var auftragMenge = (CurrendPickPos?.BoxPlatz?.FirstOrDefault(b => b.Key == boxPlatzKey) ?? CurrendPickPos?.BoxPlatz?.FirstOrDefault())?.AuftragMenge ?? 0;
             // The booking is capped at the box's order quantity. For example, 10 picked against 6
             // ordered books 6 and leaves 4 pending.
             var newMenge = Math.Min(PickedMenge, auftragMenge);
