@@ -93,7 +93,7 @@ namespace CYLATRO.WMS.MobileApp.Domain
                 this.GetUsers();
 
                 // Only the login name is set; when the list arrives, this user is matched with the
-                // loaded users by Equals and replaced with the loaded entry.
+                // loaded users by login name and replaced with the loaded entry.
                 this.CurrentUser = new Benutzer { LoginName = value.LastLoginUserName };
             }
         }
@@ -142,8 +142,8 @@ namespace CYLATRO.WMS.MobileApp.Domain
 
         /// <summary>
         /// Picks a user in three steps: the last login of the current server if no user is set yet,
-        /// then a loaded user equal to CurrentUser, and finally the first user. An empty list
-        /// leaves CurrentUser null.
+        /// then a loaded user with CurrentUser's login name, and finally the first user. An empty
+        /// list leaves CurrentUser null.
         /// </summary>
         private void FindAllBenutzerServiceRequest_OnSucceeded()
         {
@@ -161,9 +161,9 @@ namespace CYLATRO.WMS.MobileApp.Domain
                     }
                 }
 
-                if (this.CurrentUser?.LoginName == null)
+                if (this.CurrentUser?.LoginName != null)
                 {
-                    this.CurrentUser = serviceRequestResultList.FirstOrDefault(u => u.Equals(this.CurrentUser));
+                    this.CurrentUser = serviceRequestResultList.FirstOrDefault(u => u.LoginName == this.CurrentUser.LoginName);
                 }
 
                 // if CurrentUser couldn't get automatically set
