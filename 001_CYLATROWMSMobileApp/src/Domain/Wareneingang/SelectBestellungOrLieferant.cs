@@ -291,6 +291,7 @@ namespace CYLATRO.WMS.MobileApp.Domain.Wareneingang
                 if (ArtikelNummern?.Count > 0 && InputIsLieferAvisPaketIdentifier())
                 {
                     ArtikelNummern?.Clear();
+                    FindLieferAvisPaketeServiceRequest.Reset();
                 }
 
                 FindArtikelByArtikelSpeicher.SearchKeyword = artikelNummer;
