@@ -14,9 +14,10 @@ namespace CYLATRO.WMS.MobileApp.Model.Mappings.WarenLagerPlatz
         {
             var sourceArticle = MobileWarenLagerPlatzArtikelWithMhdChargeDtoExtensions.Map(source);
             var result = new AlternativWarenLagerPlatzForPickliste();
-            // Full units in one packing unit; for example 12 in stock with 5 per unit gives 2, and
-            // 1 whenever stock is not below the unit size or the size is 0.
-            var anzahlKaPackStaendChenEinerVp = source.Stueckzahl > 0 && source.MengeAktuell < source.Stueckzahl ? source.MengeAktuell / source.Stueckzahl : 1;
+            // Quantity per piece, so that the reserved quantity is counted in pieces like
+            // AnzahlAktuell; for example 12 in stock in 5 pieces gives 2.4, and 1 when the piece
+            // count is 0.
+            var anzahlKaPackStaendChenEinerVp = source.Stueckzahl > 0 ? source.MengeAktuell / source.Stueckzahl : 1;
 
             result.AssignValuesFrom(sourceArticle);
             result.MatchPicklistenVorlage = source.MatchPicklistenVorlage;
