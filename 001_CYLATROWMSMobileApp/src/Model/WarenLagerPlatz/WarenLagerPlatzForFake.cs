@@ -17,9 +17,9 @@ namespace CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz
         public bool InventurGezaehlt { get; set; }
         public int BestellungKey { get; set; }
         /// <summary>
-        /// Hides the base Typ; the base AssignValuesFrom copies the base property, not this one.
+        /// Hides the base Typ but forwards to it, so the base AssignValuesFrom copies the same value.
         /// </summary>
-        public LagerPlatzTyp Typ { get; set; }
+        public new LagerPlatzTyp Typ { get { return base.Typ; } set { base.Typ = value; } }
         public BoxPlatzInfo BoxPlatzInfo { get; set; }
         public decimal SollMengeInBox { get; set; }
         public int AutoStorePortId { get; set; }
