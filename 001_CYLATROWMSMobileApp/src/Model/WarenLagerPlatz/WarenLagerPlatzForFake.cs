@@ -148,6 +148,7 @@ namespace CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz
             Boxen = other.Boxen;
             InventurGezaehlt = other.InventurGezaehlt;
             BestellungKey = other.BestellungKey;
+            Typ = other.Typ;
             BoxPlatzInfo = other.BoxPlatzInfo;
             BoxPlatzStatus = other.BoxPlatzStatus;
             SollMengeInBox = other.SollMengeInBox;
