@@ -17,7 +17,7 @@ namespace CYLATRO.WMS.MobileApp.Service.Requests.Inventur
 	    public GetEinbuchenArtikelForInventur(IServiceProvider serviceProvider) : base(serviceProvider)
 	    {
 	        // This runs while GetAllArtikel still holds its default of false, so Limit starts at
-	        // 5. Setting GetAllArtikel later does not change Limit.
+	        // 5. Setting GetAllArtikel later updates Limit as well.
 	        Limit = GetAllArtikel ? int.MaxValue : 5;
 	        IsAppendEnabled = true;
 	    }
@@ -32,7 +32,17 @@ namespace CYLATRO.WMS.MobileApp.Service.Requests.Inventur
         /// <summary>
         /// If all Artikel should be returned true otherwise only the first 5
         /// </summary>
-		public bool GetAllArtikel { get; set; }
+		public bool GetAllArtikel
+		{
+			get { return _getAllArtikel; }
+			set
+			{
+				_getAllArtikel = value;
+				Limit = value ? int.MaxValue : 5;
+			}
+		}
+
+		private bool _getAllArtikel;
 
 
 		/// <summary>
