@@ -118,8 +118,6 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.AutoStore
             this._autoStoreDomain.AutoStoreState.PropertyChanged -= this.AutoStoreState_PropertyChanged;
             this._autoStoreDomain.GetPortStateServiceRequest.OnIsRefreshingChanged -= this.PortState_OnIsRefreshingChanged;
             this._autoStoreDomain.GetPortStateServiceRequest.OnThrewException -= this.ExceptionHandler.HandleException;
-            this._autoStoreDomain.RequestBinServiceRequest.OnIsRefreshingChanged -= this.AutoStore_OnIsRefreshingChanged;
-            this._autoStoreDomain.RequestBinServiceRequest.OnThrewException -= this.ExceptionHandler.HandleException;
             this._autoStoreDomain.CloseBinServiceRequest.OnIsRefreshingChanged -= this.AutoStore_OnIsRefreshingChanged;
             this._autoStoreDomain.CloseBinServiceRequest.OnThrewException -= this.CloseBin_OnThrewException;
             this.OpenDruckVorlagenCommand.CanExecuteChanged -= this.OpenDruckVorlagenCommand_CanExecuteChanged;
