@@ -193,6 +193,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.BoxenFuellen
             var success = SetMengeIfArtikelNumberCorrect(BoxId);
             if (!success)
             {
+                // The countdown is stopped so it cannot confirm the old box while a swap is asked
+                // for or runs.
+                StopCountdown();
                 base.SubmitBoxId();
             }
         }
