@@ -256,6 +256,17 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
             if (o is EnteredSeriennummer seriennummer)
             {
                 Seriennummern.Remove(seriennummer);
+
+                if (CheckVerfügbareSeriennummern)
+                {
+                    lock (VerfügbareSeriennummern)
+                    {
+                        if (!VerfügbareSeriennummern.Contains(seriennummer.OldNummer))
+                        {
+                            VerfügbareSeriennummern.Add(seriennummer.OldNummer);
+                        }
+                    }
+                }
             }
         }
 
