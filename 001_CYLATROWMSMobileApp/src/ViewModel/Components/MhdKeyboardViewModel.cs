@@ -204,6 +204,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
         {
             if (input.HasValue)
             {
+                var isSecondDigit = !_doResetComponentOnNextInput;
                 if (_doResetComponentOnNextInput)
                 {
                     _doResetComponentOnNextInput = false;
@@ -221,7 +222,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Components
 
                 // an input above '3' can only be interpreted to jump to the next component.
                 // '4 - 9' are only valid as first digit, so '40' for example is not a valid day.
-                if (_dayComponent > 3)
+                if (_dayComponent > 3 || isSecondDigit)
                     SetNextComponent(DayComponentIndex);
             }
         }
