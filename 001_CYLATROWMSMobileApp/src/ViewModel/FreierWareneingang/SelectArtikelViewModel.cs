@@ -95,6 +95,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.FreierWareneingang
             // change while this view model stays alive. Lieferant must not be null here, otherwise
             // this line throws.
             _findLieferantenArtikelServiceRequest.LieferantKey = Wareneingang.Lieferant.Key;
+            ArtikelEingabe.RequiresTeilmengenInput = Wareneingang.Lieferant?.Key == 0;
 
             // With no order number the plain text is used. The number is still passed, and Trim
             // removes the blank a format slot leaves when it is empty.
