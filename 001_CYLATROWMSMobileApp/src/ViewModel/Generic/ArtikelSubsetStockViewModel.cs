@@ -16,6 +16,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
     public class ArtikelSubsetStockViewModel : ServiceObjectRequestListViewModel<ArtikelSubsetStock, ArtikelSubsetStockValueItemViewModel>
     {
         private bool _isUpdatingActiveItem;
+        private ArtikelSubsetStock _bestand;
 
         public ArtikelSubsetStockViewModel(IBaseViewModelParams parameters, IGetTeilmengenBestandServiceRequest bestandServiceRequest) : base(parameters, bestandServiceRequest)
         {
@@ -32,8 +33,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
         }
 
         /// <summary>
-        /// Rows without an input keep their stock value, so the list always holds one entry per
-        /// filtered row, each in that row's selected unit.
+        /// Rows without an input keep their stock value in the stock's unit, so the list always holds
+        /// one entry per filtered row; rows with an input use that row's selected unit.
         /// </summary>
         public List<ArtikelSubsetValue> GenerateSubsetValues()
         {
@@ -42,7 +43,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
                     {
                         DimensionKey = vm.StockValue.DimensionKey,
                         Value = vm.HasInputValue() ? vm.MengenEingabeViewModel.Menge : vm.StockValue.Value,
-                        MeasurementUnitKey = vm.SelectedMeasurementUnit.MeasurementUnit.Key,
+                        MeasurementUnitKey = vm.HasInputValue() ? vm.SelectedMeasurementUnit.MeasurementUnit.Key : _bestand.MeasurementUnitKey,
                     }).ToList();
 
         }
@@ -88,6 +89,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
             var viewModels = new List<ArtikelSubsetStockValueItemViewModel>();
 
             var bestand = objectResult;
+            _bestand = bestand;
             // A null result yields an empty list rather than an exception.
             if (bestand == null)
             {
