@@ -277,11 +277,22 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
 
         private void DomainModel_OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // When the domain replaces the server in process, reload name and address. Because the
-            // fields are written directly, bindings are not notified here.
+            // When the domain replaces the server in process, reload name and address through the
+            // properties, so bindings, commands and certificate visibility are updated.
             if (e.PropertyName == nameof(this._domainModel.MobileServerInProcess))
             {
-                this.SetValuesFromServerInProgress();
+                var server = this._domainModel.MobileServerInProcess;
+                if (server != null)
+                {
+                    this.ServerName = server.Name;
+                    this.IpAddress = server.Url;
+                }
+                else
+                {
+                    this.ServerName = null;
+                    this.SetValuesFromServerInProgress();
+                    this.IsAuthVisible = false;
+                }
             }
         }
 
