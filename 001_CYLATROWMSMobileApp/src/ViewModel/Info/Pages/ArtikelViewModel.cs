@@ -310,7 +310,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
                 warenLagerBereiche.Add(warenLagerBereichViewModel);
             }
             
-            // New areas are appended, so each successful request adds to the list already present.
+            // The list is cleared first, so each successful request replaces the areas already present.
+            ArtikelVorgabe.LagerPlatzBereiche.Clear();
             ArtikelVorgabe.LagerPlatzBereiche.AddRange(warenLagerBereiche, NotifyCollectionChangedAction.Add);
             // A default that arrived before the areas finds its area only now.
             ArtikelVorgabe.SetVorgabeplatz(ArtikelVorgabe.VorgabeFromGetRequest);
