@@ -228,18 +228,22 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Info.Pages
         private void SubmitSearchFromKeyboard()
         {
             _cancellationToken?.Cancel();
-            _cancellationToken = new CancellationTokenSource();
+            var cancellationToken = new CancellationTokenSource();
+            _cancellationToken = cancellationToken;
+            var scheduler = SynchronizationContext.Current != null
+                ? TaskScheduler.FromCurrentSynchronizationContext()
+                : TaskScheduler.Current;
 
             // delay must be cancellable
-            Task.Delay(2000, _cancellationToken.Token).ContinueWith(_ =>
+            Task.Delay(2000, cancellationToken.Token).ContinueWith(_ =>
             {
                 // The page may have gone away while waiting; no search then.
-                if (!HasAppearance)
+                if (!HasAppearance || cancellationToken.IsCancellationRequested)
                 {
                     return;
                 }
                 SubmitSearchKeyWordCommand.ExecuteIfCan();
-            }, _cancellationToken.Token, TaskContinuationOptions.NotOnCanceled, TaskScheduler.Current).FireAndForget(ExceptionHandler);
+            }, cancellationToken.Token, TaskContinuationOptions.NotOnCanceled, scheduler).FireAndForget(ExceptionHandler);
         }
 
         private void SubmitSearchKeyWord()
