@@ -52,6 +52,11 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
         private bool _saveButtonVisible;
 
         /// <summary>
+        /// Anzahl der Domain-Artikel, die bereits in der Liste angezeigt werden.
+        /// </summary>
+        private int _shownArtikelCount;
+
+        /// <summary>
         /// Instanziiert eine neue Instanz der <see cref="BaseCountArtikelViewModel"/>-Klasse.
         /// </summary>
         /// <param name="parameters">Die Abhängigkeitseigenschaften</param>
@@ -377,7 +382,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
         {
             // More can be appended while the domain holds more articles than are shown; e.g. 23 in
             // the domain and 20 shown enables the command.
-            return InventurDomain.ArtikelList.Count > ArtikelList.Count;
+            return InventurDomain.ArtikelList.Count > _shownArtikelCount;
         }
 
         /// <summary>
@@ -385,14 +390,15 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
         /// </summary>
         private void AppendList()
         {
-            // Continues after the already shown items; because batch summary rows are added as
-            // extra items, this count can exceed the number of domain articles consumed.
-            var count = ArtikelList.Count;
+            // Continues after the domain articles already shown; batch summary rows are not
+            // counted.
+            var count = _shownArtikelCount;
             var artikelList = new ObservableCollection<WarenBuchungArtikelViewModel>();
 
             foreach (var artikel in InventurDomain.ArtikelList.Skip(count).Take(5))
             {
                 AddWarenBuchungArtikelViewModel(artikel, artikelList);
+                _shownArtikelCount++;
             }
 
             ArtikelList.AddRange(artikelList, NotifyCollectionChangedAction.Add);
@@ -460,12 +466,14 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Inventur
             var artikelList =  new ObservableCollection<WarenBuchungArtikelViewModel>();
 
             var currentArtikel = InventurDomain.ArtikelList;
+            _shownArtikelCount = 0;
 
             if (currentArtikel?.Count > 0)
             {
                 // Only the first 20 domain articles are built here; the remainder is added five at
                 // a time through AppendListCommand.
                 var count = Math.Min(currentArtikel.Count, 20);
+                _shownArtikelCount = count;
                 for (var index = 0; index < count; index++)
                 {
                     AddWarenBuchungArtikelViewModel(currentArtikel[index], artikelList);
