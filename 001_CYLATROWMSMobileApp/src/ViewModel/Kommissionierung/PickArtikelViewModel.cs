@@ -45,6 +45,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
         private LagerPlatzViewModel _lagerPlatzViewModel;
         private bool _isMengeBestaetigungspflichtig;
         private string _latestLagerPlatzFromBestaetigung;
+        private Artikel _pickDetailsArtikel;
+        private object _pickDetailsLagerPlatzKey;
 
         #endregion
 
@@ -934,19 +936,21 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
         private void RefreshPickDetails()
         {
             PickDetailListViewModel.PickDomain = PickDomain;
+            _pickDetailsArtikel = PickDomain.CurrendPickPos?.Artikel;
+            _pickDetailsLagerPlatzKey = PickDomain.CurrendPickPos?.WarenLagerPlatzKey;
             PickDetailListViewModel.Refresh();
         }
 
         private bool PickDetailsHasChanged()
         {
             var pos = PickDomain.CurrendPickPos;
-            var detailPos = PickDetailListViewModel.PickDomain?.CurrendPickPos;
+
             if (pos != null)
             {
                 // The details are refreshed when the article or the location differs from the line
                 // they were last built for.
-                return !pos.Artikel.Equals(detailPos?.Artikel) ||
-                       !pos.WarenLagerPlatzKey.Equals(detailPos?.WarenLagerPlatzKey);
+                return !pos.Artikel.Equals(_pickDetailsArtikel) ||
+                       !Equals(pos.WarenLagerPlatzKey, _pickDetailsLagerPlatzKey);
             }
 
             return false;
