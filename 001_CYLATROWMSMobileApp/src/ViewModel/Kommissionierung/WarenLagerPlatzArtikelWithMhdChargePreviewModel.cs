@@ -80,6 +80,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Kommissionierung
                 var charges = DefinedModel.Children
                     .Where(c =>
                         ((!filterMhd
+                            || c.Mhd <= DateTime.MinValue
                             || (c.Mhd - CurrentDateProvider.Today).Days >= minHaltbar)
                         && (selectedSubsetNumber == null 
                             || c.SubsetNumber != selectedSubsetNumber)));
