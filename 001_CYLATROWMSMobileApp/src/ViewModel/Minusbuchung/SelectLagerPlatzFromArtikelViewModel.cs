@@ -54,10 +54,19 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Minusbuchung
 		}
 
 		/// <summary>
-		/// Locations picked from the list skip the required-comment check and book at once.
+		/// Locations picked from the list are checked for the required comment and then booked.
 		/// </summary>
 		protected override void EingabeFinished(WarenBuchungArtikel<ArticleAufWareLagerPlatzMithMhdCharges, WarenBuchungArtikelInfoWithSeriennummer> buchungArtikel, WarenLagerPlatz warenLagerPlatz)
 		{
+			var istKommentarPflichtMinusbuchung = UserStateViewModel?.UserState?.Options?.IstKommentarPflichtMinusbuchung;
+			if ((istKommentarPflichtMinusbuchung ?? false) && string.IsNullOrEmpty(ArtikelEingabe.Comment))
+			{
+				var message = LocalizationProvider.Localize("Minusbuchung_SelectArtikel_Kommentar_Fehlt");
+				TextBroadcastService.Broadcast(TextBroadcastType.SCAN_ERROR, message);
+				ArtikelEingabe.SetFocus(nameof(ArtikelEingabe.Comment));
+				return;
+			}
+
 			Minusbuchung.Comment = ArtikelEingabe.Comment;
 			Minusbuchung.PerformMinusbuchung(buchungArtikel.ArtikelInfo, warenLagerPlatz);
 		}
