@@ -87,11 +87,19 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Plusbuchung
         }
 
         /// <summary>
-        /// A bin picked from a list arrives already resolved; the comment rule is not checked on
-        /// this path.
+        /// A bin picked from a list arrives already resolved; the comment rule is checked on
+        /// this path as well.
         /// </summary>
         protected override void EingabeFinished(WarenBuchungArtikel<ArtikelAufPlatzMitMhdChargen, WarenBuchungArtikelInfoWithSeriennummer> buchungArtikel, WarenLagerPlatz warenLagerPlatz)
         {
+            if (UserStateViewModel?.UserState?.Options?.IstKommentarPflichtPlusbuchung == true && string.IsNullOrEmpty(ArtikelEingabe.Comment))
+            {
+                var message = LocalizationProvider.Localize("Plusbuchung_SelectArtikel_Kommentar_Fehlt");
+                TextBroadcastService.Broadcast(TextBroadcastType.Warning, message);
+                ArtikelEingabe.SetFocus(nameof(ArtikelEingabe.Comment));
+                return;
+            }
+
             Plusbuchung.Comment = ArtikelEingabe.Comment;
             Plusbuchung.PerformPlusbuchung(buchungArtikel.ArtikelInfo, warenLagerPlatz);
         }
