@@ -75,14 +75,19 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
         }
 
         /// <summary>
-        /// Used for picker binding. The cast only maps correctly while the order of Modes matches
-        /// the ZielLagerMode values, which holds only when both modes are offered. With a single
-        /// mode, index 0 would map to the first enum value even if only Streckenlager is shown.
+        /// Used for picker binding. The index is mapped through the texts in Modes, so it stays
+        /// correct whether one or both modes are offered.
         /// </summary>
         public int                                                                                   ModeIndex
         {
-            get => (int) Mode;
-            set => Mode = (ZielLagerMode) value;
+            get => Modes.IndexOf(Mode == ZielLagerMode.DirektUmlagern ? _direktUmlagernModeText : _streckenlagerModeText);
+            set
+            {
+                if (value >= 0 && value < Modes.Count)
+                {
+                    Mode = Modes[value] == _direktUmlagernModeText ? ZielLagerMode.DirektUmlagern : ZielLagerMode.Streckenlager;
+                }
+            }
         }
 
         #region Lifecycle
@@ -121,9 +126,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
         private void Buchen()
         {
             var warenLager = ListViewModel.SelectedItem?.WarenLager;
-            // Nothing is booked without a selection. This matches the enabled state of the
+            // Nothing is booked without a valid selection. This matches the enabled state of the
             // command.
-            if (warenLager == null)
+            if (!IsUmlagerungsWarenLagerViewModelValidSelection(ListViewModel.SelectedItem))
             {
                 return;
             }
@@ -250,7 +255,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
 
         private bool IsBuchenButtonEnabled()
         {
-            return ListViewModel.SelectedItem != null;
+            return IsUmlagerungsWarenLagerViewModelValidSelection(ListViewModel.SelectedItem);
         }
 
         #endregion
