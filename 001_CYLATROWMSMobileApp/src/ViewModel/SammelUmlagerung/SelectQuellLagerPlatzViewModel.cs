@@ -251,6 +251,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.SammelUmlagerung
         protected override void LagerPlatz_OnSucceeded()
         {
             SammelUmlagerung.QuellLagerPlatz = LagerPlatzServiceRequest.Result;
+            _getAllArtikelAufWarenLagerPlatzByKeywordServiceRequest.PlatzId = SammelUmlagerung.QuellLagerPlatz?.Key ?? 0;
+            UpdateInstruction();
+            UpdateMengenEingabeVisibility();
         }
 
         /// <summary>
