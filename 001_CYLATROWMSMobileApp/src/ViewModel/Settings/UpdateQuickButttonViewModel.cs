@@ -11,9 +11,12 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Settings
     /// </summary>
     public class UpdateQuickButttonViewModel : CreateOrUpdateQuickButttonViewModel
     {
+        private readonly QuickButton _selectedQuickButton;
+
         public UpdateQuickButttonViewModel(IPageViewModelParams parameters, QuickButton selectedQuickButton) : base(parameters)
         {
             IsCreate = false;
+            _selectedQuickButton = selectedQuickButton;
             Title = LocalizationProvider.Localize("Settings_UpdateQuickButttonViewModel_Title");
             SelectedQuickButtonPickProzessItem = CreateSubViewModel<EnumViewModel<QuickButtonPickProzess, IQuickButtonPickProzessFormatter>>(selectedQuickButton.Type);
             IsTextVisible = selectedQuickButton.TextVisible;
@@ -22,10 +25,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Settings
 
         private void Delete()
         {
-            // The button to delete is rebuilt from the current form values, not taken from the one
-            // passed in. If the user changed the type or the text flag first, these changed values
-            // are what get passed to DeleteQuickButton.
-            SettingsData.DeleteQuickButton(new QuickButton(SelectedQuickButtonPickProzessItem.EnumValue, IsTextVisible));
+            // The button to delete is the one passed in, regardless of any changes made in the form.
+            SettingsData.DeleteQuickButton(_selectedQuickButton);
             PopupNavigationService.ClosePopup();
         }
     }
