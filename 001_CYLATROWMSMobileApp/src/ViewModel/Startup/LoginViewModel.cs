@@ -312,6 +312,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Startup
                         return;
                     }
                     this._domainModel.SelectedMobileServer = value.MobileServer;
+                    LoginCommand.OnCanExecuteChanged();
                 }
             }
         }
@@ -384,7 +385,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Startup
             get => this._domainModel?.CurrentUser?.LoginName ?? string.Empty;
             set
             {
-                this._domainModel.CurrentUser.LoginName = value;
+                if (this._domainModel.CurrentUser != null)
+                    this._domainModel.CurrentUser.LoginName = value;
                 // Only the login command's state is refreshed; the other buttons do not depend on
                 // the username.
                 LoginCommand.OnCanExecuteChanged();
