@@ -205,8 +205,9 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Wareneingang
 				UpdateArtikelNummer();
 			}
 			// Only a fresh push restores the delivery note from the goods receipt; returning from
-			// a later page shows an empty field.
-			Lieferschein = isPushed ? Wareneingang.Lieferschein : string.Empty;
+			// a later page keeps the field as it was.
+			if (isPushed)
+				Lieferschein = Wareneingang.Lieferschein;
 			// Reapplies the current mode to the domain object on push only when the user's options
 			// ask for orders to be shown.
 			if (isPushed && UserStateViewModel.UserState.Options.IstWareingangBestellungAnzeigen)
