@@ -78,5 +78,6 @@ public class MobileBasicWarenLagerOptionsDto
 		IstWareingangBestellungAnzeigen = basicOptions.IstWareingangBestellungAnzeigen;
 		IstProzessTeilmengenAktiv = basicOptions.IstProzessTeilmengenAktiv;
 		IstMobileInventurOhneVorladen = basicOptions.IstMobileInventurOhneVorladen;
+		LieferscheinEingabe = basicOptions.LieferscheinEingabe;
 	}
 }
