@@ -15,10 +15,15 @@ internal sealed class CreateBinLocationCommandValidator : FluentValidationComman
 {
     public CreateBinLocationCommandValidator(IQueriesMediator mediator)
     {
-        // WarehouseId is dereferenced without a null check here, unlike the duplicate-name rule
-        // below.
+        // A missing WarehouseId is reported as required; the identifier rule runs only when it is present.
+        RuleFor(x => x.WarehouseId)
+            .NotNull()
+            .WithErrorCode("BIN_LOCATION_VALIDATION_FAILED")
+            .WithMessage("Warehouse is required.");
+
         RuleFor(x => (int)x.WarehouseId.GetIdentifier())
-            .MustBeValidWarehouseId();
+            .MustBeValidWarehouseId()
+            .When(x => x.WarehouseId != null);
 
         RuleFor(x => x.Name)
             .NotEmpty()
