@@ -154,7 +154,7 @@ public class ShippingConditions : IShippingConditions
             return true;
         }
 
-        if (trackingIdBis >= input.Length)
+        if (trackingIdBis == 0 || trackingIdBis >= input.Length)
         {
             // Bounds are 1-based and inclusive. Example: from 3 to 8 on "ABCDEFGHIJ" gives
             // "CDEFGH".
