@@ -377,6 +377,11 @@ public class PackageService : IPackageService
         // returns here.
         if (_packagesList.Count == 0)
         {
+            if (containerToDelete.PackageSsccModel.PackageFreightShipmentDataId > 0)
+            {
+                await DeletePackageFreightShipmentDataAsync(containerToDelete.PackageSsccModel).ConfigureAwait(false);
+            }
+
             return;
         }
 
