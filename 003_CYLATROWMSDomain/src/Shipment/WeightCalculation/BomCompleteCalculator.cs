@@ -34,11 +34,12 @@ internal static class BomCompleteCalculator
             }
 
             currentFactor = comparisonQuantity / targetQuantity;
-            // Any child below a full set sets the sum so far back to 0. For example, with factors
-            // 2 then 0.5 the total is 0, but with factors 0.5 then 2 the total is 2.
+            // Any child below a full set sets the total to 0 and ends the loop. For example, with
+            // factors 2 then 0.5, or 0.5 then 2, the total is 0.
             if (currentFactor < 1.0m)
             {
                 partialBomCount = 0m;
+                break;
             }
             else
             {
