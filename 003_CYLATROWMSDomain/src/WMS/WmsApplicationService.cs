@@ -33,6 +33,7 @@ public class WmsApplicationService : IWmsApplicationService
     /// work on.
     /// </summary>
     private IDatabaseConnection _dbSession;
+    private bool _ownsDbSession;
     private readonly IWmsWarehouseLocationService _wmsWarehouseLocationService;
     private readonly IWarenlagerPlatzRepository   _warenlagerPlatzRepository;
     private readonly IPicklisteRepository         _picklisteRepository;
@@ -66,12 +67,15 @@ public class WmsApplicationService : IWmsApplicationService
     #region Dispose
 
     /// <summary>
-    /// Disposes the session even when a caller supplied it through Initialize(IDatabaseConnection,
-    /// ...); it also never disposes the automatic-storage config repository.
+    /// Disposes the session only when this service created it; a session supplied through
+    /// Initialize(IDatabaseConnection, ...) stays open. It also never disposes the automatic-storage config repository.
     /// </summary>
     public void Dispose()
     {
-        _dbSession?.Dispose();
+        if (_ownsDbSession)
+        {
+            _dbSession?.Dispose();
+        }
         _warenlagerPlatzRepository.Dispose();
         _picklisteRepository.Dispose();
         _artikelRepository.Dispose();
@@ -88,6 +92,7 @@ public class WmsApplicationService : IWmsApplicationService
     public void Initialize()
     {
         _dbSession = new DatabaseConnection();
+        _ownsDbSession = true;
 
         _picklisteRepository.ChangeDatabaseConnection(_dbSession);
         _warenlagerPlatzRepository.ChangeDatabaseConnection(_dbSession);
@@ -103,9 +108,10 @@ public class WmsApplicationService : IWmsApplicationService
     /// </param>
     public void Initialize(IDatabaseConnection databaseConnection, int warehouseKey = 0)
     {
-        // Stores the caller's connection, so Dispose later closes a connection this service did
-        // not create.
+        // Stores the caller's connection; Dispose leaves it open, because this service did not
+        // create it.
         _dbSession = databaseConnection;
+        _ownsDbSession = false;
         _picklisteRepository.ChangeDatabaseConnection(databaseConnection);
         _warenlagerPlatzRepository.ChangeDatabaseConnection(databaseConnection);
         SetWarenlager(warehouseKey);
