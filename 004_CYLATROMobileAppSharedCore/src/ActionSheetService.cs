@@ -49,11 +49,17 @@ namespace CYLATRO.MobileApp.Shared.Core
             _currendTitle = title;
             var buttonsString = string.Join(" ", additionalButtons.Select(b => $"[{b.Title}]"));
             _logger.Log($"ActionSheet {title}: {cancelButton?.Title} [{destructionButton?.Title}] {buttonsString}");
-            await _presenter.DisplayActionSheetAsync(title, cancelButton, destructionButton, additionalButtons);
-            // Cleared only after the presenter's task completes, so IsDisplayingActionSheet stays
-            // true for the whole time the user sees the sheet. If the presenter throws, this line
-            // is skipped and the title stays set.
-            _currendTitle = null;
+            try
+            {
+                await _presenter.DisplayActionSheetAsync(title, cancelButton, destructionButton, additionalButtons);
+            }
+            finally
+            {
+                // Cleared only after the presenter's task completes, so IsDisplayingActionSheet stays
+                // true for the whole time the user sees the sheet. If the presenter throws, the title
+                // is still cleared.
+                _currendTitle = null;
+            }
         }
     }
 }
