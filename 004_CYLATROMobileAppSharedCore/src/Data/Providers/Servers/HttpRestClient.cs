@@ -104,7 +104,7 @@ namespace CYLATRO.MobileApp.Shared.Core.Data.Providers.Servers
 
                 // The client is disposed when this call returns, so the response is fully buffered
                 // with ResponseContentRead beforehand.
-                using (var client = CreateHttpClient(baseUri, lastRequestParams.CertificateValidator))
+                using (var client = CreateHttpClient(baseUri, certificateValidator ?? lastRequestParams.CertificateValidator))
                 {
                     var responseMessage = await client.SendAsync(requestMessage, HttpCompletionOption.ResponseContentRead, cancellationToken);
 
