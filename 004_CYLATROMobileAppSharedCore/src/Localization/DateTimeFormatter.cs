@@ -14,10 +14,10 @@ public class DateTimeFormatter : IDateTimeFormatter, ICultureInfoContainer
     public CultureInfo CultureInfo => _cultureInfoWrapper.CultureInfo;
 
     /// <inheritdoc />
-    public string? ToShortDate(DateTime dateTime) => dateTime == DateTime.MinValue ? null : dateTime.ToString(CultureInfo.DateTimeFormat.ShortDatePattern);
+    public string? ToShortDate(DateTime dateTime) => dateTime == DateTime.MinValue ? null : dateTime.ToString(CultureInfo.DateTimeFormat.ShortDatePattern, CultureInfo);
 
     /// <inheritdoc />
-    public string? ToShortTime(DateTime dateTime) => dateTime == DateTime.MinValue ? null : dateTime.ToString(CultureInfo.DateTimeFormat.ShortTimePattern);
+    public string? ToShortTime(DateTime dateTime) => dateTime == DateTime.MinValue ? null : dateTime.ToString(CultureInfo.DateTimeFormat.ShortTimePattern, CultureInfo);
 
     /// <inheritdoc />
     public string? ToShortDateTime(DateTime dateTime) => dateTime == DateTime.MinValue ? null : ToShortDate(dateTime) + " | " + ToShortTime(dateTime);
