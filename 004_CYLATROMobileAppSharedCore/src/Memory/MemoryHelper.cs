@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using CYLATRO.MobileApp.Shared.Core.Utils;
 
 namespace CYLATRO.MobileApp.Shared.Core.Memory;
@@ -9,6 +10,7 @@ namespace CYLATRO.MobileApp.Shared.Core.Memory;
 /// </summary>
 public static class MemoryHelper
 {
+    private static readonly ConditionalWeakTable<ManualResetEvent, Task> DestroyTasks = new();
     /// <summary>
     ///     Forced Garbage-Collector. (Developper - Entwickler)
     /// </summary>
@@ -46,7 +48,7 @@ public static class MemoryHelper
 
         var result = new Tuple<WeakReference, ManualResetEvent>(new WeakReference(instance), new ManualResetEvent(false));
 
-        Task.Factory.StartNew(() =>
+        var task = Task.Factory.StartNew(() =>
         {
             // The closure keeps the instance alive until the event is set, then it is disposed and
             // released.
@@ -55,6 +57,8 @@ public static class MemoryHelper
             (instance as IDisposable)?.Dispose();
             instance = null;
         });
+
+        DestroyTasks.Add(result.Item2, task);
 
         return result;
     }
@@ -68,9 +72,13 @@ public static class MemoryHelper
     {
         var (weakReference, destroyEvent) = GetDestroyableWeakReference(creator);
 
-        // The task runs asynchronously, so the collection that follows is not sure to happen after
-        // the release.
+        // The task runs asynchronously, so it is awaited before the collection that follows.
         destroyEvent.Set();
+
+        if (DestroyTasks.TryGetValue(destroyEvent, out var destroyTask))
+        {
+            destroyTask.Wait();
+        }
 
         CollectGarbage();
 
