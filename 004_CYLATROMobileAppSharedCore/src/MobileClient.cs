@@ -29,8 +29,8 @@ namespace CYLATRO.MobileApp.Shared.Core
 
 		~MobileClient()
 		{
-			// The finalizer path still touches the service provider and the settings event, as
-			// Dispose(bool) ignores the flag.
+			// The finalizer path leaves the service provider and the settings event alone, as
+			// Dispose(bool) only touches them when disposing.
 			Dispose(false);
 		}
 
@@ -160,8 +160,11 @@ namespace CYLATRO.MobileApp.Shared.Core
 
 		protected virtual void Dispose(bool disposing)
 		{
-			StopObservingCurrentMobileServer();
-			ServiceProvider.GetInstanceOrNull<IAuthorizationController>()?.Dispose();
+			if (disposing)
+			{
+				StopObservingCurrentMobileServer();
+				ServiceProvider?.GetInstanceOrNull<IAuthorizationController>()?.Dispose();
+			}
 		}
 
 		private void Initialize()

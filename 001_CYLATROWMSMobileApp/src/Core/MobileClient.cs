@@ -55,7 +55,10 @@ namespace CYLATRO.WMS.MobileApp.Core
         {
             // GetInstanceOrNull avoids creating the controller only to dispose it when it was
             // never resolved.
-            ServiceProvider.GetInstanceOrNull<IAutoStoreController>()?.Dispose();
+            if (disposing)
+            {
+                ServiceProvider.GetInstanceOrNull<IAutoStoreController>()?.Dispose();
+            }
 
             // The controller is disposed before the base class so the container it comes from is
             // still usable.
