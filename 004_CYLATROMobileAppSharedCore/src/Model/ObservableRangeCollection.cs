@@ -79,7 +79,7 @@ public class ObservableRangeCollection<T> : ObservableCollection<T>, INotifyColl
 
                 var startIndex = Count;
 
-                foreach (var item in collection)
+                foreach (var item in countable)
                 {
                     // Writing to Items directly skips the per-item events; one combined
                     // notification follows.
@@ -182,10 +182,10 @@ public class ObservableRangeCollection<T> : ObservableCollection<T>, INotifyColl
 
                     Items.RemoveAt(index);
 
-                    // Removals at an index or just after an existing group are merged into one
+                    // Removals at the start index of an existing group are merged into one
                     // event. Removing the items at 2, then 2 again after the shift, gives one
                     // event of two items at index 2.
-                    if (!changes.TryGetValue(index - 1, out var previousChanges) && !changes.TryGetValue(index, out previousChanges))
+                    if (!changes.TryGetValue(index, out var previousChanges))
                     {
                         changes[index] = new List<T>
                         {
@@ -264,7 +264,7 @@ public class ObservableRangeCollection<T> : ObservableCollection<T>, INotifyColl
             // The old items are dropped silently; AddRange then raises Count, indexer and one
             // Reset.
             Items.Clear();
-            AddRange(collection, NotifyCollectionChangedAction.Reset);
+            AddRange(list, NotifyCollectionChangedAction.Reset);
         }
         else
         {
