@@ -257,11 +257,12 @@ namespace CYLATRO.MobileApp.Shared.Core
 			{
 				// Reversed so the topmost entry is removed first.
 				toRemove.Reverse();
+				var skipViewModelHandling = false;
 				for (var i = 0; i < toRemove.Count;)
 				{
 					var container = toRemove[i];
 
-					remove = RemoveInstanceContainer(container, disposeAnyway, nextProcessController);
+					remove = RemoveInstanceContainer(container, disposeAnyway, nextProcessController, skipViewModelHandling);
 
 					if (remove.IsBlocked)
 					{
@@ -269,11 +270,16 @@ namespace CYLATRO.MobileApp.Shared.Core
 					}
 
 					// The index advances only on a real removal; when a view model handles the
-					// request the same entry is tried again, and this repeats until it lets go or
-					// blocks.
+					// request the same entry is tried once more without view model handling, so
+					// it is removed unless it blocks.
 					if (remove.Action == NavigationBackAction.HandledByNavigationService)
 					{
 						i++;
+						skipViewModelHandling = false;
+					}
+					else
+					{
+						skipViewModelHandling = true;
 					}
 				}
 			}
