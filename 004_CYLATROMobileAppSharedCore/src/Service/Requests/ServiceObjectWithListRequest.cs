@@ -152,9 +152,9 @@ namespace CYLATRO.MobileApp.Shared.Core.Service.Requests
 
 		protected override async Task FetchDataAsync()
 		{
-			// This calls the parameterless FetchObjectAsync, not the (offset, limit) overload, so
-			// a refresh does not pass Offset or Limit.
-			var responseObject = await FetchObjectAsync();
+			// This calls the (offset, limit) overload, so a refresh fetches the first page using
+			// Offset and Limit.
+			var responseObject = await FetchObjectAsync(Offset, Limit);
 
 			lock (LockObject)
 			{
