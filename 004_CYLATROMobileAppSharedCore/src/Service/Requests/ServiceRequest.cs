@@ -252,6 +252,11 @@ namespace CYLATRO.MobileApp.Shared.Core.Service.Requests
 				return;
 			}
 
+			if (cts.IsCancellationRequested)
+			{
+				return;
+			}
+
 			// The id is reset before Loaded is set and before the success event fires.
 			ResetRequestId();
 
