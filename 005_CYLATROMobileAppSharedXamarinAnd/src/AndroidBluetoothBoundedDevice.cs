@@ -161,7 +161,7 @@ namespace CYLATRO.MobileApp.Shared.Xamarin.Android
                                 EventHandler.HandleInput(stringResult);
                             }
 
-                            break;
+                            continue;
                         }
 
                         if (c != '\0')
