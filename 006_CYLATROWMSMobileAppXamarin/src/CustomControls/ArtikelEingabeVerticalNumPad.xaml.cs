@@ -23,6 +23,9 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 
 		protected override void AddChildrenToLayout( int index, RadBorder item )
 		{
+			if ( index == 0 )
+				MengeModes.RowDefinitions.Clear();
+
 			MengeModes.RowDefinitions.Add( new RowDefinition() { Height = GridLength.Star } );
 
 			MengeModes.AddChild( item,
