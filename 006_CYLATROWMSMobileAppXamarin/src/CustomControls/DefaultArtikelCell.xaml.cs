@@ -155,14 +155,16 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             // The parent is held weakly so that unsubscribing never keeps a dropped parent alive;
             // if it was already collected, the handler is just not removed.
             _parentReference = new WeakReference<Element>(this.Parent);
-            this.Parent.PropertyChanged += OnParentPropertyChanged;
+            if (this.Parent.BindingContext is INotifyPropertyChanged viewModel)
+                viewModel.PropertyChanged += OnParentPropertyChanged;
         }
 
         private void UnsubscribeFromParent()
         {
-            if (_parentReference?.TryGetTarget(out var wmsPage) == true)
+            if (_parentReference?.TryGetTarget(out var wmsPage) == true
+                && wmsPage.BindingContext is INotifyPropertyChanged viewModel)
             {
-                wmsPage.PropertyChanged -= OnParentPropertyChanged;
+                viewModel.PropertyChanged -= OnParentPropertyChanged;
             }
             _parentReference = null;
         }
