@@ -110,7 +110,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             // model's exception handler when one is registered.
             Task
                 .Delay(50)
-                .ContinueWith(_ => CompletedCommand?.Execute(null), TaskScheduler.Current)
+                .ContinueWith(_ => CompletedCommand?.Execute(null), TaskScheduler.FromCurrentSynchronizationContext())
                 .FireAndForget(_baseViewModel?.ExceptionHandler);
         }
 

@@ -92,7 +92,7 @@ namespace CYLATRO.MobileApp.Shared.Xamarin.CustomControls
             // written back.
             Task
                 .Delay(50)
-                .ContinueWith(_ => CompletedCommand?.Execute(null), TaskScheduler.Current)
+                .ContinueWith(_ => CompletedCommand?.Execute(null), TaskScheduler.FromCurrentSynchronizationContext())
                 .FireAndForget(_baseViewModel?.ExceptionHandler);
         }
 
