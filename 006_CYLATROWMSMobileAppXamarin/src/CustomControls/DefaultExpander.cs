@@ -207,7 +207,10 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             }
             else if (propertyName == nameof(IsEnabled))
             {
-                SetIndicatorImage();
+                if (_indicator != null)
+                {
+                    SetIndicatorImage();
+                }
             }
         }
     }
