@@ -23,6 +23,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
         public static readonly BindableProperty LabelStyleProperty = BindableProperty.Create(nameof(LabelStyle), typeof(Style), typeof(DefaultSvgButton));
         public static readonly BindableProperty IsHiddenWhenDisabledProperty = BindableProperty.Create(nameof(IsHiddenWhenDisabled), typeof(bool), typeof(DefaultButton), false);
 
+        private ICommand _subscribedCommand;
+
         public ImageSource ImageSource
         {
             get => (ImageSource) GetValue(ImageSourceProperty);
@@ -127,8 +129,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                     IsEnabled = Command.CanExecute(CommandParameter);
                     // Detaching before attaching keeps exactly one handler on the command, even
                     // when the binding context changes many times.
-                    Command.CanExecuteChanged -= CommandOnCanExecuteChanged;
-                    Command.CanExecuteChanged += CommandOnCanExecuteChanged;
+                    SubscribeToCommand();
                 }
                 else
                     IsEnabled = false;
@@ -141,6 +142,17 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             // catches up still cannot run a command that refuses.
             if (Command != null && Command.CanExecute(CommandParameter))
                 Command.Execute(CommandParameter);
+        }
+
+        private void SubscribeToCommand()
+        {
+            if (_subscribedCommand != null)
+                _subscribedCommand.CanExecuteChanged -= CommandOnCanExecuteChanged;
+
+            _subscribedCommand = Command;
+
+            if (_subscribedCommand != null)
+                _subscribedCommand.CanExecuteChanged += CommandOnCanExecuteChanged;
         }
 
         private void CommandOnCanExecuteChanged(object sender, EventArgs e)
@@ -243,6 +255,9 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 
             if (propertyName == ContentLayoutProperty.PropertyName)
                 UpdateContentLayout();
+
+            if (propertyName == CommandProperty.PropertyName)
+                SubscribeToCommand();
 
             if (propertyName == IsActiveProperty.PropertyName)
                 UpdateStyle();
