@@ -58,6 +58,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             }
 
             var targetColorGeneric = targetColor.MultiplyAlpha(0.15);
+            base.Ranges.Ranges.Clear();
             for (int i = 0; i < 10; i++)
             {
                 if (i == divide)
