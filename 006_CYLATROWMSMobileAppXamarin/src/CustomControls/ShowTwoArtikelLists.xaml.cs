@@ -118,8 +118,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
         }
 
         /// <summary>
-        /// Dereferences FirstListViewModel and its ServiceRequest without a null check, so a bound
-        /// view model must be non-null with a ServiceRequest.
+        /// A null FirstListViewModel only refreshes the enable state; a non-null view model must
+        /// have a ServiceRequest.
         /// </summary>
         private void UpdateFirstListViewModel()
         {
@@ -127,6 +127,10 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
             // Removing before adding keeps exactly one handler, since this runs both on
             // binding-context change and on every FirstListViewModel change; a plain += would
             // stack duplicates.
+            if (FirstListViewModel == null)
+            {
+                return;
+            }
             FirstListViewModel.ServiceRequest.OnSucceeded -= UpdateShowFirstListButtonEnabled;
             FirstListViewModel.ServiceRequest.OnSucceeded += UpdateShowFirstListButtonEnabled;
         }
@@ -155,12 +159,16 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
         }
 
         /// <summary>
-        /// Same one-handler rule as the first list: remove before add, and SecondListViewModel and
-        /// its ServiceRequest must be non-null.
+        /// Same one-handler rule as the first list: remove before add, and a non-null
+        /// SecondListViewModel must have a ServiceRequest.
         /// </summary>
         private void UpdateSecondListViewModel()
         {
             UpdateShowSecondListButtonEnabled();
+            if (SecondListViewModel == null)
+            {
+                return;
+            }
             SecondListViewModel.ServiceRequest.OnSucceeded -= UpdateShowSecondListButtonEnabled;
             SecondListViewModel.ServiceRequest.OnSucceeded += UpdateShowSecondListButtonEnabled;
         }
