@@ -14,7 +14,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
             // Bindings use the page element as source with a "BindingContext." path, so they keep
             // following the page's view model even though this grid is built in code and may sit
             // under a different binding context.
-            var mainPage = this.FindByName<Element>("MainArtikelPage");
+            Element mainPage = this;
             // Resource keys are looked up directly; a missing key throws when the template is
             // built, not when it is bound.
             var widthConverter = (IValueConverter)Application.Current.Resources["VisibilityToGridLengthStarConverter"];
