@@ -62,7 +62,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
             InitializeComponent();
 
             PageSlideView.ItemTemplateSelector = new SlideDataTemplateSelector(new DataTemplate[] { (DataTemplate)Resources["ArtikelInfo"], (DataTemplate)Resources["ArtikelLagerplatz"], (DataTemplate)Resources["ArtikelBox"], (DataTemplate)Resources["ArtikelVorgabe"] });
-            ImageSlideView.ItemTemplateSelector = new LastDataTemplateSelector((DataTemplate)Resources["Image"], (DataTemplate)Resources["AddImage"]);
+            ImageSlideView.ItemTemplateSelector = new LastDataTemplateSelector((DataTemplate)Resources["AddImage"], (DataTemplate)Resources["Image"]);
         }
     }
 }
