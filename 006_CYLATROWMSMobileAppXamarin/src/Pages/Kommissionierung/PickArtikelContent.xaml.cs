@@ -52,9 +52,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
             // start with the top ones and account for their size in the maximum remaining display height for the following ones
             SetMaxContentHeight(PositionExpander, maxDisplayHeight);
 
-            // The returned limit has only this expander's header and padding subtracted, not its
-            // capped content height. For example, 800 minus a 40 header and 10 padding gives 750;
-            // content is capped at 320, yet 750 is passed on.
+            // The returned limit has this expander's header, padding and capped content height
+            // subtracted. For example, 800 minus a 40 header, 10 padding and 320 content gives 430.
             maxDisplayHeight = SetMaxContentHeight(LagerPlatzLayout, maxDisplayHeight, artikelMaxHeight);
 
             // the remaining space is used by the artikelexpander
@@ -79,7 +78,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Kommissionierung
                 : maxDisplayHeight;
 
             // return height to be used as the limit for all subsequent expanders
-            return maxDisplayHeight;
+            return maxDisplayHeight - expander.MaxContentHeight;
         }
     }
 }
