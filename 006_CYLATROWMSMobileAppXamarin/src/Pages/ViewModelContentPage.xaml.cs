@@ -134,6 +134,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
         protected override void SetupCoreViewModel([NotNull] BaseViewModel coreViewModel)
         {
             AddWorkflowItem();
+            AddDruckItem();
             UpdateAutoStoreItem();
         }
 
@@ -170,7 +171,10 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
             if (CoreViewModel is PageViewModel pageViewModel && pageViewModel.IsAutoCamScanVisible)
             {
                 AddBarcodeItem();
-                Content.GestureRecognizers.Add(OpenCamGesture);
+                if (Content.GestureRecognizers.Contains(OpenCamGesture) is false)
+                {
+                    Content.GestureRecognizers.Add(OpenCamGesture);
+                }
             }
 
             if (CoreViewModel is SearchPageViewModel searchPageViewModel && searchPageViewModel.IsSearchBoxVisilble == false)
@@ -337,6 +341,8 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
 
         private void MengeKeyboardOnCancel()
         {
+            _currentMengenEingabe = null;
+            _currentStepperEingabe = null;
             CloseOverlay();
         }
         
