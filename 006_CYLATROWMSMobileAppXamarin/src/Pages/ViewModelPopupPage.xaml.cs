@@ -38,7 +38,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages
             // does nothing, and CreateMengeTastatur subscribes on its own.
             SubscribeToMengeKeyboard();
 
-            if (CoreViewModel is PageViewModel pageViewModel && pageViewModel.IsAutoCamScanVisible)
+            if (CoreViewModel is PageViewModel pageViewModel && pageViewModel.IsAutoCamScanVisible && !Content.GestureRecognizers.Contains(OpenCamGesture))
             {
                 // The same lazily built gesture instance is reused each time.
                 Content.GestureRecognizers.Add(OpenCamGesture);
