@@ -30,11 +30,13 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Wareneingang
             // column takes what remains after it and the platform reserve.
             this.LstBestellung.ColumnDefinitions[0].Width = new GridLength(GRID_WIDTH_CELL);
             // LstBestellung.Width is -1 until layout has run, and this runs in the constructor, so
-            // the star weight here is computed from that value rather than a measured width.
-            this.LstBestellung.ColumnDefinitions[1].Width = new GridLength(this.LstBestellung.Width 
+            // a plain star width is used whenever the remaining width would not be positive.
+            this.LstBestellung.ColumnDefinitions[1].Width = this.LstBestellung.Width - GRID_WIDTH_CELL - plusWidth > 0
+                                                                ? new GridLength(this.LstBestellung.Width 
                                                                            - GRID_WIDTH_CELL 
                                                                            - plusWidth
-                                                                           , GridUnitType.Star);
+                                                                           , GridUnitType.Star)
+                                                                : GridLength.Star;
         }
 
         /// <summary>
