@@ -64,7 +64,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android
             }
 
             var imm = activity?.GetSystemService(Context.InputMethodService) as InputMethodManager;
-            imm?.ShowSoftInputFromInputMethod(currentFocus.WindowToken, ShowFlags.Forced);
+            imm?.ShowSoftInput(currentFocus, ShowFlags.Forced);
         }
     }
 }
