@@ -48,7 +48,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android
                         var builder = new Java.Lang.StringBuilder();
 
                         while (bufferedReader.ReadLine() is { } line)
-                            builder.Append(line);
+                            builder.Append(line).Append('\n');
 
                         var fileName = imageUri.LastPathSegment;
                         ServiceProvider.GetInstanceOrNull<IShareService>()?.ReceiveSharedContent(fileName, builder.ToString());

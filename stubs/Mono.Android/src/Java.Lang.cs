@@ -145,6 +145,12 @@ namespace Java.Lang
 			return this;
 		}
 
+		public StringBuilder Append(char c)
+		{
+			_builder.Append(c);
+			return this;
+		}
+
 		public override string ToString()
 		{
 			return _builder.ToString();
