@@ -45,6 +45,14 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing &&
+                Context is FormsAppCompatActivity activity &&
+                activity.FindViewById<Toolbar>(Resource.Id.toolbar) is { } toolbar)
+            {
+                toolbar.NavigationClick -= OnToolbarNavigationClick;
+                toolbar.ChildViewAdded -= this.UpdateMenu;
+            }
+
             base.Dispose(disposing);
             ViewAttachedToWindow -= OnViewAttachedToWindow;
         }
@@ -66,9 +74,11 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
                 return;
             }
 
-            // Handlers are added on every attach and never removed, so repeated attaches add
-            // handlers again.
+            // Removing the handlers first keeps them from being attached twice to the same
+            // toolbar.
+            toolbar.NavigationClick -= OnToolbarNavigationClick;
             toolbar.NavigationClick += OnToolbarNavigationClick;
+            toolbar.ChildViewAdded -= this.UpdateMenu;
             toolbar.ChildViewAdded += this.UpdateMenu;
         }
 
