@@ -100,6 +100,13 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
         {
             // The renderer subscribes to the shared settings object, so the handler is removed
             // here. Otherwise settings would keep this renderer alive.
+            if (_timer != null)
+            {
+                _timer.Elapsed -= KeyboardVisibilityTimerTick;
+                _timer.Dispose();
+                _timer = null;
+            }
+
             base.Dispose(disposing);
             if (_settingsData != null)
                 ((INotifyPropertyChanged)_settingsData).PropertyChanged -= SettingsData_PropertyChanged;
@@ -356,9 +363,9 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
             var clearButtonDrawable = drawables[2];
             if (clearButtonDrawable == null) return false;
             // The hit area is the clear button's width measured in from the control's right edge,
-            // compared with the touch's raw X.
-            var left = Control.Right - clearButtonDrawable.Bounds.Width();
-            if (e.RawX < left) return false;
+            // compared with the touch's X within the control.
+            var left = Control.Width - clearButtonDrawable.Bounds.Width();
+            if (e.GetX() < left) return false;
             // Clearing consumes the touch, so no cursor placement or focus handling follows.
             Control.Text = string.Empty;
             return true;
