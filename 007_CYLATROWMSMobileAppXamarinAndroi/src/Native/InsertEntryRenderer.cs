@@ -49,9 +49,10 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
             if (drawableCompound[2] == null)
                 return false;
 
-            // RawX is screen-based while Right is relative to the parent, so the hit region
-            // assumes the control starts near the screen's left edge.
-            var insertButtonStart = Control.Right - drawableCompound[2].Bounds.Width();
+            // RawX is screen-based, so the hit region is measured from the control's screen position.
+            var controlLocation = new int[2];
+            Control.GetLocationOnScreen(controlLocation);
+            var insertButtonStart = controlLocation[0] + Control.Width - drawableCompound[2].Bounds.Width();
             if (e.RawX < insertButtonStart)
                 return false;
 

@@ -188,6 +188,15 @@ namespace Android.Views
 
 		public IBinder WindowToken => null;
 
+		/// <summary>The view's position summed up through its parents; the root stands at the screen's origin.</summary>
+		public void GetLocationOnScreen(int[] location)
+		{
+			var parentLocation = new int[2];
+			Parent?.GetLocationOnScreen(parentLocation);
+			location[0] = parentLocation[0] + Left;
+			location[1] = parentLocation[1] + Top;
+		}
+
 		public void SetPadding(int left, int top, int right, int bottom)
 		{
 			PaddingLeft = left;
