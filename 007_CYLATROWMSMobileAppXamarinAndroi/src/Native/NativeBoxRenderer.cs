@@ -36,7 +36,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android.Native
             var borderColor = renderer.Control.HasFocus ? element.BorderColorFocused : element.BorderColor;
             // A fresh drawable is fetched each time so stroke and fill changes do not leak into
             // other users of the resource.
-            var drawable = (GradientDrawable)ContextCompat.GetDrawable(renderer.Control.Context, Resource.Drawable.editor_default);
+            var drawable = (GradientDrawable)ContextCompat.GetDrawable(renderer.Control.Context, Resource.Drawable.editor_default).Mutate();
             // Border is 1 dp, rounded to whole pixels: density 1.5 gives 2 pixels.
             var borderThickness = Convert.ToInt32(renderer.Context?.Resources?.DisplayMetrics?.Density ?? 1);
 

@@ -251,6 +251,12 @@ namespace Android.Graphics.Drawables
 
 		public Color? ColorFilter { get; private set; }
 
+		/// <summary>Each drawable the stand-in hands out is its own instance, so it is already unshared.</summary>
+		public Drawable Mutate()
+		{
+			return this;
+		}
+
 		public void SetBounds(int left, int top, int right, int bottom)
 		{
 			Bounds.Set(left, top, right, bottom);
