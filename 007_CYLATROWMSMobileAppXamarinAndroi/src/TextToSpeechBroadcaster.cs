@@ -102,6 +102,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Android
 	    {
 		    if (status.Equals(OperationResult.Success))
 		    {
+			    UpdateLocale();
 			    this.LetTheSeakerSpeak();
 		    }
 	    }
