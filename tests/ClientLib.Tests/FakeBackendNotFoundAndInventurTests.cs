@@ -102,6 +102,62 @@ namespace ClientLib.Tests
 			Assert.DoesNotContain(artikel, a => a.Name == "Laufband");
 		}
 
+		/// <summary>
+		/// A new count of two bins: each bin saved as done lowers the remaining bins, so the last
+		/// save reports none left and the count can be concluded.
+		/// </summary>
+		[Fact]
+		public async Task EachDoneBinLowersTheRemainingBins()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var create = app.Get<ICreateInventurServiceRequest>();
+			create.AnzahlPlatz = 2;
+			await app.RunAsync(create);
+			var id = create.Result.Key;
+			var start = app.Get<IStartInventurServiceRequest>();
+			start.InventurId = id;
+			await app.RunAsync(start);
+			var plaetze = app.Get<IGetWarenLagerPlaetzeServiceRequest>();
+			plaetze.InventurId = id;
+			await app.RunAsync(plaetze);
+
+			var remaining = new List<int>();
+			foreach (var platz in plaetze.ResultList.OrderBy(p => p.Name))
+			{
+				var save = app.Get<ISaveArtikelServiceRequest>();
+				save.InventurId = id;
+				save.LagerPlatzId = platz.Key;
+				save.Done = true;
+				save.InventurBuchung = new InventurBuchung { ArtikelList = new List<ArtikelInventur>() };
+				await app.RunAsync(save);
+				remaining.Add(save.Result.VerbliebenePlaetze);
+			}
+
+			Assert.Equal(new[] { 1, 0 }, remaining);
+		}
+
+		/// <summary>
+		/// With every count booked (and so removed), a new count is still created.
+		/// </summary>
+		[Fact]
+		public async Task CountIsCreatedWhenAllCountsAreBooked()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var inventuren = app.Get<IGetInventurenServiceRequest>();
+			await app.RunAsync(inventuren);
+			foreach (var inventur in inventuren.ResultList.ToList())
+			{
+				var buche = app.Get<IBucheInventurServiceRequest>();
+				buche.InventurId = inventur.Key;
+				await app.RunAsync(buche);
+			}
+
+			var create = app.Get<ICreateInventurServiceRequest>();
+			await app.RunAsync(create);
+
+			Assert.Equal(1, create.Result.Key);
+		}
+
 		[Fact]
 		public async Task PermanentCountUserMayBookThePermanentCount()
 		{
