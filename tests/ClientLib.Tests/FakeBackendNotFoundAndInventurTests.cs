@@ -11,6 +11,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests.Authorization;
 using CYLATRO.WMS.MobileApp.Service.Requests.Informationen;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
+using CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang;
 using Xunit;
 using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
 
@@ -59,6 +60,47 @@ namespace ClientLib.Tests
 			vorgabe.ArtikelId = artikel.Key;
 			await app.RunAsync(vorgabe);
 			Assert.Equal("8", vorgabe.Result.LagerPlatzName);
+		}
+
+		/// <summary>
+		/// "8" becomes the isotonic drink's default too; moving Crosstrainer's default to "22" leaves the drink's.
+		/// </summary>
+		[Fact]
+		public async Task MovingOneDefaultKeepsTheOtherDefaultsOfThePlace()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var drink = await app.ArticleAsync("AR2016047-MHD-VAR");
+			foreach (var (artikel, platz) in new[] { (drink, "8"), (await app.ArticleAsync("01-02-08"), "22") })
+			{
+				var change = app.Get<IChangeVorgabeplatzServiceRequest>();
+				change.ArtikelId = artikel.Key;
+				change.SetVorgabe(platz);
+				await app.RunAsync(change);
+			}
+
+			var vorgabe = app.Get<IGetVorgabeplatzByArtikelServiceRequest>();
+			vorgabe.ArtikelId = drink.Key;
+			await app.RunAsync(vorgabe);
+			Assert.Equal("8", vorgabe.Result.LagerPlatzName);
+		}
+
+		/// <summary>Goods in from UKL Sportbedarf (11 open items): the second page of the open items holds none of the first.</summary>
+		[Fact]
+		public async Task SupplierOpenItemsPageOnWithoutRepeating()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var lieferanten = app.Get<ILieferantenMitOffenenBestellungenServiceRequest>();
+			lieferanten.ArtikelNummern = new string[0];
+			await app.RunAsync(lieferanten);
+			var positionen = app.Get<IOffenePositionenDesLieferantenServiceRequest>();
+			positionen.LieferantId = lieferanten.ResultList.Single(l => l.Firma == "UKL Sportbedarf").Key;
+			await app.RunAsync(positionen);
+			var ersteSeite = positionen.ResultList.Select(a => a.Nummer).ToList();
+			await positionen.AppendAsync();
+
+			var zweiteSeite = positionen.ResultList.Skip(ersteSeite.Count).Select(a => a.Nummer).ToList();
+			Assert.NotEmpty(zweiteSeite);
+			Assert.Empty(zweiteSeite.Intersect(ersteSeite));
 		}
 
 		/// <summary>
