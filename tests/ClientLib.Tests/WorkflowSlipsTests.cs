@@ -16,6 +16,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
 using Xunit;
 using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 using SammelSelectPicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.SelectPicklisteViewModel;
+using ArtikelSubsetStockViewModel = CYLATRO.WMS.MobileApp.ViewModel.Generic.ArtikelSubsetStockViewModel;
 using WareneingangArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Wareneingang.SelectArtikelViewModel;
 
 namespace ClientLib.Tests
@@ -222,6 +223,38 @@ namespace ClientLib.Tests
 
 			app.Until(() => app.ActionSheet != null);
 			Assert.Equal("Abbrechen", app.ActionSheet.Last());
+		}
+
+		/// <summary>
+		/// Info, the stock of the Geschenkpapier on "A.01.22" for a cut: a row switched from cm to m and left empty
+		/// is sent with its stock value in the stock's unit, cm, not in m.
+		/// </summary>
+		[Fact]
+		public void StockRowSwitchedToAnotherUnitIsSentInTheStocksUnit()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToInformationenStartPage());
+			var suche = app.Shown<SearchViewModel>();
+			app.Post(() => suche.SelectedSearchType = suche.SearchTypes.Single(t => t.EnumValue == SearchTypeId.Lagerplatz));
+			app.Scan("A.01.22");
+			var platz = app.Shown<LagerPlatzPageViewModel>().LagerPlatzViewModel;
+			app.Until(() => platz.ArtikelListViewModel.Items.Count > 0 && platz.GetLagerPlatzById.Result != null);
+			var papier = platz.ArtikelListViewModel.Items.First(a => a.DefinedModel.Name == "Geschenkpapier").DefinedModel;
+			var bestand = app.Get<IViewModelFactory>().CreateViewModel<ArtikelSubsetStockViewModel>();
+			bestand.BestandServiceRequest.ArtikelId = papier.Key;
+			bestand.BestandServiceRequest.LagerPlatzId = platz.GetLagerPlatzById.Result.Key;
+			bestand.BestandServiceRequest.TeilmengenNummer = papier.SubsetNumber;
+			app.Post(bestand.BestandServiceRequest.Refresh);
+			app.Until(() => bestand.Items.Count > 0);
+			var zeile = bestand.Items.First();
+			var wert = zeile.StockValue.Value;
+
+			app.Post(() => zeile.SelectedMeasurementUnit = zeile.MeasurementUnits.Single(u => u.MeasurementUnit.UnitCode == "m"));
+
+			app.Until(() => zeile.SelectedMeasurementUnit.MeasurementUnit.UnitCode == "m");
+			var gesendet = bestand.GenerateSubsetValues().First();
+			Assert.Equal(wert, gesendet.Value);
+			Assert.Equal(bestand.BestandServiceRequest.Result.MeasurementUnitKey, gesendet.MeasurementUnitKey);
 		}
 
 		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>
