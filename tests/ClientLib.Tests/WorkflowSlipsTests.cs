@@ -125,6 +125,32 @@ namespace ClientLib.Tests
 			}
 		}
 
+		/// <summary>Goods in: back from the article page and on again, the delivery note entered stays the receipt's.</summary>
+		[Fact]
+		public void DeliveryNoteStaysAfterGoingBackFromTheArticlePage()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			app.Post(() => app.Get<IApplicationController>().NavigateToWareneingang());
+			var auswahl = app.Shown<SelectBestellungOrLieferantViewModel>();
+			app.Scan("MI0002");
+			app.Post(() => auswahl.ModeIndex = (int)BestellungOrLieferantDomainMode.Lieferant);
+			app.Until(() => auswahl.LieferantenViewModel.Items.Count > 0);
+			app.Post(() =>
+			{
+				auswahl.Lieferschein = "LS-4711";
+				auswahl.LieferantenViewModel.SelectedItem = auswahl.LieferantenViewModel.Items.Single(l => l.Lieferant.Firma == "Milch Heinrich");
+				auswahl.ContinueCommand.Execute(null);
+			});
+			app.Shown<WareneingangArtikelViewModel>();
+			app.Post(() => app.Get<IApplicationController>().HandleBackButtonPressed());
+			app.Until(() => ReferenceEquals(app.Top.CoreViewModel, auswahl) && auswahl.HasAppearance);
+
+			app.Post(() => auswahl.ContinueCommand.Execute(null));
+
+			app.Shown<WareneingangArtikelViewModel>();
+			Assert.Equal("LS-4711", auswahl.Wareneingang.Lieferschein);
+		}
+
 		/// <summary>
 		/// Info, second lookup of an article whose default is an area: the default arrives before the areas, as on
 		/// the device, and the area picker shows it once the areas are there.
