@@ -1,6 +1,7 @@
 using CYLATRO.Data.Contracts.Keys;
 using CYLATRO.WMS.Domain.Contracts.Exceptions.WarehouseZone;
 using CYLATRO.WMS.Domain.Contracts.Shipment.Freight.Commands;
+using CYLATRO.WMS.Domain.Contracts.Shipment.Packages;
 using CYLATRO.WMS.Domain.Contracts.Shipment.WeightCalculation.Domain;
 using CYLATRO.WMS.Domain.Contracts.Shipment.WeightCalculation.Services;
 using CYLATRO.WMS.Domain.Contracts.WarehouseZone.Commands;
@@ -61,5 +62,31 @@ public class ZoneSsccWeightTests
 
         Assert.Equal(1.5m, result.CalculatedWeight);
         Assert.Equal(1.5m, result.FinalWeight);
+    }
+
+    [Fact]
+    public void IncompleteSetKeepsItsContentsWeight()
+    {
+        var host = new ModuleHost();
+        var service = host.Provider.GetRequiredService<IWeightCalculationService>();
+        var set = new BomDefinition
+        {
+            BomParentIdentifier = 10,
+            BomTotalWeight = 5m,
+            BomChildIdQuantities = { new(1, 2m), new(2, 1m) }
+        };
+
+        // child 1 is half there (1 of 2), child 2 four times over: no complete set
+        var result = service
+            .SetConfig(new CalculatorConfig { WeightObligation = WeightObligation.Recorded })
+            .SetPackageContents(new[]
+            {
+                new PackageContentItem { PosId = 1, ContentType = ContentType.Quantity, BomParentId = 10, ShippingWeight = 0.5m, Quantity = 1 },
+                new PackageContentItem { PosId = 2, ContentType = ContentType.Quantity, BomParentId = 10, ShippingWeight = 1m, Quantity = 4 }
+            })
+            .SetBomDescription(new IBomDefinition[] { set })
+            .Invoke();
+
+        Assert.Equal(4.5m, result.FinalWeight);
     }
 }
