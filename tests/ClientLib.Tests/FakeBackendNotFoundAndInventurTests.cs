@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core.Data.Exceptions;
 using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Model.Inventur;
+using CYLATRO.WMS.MobileApp.Model.Picklisten;
+using CYLATRO.WMS.MobileApp.Model.WarenBuchung;
 using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.AutoStore;
@@ -14,6 +16,7 @@ using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Wareneingang;
 using Xunit;
 using static CYLATRO.WMS.MobileApp.Model.Berechtigung;
+using IGetLagerPlatzForKommissionierungServiceRequest = CYLATRO.WMS.MobileApp.Service.Requests.Kommissionierung.IGetLagerPlatzForKommissionierungServiceRequest;
 
 namespace ClientLib.Tests
 {
@@ -210,6 +213,38 @@ namespace ClientLib.Tests
 			await app.RunAsync(login);
 
 			Assert.Contains(MobileRechtKey.PermanentInventur, login.Result.BenutzerRechte);
+		}
+
+		/// <summary>
+		/// The permanent-count user picks 1 of the 3 Nougat bars on "16" and takes the missing ones from
+		/// the other places offered: the pick is booked, and "16", left without open positions, is to be counted.
+		/// </summary>
+		[Fact]
+		public async Task PermanentCountUserTakesTheShortfallFromAnotherPlace()
+		{
+			using var app = await FakeModeClient.StartAsync("laufendeInventur");
+			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			await app.RunAsync(vorlagen);
+			var create = app.Get<ICreatePicklisteServiceRequest>();
+			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Nachschub für Produktion").Key;
+			await app.RunAsync(create);
+			var position = create.Result.PicklistenPos.First();
+			var andere = app.Get<IGetLagerPlatzForKommissionierungServiceRequest>();
+			andere.PicklistenPosId = position.Key;
+			await app.RunAsync(andere);
+			var pick = app.Get<IPickArtikelServiceRequest>();
+			pick.PicklistenId = create.Result.PicklisteKey;
+			pick.PicklistenSortOptions = new PicklistenSortOptions();
+			pick.ArtikelInfo = new PickArtikelInfo(position.Key)
+			{
+				Key = position.Artikel.Key, ArtikelNummer = position.Artikel.Nummer, Stueckzahl = 1,
+				FehlmengenHandling = PickArtikelFehlmengenHandling.NeuReservierenListe,
+				WarenLagerPlatzList = andere.ResultList.Cast<WarenLagerPlatz>().ToList(),
+			};
+
+			await app.RunAsync(pick);
+
+			Assert.Equal(position.WarenLagerPlatzKey, pick.Result.InventurCreated);
 		}
 
 		/// <summary>
