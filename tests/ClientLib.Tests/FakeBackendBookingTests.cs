@@ -120,6 +120,31 @@ namespace ClientLib.Tests
 			Assert.Equal(2m, await StockAsync(app, platz, artikel));
 		}
 
+		/// <summary>
+		/// For a user who stores single-kind, moving 1 of the 2 drinks of a batch off "A.01.21" would leave that
+		/// batch on two places: the warning stops the move.
+		/// </summary>
+		[Fact]
+		public async Task SingleKindPartialMoveIsStoppedByTheWarning()
+		{
+			using var app = await FakeModeClient.StartAsync("sortenreinEinlagern");
+			var quelle = await app.PlaceAsync("A.01.21");
+			var ziel = await app.PlaceAsync("A.01.23");
+			var artikel = await app.ArticleAsync(IsotonicDrink);
+			var mhd = DateTime.Today.AddYears(1);
+			await PlusbuchungAsync(app, quelle, artikel, 2, "L1", mhd);
+
+			var request = app.Get<IUmlagerungServiceRequest>();
+			request.QuellplatzKey = quelle.Key;
+			request.Zielplatz = ziel;
+			request.SammelWarenBuchung = new SammelWarenBuchung { Artikel = new List<WarenBuchungArtikelInfoWithArtikelKey> { Booking(artikel, 1, "L1", mhd).ArtikelInfo } };
+
+			await app.RunAsync(request);
+
+			Assert.Equal("MhdChargeExist", Assert.Single(request.Result.FehlerBeiArtikelEingabe).ErrorRessource);
+			Assert.Equal(2m, await StockAsync(app, quelle, artikel));
+		}
+
 		private static SingleWarenBuchung Booking(Artikel artikel, decimal stueckzahl, string charge = null, DateTime mhd = default)
 		{
 			return new SingleWarenBuchung
