@@ -49,6 +49,24 @@ namespace ClientLib.Tests
 			await Assert.ThrowsAsync<NotFoundException>(() => app.RunAsync(create));
 		}
 
+		/// <summary>
+		/// The Zone10-Parfum list holds two articles, both on "10.01.02": no next place is named.
+		/// </summary>
+		[Fact]
+		public async Task PickListOnOnePlaceNamesNoNextPlace()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var vorlagen = app.Get<IGetPicklistenVorlagenServiceRequest>();
+			await app.RunAsync(vorlagen);
+			var create = app.Get<ICreatePicklisteServiceRequest>();
+			create.PicklistenVorlageId = vorlagen.ResultList.Single(v => v.Name == "Zone10-Parfum").Key;
+
+			await app.RunAsync(create);
+
+			Assert.Equal(2, create.Result.PicklistenPos.Count);
+			Assert.Null(create.Result.NextLagerPlatzName);
+		}
+
 		[Fact]
 		public async Task UnknownDefaultPlaceIsNotFoundAndKeepsTheOldDefault()
 		{
