@@ -11,7 +11,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.Pages.Info
 {
     /// <summary>
     /// The named elements and the slide template loaders that the InitializeComponent written in
-    /// code (ArtikelPage.2.xaml.cs) fills and uses. The page shows an <see cref="ArtikelViewModel"/>:
+    /// code (ArtikelPage.InitializeComponent.xaml.cs) fills and uses. The page shows an <see cref="ArtikelViewModel"/>:
     /// its slides are ArtikelDetails, LagerPlatzViewModels, BoxPlatzViewModels and ArtikelVorgabe,
     /// its images ArtikelImageViews.
     /// </summary>
