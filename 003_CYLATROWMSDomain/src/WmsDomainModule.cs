@@ -54,7 +54,7 @@ public sealed class WmsDomainModule : CoreModuleBase
         // session; any SetWarenlager or Initialize call changes them for every caller.
         serviceCollection.AddSingleton<IWmsApplicationService, WmsApplicationService>();
 
-        // Paket-/Gewichts-Domain (use-case-getrieben, siehe docs/architecture/00-plan/12,14):
+        // Paket-/Gewichts-Domain (use-case-getrieben):
         serviceCollection.AddTransient<IPackageWeightUseCases, PackageWeightUseCases>();
         serviceCollection.AddTransient<IPackageService, PackageService>();
 
