@@ -63,7 +63,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
                 NotFoundText.IsVisible = false; 
             }
 
-            var listVisibility = (bool)(viewModel.SettingsWidget.ListVisibility);
+            var listVisibility = viewModel.SettingsWidget.ListVisibility;
             ListView.IsVisible = listVisibility;
             Grid.SetRowSpan(NotFoundText, listVisibility ? 1 : 2);
             Grid.SetRowSpan(Chart, listVisibility ? 1 : 2);

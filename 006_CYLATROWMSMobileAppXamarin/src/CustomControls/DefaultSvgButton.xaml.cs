@@ -45,7 +45,7 @@ namespace CYLATRO.WMS.MobileApp.Xamarin.CustomControls
 
         public object CommandParameter
         {
-            get => (object) GetValue(CommandParameterProperty);
+            get => GetValue(CommandParameterProperty);
             set => SetValue(CommandParameterProperty, value);
         }
 
