@@ -217,7 +217,7 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.RollendeKommissionierung
         {
             var boxIdToLower = boxIdImput.ToLower();
 
-            return RollendeKommissionierung?.CurrendPickPos?.BoxPlatz?.Any(b => b.BoxPlatzId.ToLower() == boxIdToLower && ((int)b.Status < 30)) ?? false;
+            return RollendeKommissionierung?.CurrendPickPos?.BoxPlatz?.Any(b => b.BoxPlatzId.ToLower() == boxIdToLower && (b.Status < PicklistenPositionStatus.InBox)) ?? false;
         }
 
         #endregion

@@ -35,7 +35,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 PicklisteKey = pickliste.Key,
                 PicklisteNr = pickliste.PicklisteNr,
                 PicklistenMenge = pickliste.Positionen.Sum(p => p.PickAnzahl),
-                PicklistenPickedMenge = pickliste.Positionen.Sum(p => (int)p.Status > 10 ? p.PickAnzahl : 0),
+                PicklistenPickedMenge = pickliste.Positionen.Sum(p => p.Status > PicklistenPositionStatus.Angelegt ? p.PickAnzahl : 0),
                 VorlageMhdMinHaltbar = pickliste.Vorlage?.MhdMinHaltbar ?? 0,
                 VorlageMhdAuchAngelaufen = pickliste.Vorlage?.MhdAuchAngelaufen ?? false,
                 ActiveUserKey = pickliste.ActiveUser?.Key,
@@ -90,7 +90,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                         // later one is added only when it cannot be pooled into the first and
                         // ServerVersionStatus is at least 4. Below 4, an unpooled position is
                         // dropped. PoolPosition is never called while the list is still empty.
-                        if (daten.PicklistenPos.Count == 0 || !PoolPosition(daten.PicklistenPos[0], position, pickliste.PicklistenVorlagenTyp, benutzer) && (int)ServerVersionStatus >= 4)
+                        if (daten.PicklistenPos.Count == 0 || !PoolPosition(daten.PicklistenPos[0], position, pickliste.PicklistenVorlagenTyp, benutzer) && ServerVersionStatus >= ServerVersionStatus.PickposTauschen)
                         {
                             if (position.Artikel.Name == "Laufband")
                             {

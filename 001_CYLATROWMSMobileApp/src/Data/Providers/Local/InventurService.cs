@@ -168,7 +168,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                     // Only counts with status 70 or lower can be read here. Start, select, save,
                     // set-counted and add-bin only accept status 30 or lower, and booking accepts
                     // 70 or lower.
-                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 70);
+                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Gezaehlt);
                     this.CheckResult(res);
                     return (Inventur) res;
                 });
@@ -179,7 +179,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 cancellationToken,
                 () =>
                 {
-                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 30);
+                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Bearbeitung);
                     this.CheckResult(res);
 
                     bool istMobileInventurOhneVorladen = this.GetOptions().IstMobileInventurOhneVorladen;
@@ -232,7 +232,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 cancellationToken,
                 () =>
                 {
-                    var inventur = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 30);
+                    var inventur = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Bearbeitung);
                     inventur = this.CheckResult(inventur);
 
                     var lagerplatz = inventur.Plaetze.FirstOrDefault(p => p.Name.Equals(name));
@@ -286,7 +286,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 cancellationToken,
                 () =>
                 {
-                    var inventur = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 30);
+                    var inventur = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Bearbeitung);
                     inventur = this.CheckResult(inventur);
                     var desiredPlatz            = inventur.Plaetze.FirstOrDefault(p => p.Key == platzId);
                     if (desiredPlatz == null)
@@ -472,7 +472,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 cancellationToken,
                 () =>
                 {
-                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 30);
+                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Bearbeitung);
                     res = this.CheckResult(res);
                     // The count is marked counted without checking whether all bins are done.
                     res.Status = InventurStatus.Gezaehlt;
@@ -486,7 +486,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 cancellationToken,
                 () =>
                 {
-                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 70);
+                    var res = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Gezaehlt);
                     res = this.CheckResult(res);
                     res.Status = InventurStatus.Abgeschlossen;
                     // The count is removed from the list before its bins are reset. The reset
@@ -627,7 +627,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 cancellationToken,
                 () =>
                 {
-                    var inventur = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && (int) i.Status <= 30);
+                    var inventur = this.DataProvider.Inventuren.FirstOrDefault(i => i.Key == inventurId && i.Status <= InventurStatus.Bearbeitung);
                     inventur = this.CheckResult(inventur);
 
                     var lagerplatz = this.DataProvider.Lagerplaetze.FirstOrDefault(p => p.Name.Equals(lagerPlatzName));

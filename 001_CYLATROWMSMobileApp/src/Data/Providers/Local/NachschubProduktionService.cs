@@ -164,7 +164,7 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
         {
             return DelayedTaskAsync<List<NachschubSearchResult>>(cancellationToken, () =>
             {
-                var picklisten = DataProvider.Picklisten.Where(p => (int)p.Status > 10 && (int)p.Status < 40 && p.Positionen.Any(pos => pos.Bestellung.IsProduktionsAuftrag)).ToArray();
+                var picklisten = DataProvider.Picklisten.Where(p => p.Status > PicklistenStatus.Angelegt && p.Status < PicklistenStatus.Abgeschlossen && p.Positionen.Any(pos => pos.Bestellung.IsProduktionsAuftrag)).ToArray();
 
                 var searchResult = GetNachschubResultFromPickliste(picklisten);
 
