@@ -13,8 +13,8 @@ namespace ResourceKeys.Tests
 	{
 		private static readonly string[] Parts =
 		{
-			"001_CYLATROWMSMobileApp", "004_CYLATROMobileAppSharedCore",
-			"005_CYLATROMobileAppSharedXamarinAnd", "006_CYLATROWMSMobileAppXamarin",
+			"CYLATRO.WMS.MobileApp", "CYLATRO.MobileApp.Shared.Core",
+			"CYLATRO.MobileApp.Shared.Xamarin.Android", "CYLATRO.WMS.MobileApp.Xamarin",
 		};
 
 		// Localize("Key", ...), LocalizeServer(nameof(X.Key)), Localize(cond ? "A" : "B", ...)
@@ -40,7 +40,7 @@ namespace ResourceKeys.Tests
 
 			var sources = Parts.SelectMany(p => Directory.GetFiles(Path.Combine(root, p), "*.cs", SearchOption.AllDirectories))
 				.Select(File.ReadAllText).ToList();
-			var enumSources = sources.Concat(Directory.GetFiles(Path.Combine(root, "002_CYLATROWMSMobileContractsTransfe"), "*.cs", SearchOption.AllDirectories)
+			var enumSources = sources.Concat(Directory.GetFiles(Path.Combine(root, "CYLATRO.WMS.Mobile.Contracts"), "*.cs", SearchOption.AllDirectories)
 				.Select(File.ReadAllText)).ToList();
 
 			var missing = new SortedSet<string>();
