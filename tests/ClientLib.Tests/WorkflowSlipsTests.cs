@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
@@ -5,6 +6,7 @@ using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain;
 using CYLATRO.WMS.MobileApp.Model;
+using CYLATRO.WMS.MobileApp.Model.Artikel;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
 using CYLATRO.WMS.MobileApp.ViewModel.Info.BaseViewModels;
@@ -16,6 +18,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
 using Xunit;
 using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 using SammelSelectPicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.SelectPicklisteViewModel;
+using ArtikelSubsetPositionDefinitionViewModel = CYLATRO.WMS.MobileApp.ViewModel.Generic.ArtikelSubsetPositionDefinitionViewModel;
 using ArtikelSubsetStockViewModel = CYLATRO.WMS.MobileApp.ViewModel.Generic.ArtikelSubsetStockViewModel;
 using WareneingangArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Wareneingang.SelectArtikelViewModel;
 
@@ -281,6 +284,31 @@ namespace ClientLib.Tests
 			var gesendet = bestand.GenerateSubsetValues().First();
 			Assert.Equal(wert, gesendet.Value);
 			Assert.Equal(bestand.BestandServiceRequest.Result.MeasurementUnitKey, gesendet.MeasurementUnitKey);
+		}
+
+		/// <summary>
+		/// The subset input of the Geschenkpapier reopened with a length entered earlier as 2 dm: the row shows 2 in dm,
+		/// not a value rescaled from the definition's unit, cm.
+		/// </summary>
+		[Fact]
+		public void SubsetInputReopenedInAnotherUnitShowsTheEnteredValue()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			var suche = app.Get<IFindArtikelByKeywordServiceListRequest>();
+			suche.SearchKeyword = "AR202008117";
+			app.Post(suche.Refresh);
+			app.Until(() => suche.ArtikelList.Count > 0);
+			var eingabe = app.Get<IViewModelFactory>().CreateViewModel<ArtikelSubsetPositionDefinitionViewModel>();
+			eingabe.DefinitionServiceRequest.ArtikelId = suche.ArtikelList.Single(a => a.Nummer == "AR202008117").Key;
+			const int laenge = 2, dezimeter = 4;
+			eingabe.SelectedSubsetValues = new List<ArtikelSubsetValue> { new ArtikelSubsetValue { DimensionKey = laenge, Value = 2, MeasurementUnitKey = dezimeter } };
+
+			app.Post(eingabe.DefinitionServiceRequest.Refresh);
+
+			app.Until(() => eingabe.Items.Count > 0);
+			var zeile = eingabe.Items.Single(i => i.GroundValue.DimensionKey == laenge);
+			Assert.Equal(dezimeter, zeile.SelectedMeasurementUnit.MeasurementUnit.Key);
+			Assert.Equal(2, zeile.MengenEingabeViewModel.Menge);
 		}
 
 		/// <summary>Umlagerung from place "22": the Crosstrainer is scanned and the target-place page shows.</summary>

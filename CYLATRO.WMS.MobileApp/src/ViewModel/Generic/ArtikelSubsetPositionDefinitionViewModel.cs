@@ -107,11 +107,10 @@ namespace CYLATRO.WMS.MobileApp.ViewModel.Generic
 				var selectedSubsetValue = SelectedSubsetValues?.FirstOrDefault((s) => s.DimensionKey == groundValue.DimensionKey);
 				if (selectedSubsetValue != null)
 				{
-					// The value is set first, in the initial unit; choosing the stored unit
-					// afterwards would convert it again. Example: 20 stored in a factor-10 unit
-					// with an initial factor-100 unit gives 20 * 100 / 10 = 200.
-					itemVM.MengenEingabeViewModel.Menge = selectedSubsetValue.Value;
+					// The stored unit is chosen first, which converts the ground value and its
+					// limits; the stored value, already in that unit, is then set unconverted.
 					itemVM.SelectedMeasurementUnit = measurementUnits.FirstOrDefault((u) => u.MeasurementUnit.Key == selectedSubsetValue.MeasurementUnitKey);
+					itemVM.MengenEingabeViewModel.Menge = selectedSubsetValue.Value;
 				}
 				itemVMs.Add(itemVM);
 			}
