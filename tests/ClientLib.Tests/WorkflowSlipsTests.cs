@@ -18,7 +18,7 @@ using CYLATRO.WMS.MobileApp.ViewModel.Wareneingang;
 using Xunit;
 using IApplicationController = CYLATRO.WMS.MobileApp.Core.IApplicationController;
 using SammelSelectPicklisteViewModel = CYLATRO.WMS.MobileApp.ViewModel.Sammelkommissionierung.SelectPicklisteViewModel;
-using ArtikelSubsetPositionDefinitionViewModel = CYLATRO.WMS.MobileApp.ViewModel.Generic.ArtikelSubsetPositionDefinitionViewModel;
+using TeilmengenEingabeViewModel = CYLATRO.WMS.MobileApp.ViewModel.Generic.TeilmengenEingabeViewModel;
 using ArtikelSubsetStockViewModel = CYLATRO.WMS.MobileApp.ViewModel.Generic.ArtikelSubsetStockViewModel;
 using WareneingangArtikelViewModel = CYLATRO.WMS.MobileApp.ViewModel.Wareneingang.SelectArtikelViewModel;
 
@@ -287,8 +287,8 @@ namespace ClientLib.Tests
 		}
 
 		/// <summary>
-		/// The subset input of the Geschenkpapier reopened with a length entered earlier as 2 dm: the row shows 2 in dm,
-		/// not a value rescaled from the definition's unit, cm.
+		/// The subset input of the Geschenkpapier reopened, as a cut piece's Bearbeiten opens it for the order's cutting,
+		/// with a length entered earlier as 2 dm: the row shows 2 in dm, not a value rescaled from the definition's unit, cm.
 		/// </summary>
 		[Fact]
 		public void SubsetInputReopenedInAnotherUnitShowsTheEnteredValue()
@@ -298,7 +298,8 @@ namespace ClientLib.Tests
 			suche.SearchKeyword = "AR202008117";
 			app.Post(suche.Refresh);
 			app.Until(() => suche.ArtikelList.Count > 0);
-			var eingabe = app.Get<IViewModelFactory>().CreateViewModel<ArtikelSubsetPositionDefinitionViewModel>();
+			var zuschnitt = app.Get<IDomainModelFactory>().CreateDomainModel<AuftragZuschnittDomain>();
+			var eingabe = app.Get<IViewModelFactory>().CreateViewModel<TeilmengenEingabeViewModel>(zuschnitt).DefinitionViewModel;
 			eingabe.DefinitionServiceRequest.ArtikelId = suche.ArtikelList.Single(a => a.Nummer == "AR202008117").Key;
 			const int laenge = 2, dezimeter = 4;
 			eingabe.SelectedSubsetValues = new List<ArtikelSubsetValue> { new ArtikelSubsetValue { DimensionKey = laenge, Value = 2, MeasurementUnitKey = dezimeter } };

@@ -14,13 +14,14 @@ using CYLATRO.WMS.MobileApp.Service;
 using CYLATRO.WMS.MobileApp.Service.Requests.Kommissionierung;
 using CYLATRO.WMS.MobileApp.Service.Requests.Teilmengen;
 using CYLATRO.WMS.MobileApp.Utils;
+using CYLATRO.WMS.MobileApp.ViewModel.Components;
 
 namespace CYLATRO.WMS.MobileApp.Domain;
 
 /// <summary>
 /// Auftrag Zuschnitt Domain of the Application.
 /// </summary>
-public class AuftragZuschnittDomain : DomainModel, IAuftragZuschnittDomain
+public class AuftragZuschnittDomain : DomainModel, IAuftragZuschnittDomain, ISubsetInputViewModel
 {
     /// <summary>
     /// AlertService of the Application.
