@@ -10,6 +10,7 @@ using CYLATRO.WMS.MobileApp.Model.WarenLagerPlatz;
 using CYLATRO.WMS.MobileApp.Service.Requests;
 using CYLATRO.WMS.MobileApp.Service.Requests.AutoStore;
 using CYLATRO.WMS.MobileApp.Service.Requests.Authorization;
+using CYLATRO.WMS.MobileApp.Service.Requests.BoxenFuellen;
 using CYLATRO.WMS.MobileApp.Service.Requests.Informationen;
 using CYLATRO.WMS.MobileApp.Service.Requests.Inventur;
 using CYLATRO.WMS.MobileApp.Service.Requests.Sammelkommissionierung;
@@ -65,6 +66,21 @@ namespace ClientLib.Tests
 
 			Assert.Equal(2, create.Result.PicklistenPos.Count);
 			Assert.Null(create.Result.NextLagerPlatzName);
+		}
+
+		/// <summary>
+		/// Pick list "1" is not picked yet: box filling it starts with nothing on the cart to fill.
+		/// </summary>
+		[Fact]
+		public async Task BoxFillingOfAnUnpickedListStartsWithNothingToFill()
+		{
+			using var app = await FakeModeClient.StartAsync();
+			var start = app.Get<IStartBoxenFuellenServiceRequest>();
+			start.PicklisteOrBestellNr = "1";
+
+			await app.RunAsync(start);
+
+			Assert.Empty(start.Result.Positionen);
 		}
 
 		[Fact]

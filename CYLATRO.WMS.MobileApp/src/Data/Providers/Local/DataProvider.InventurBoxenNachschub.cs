@@ -167,9 +167,13 @@ namespace CYLATRO.WMS.MobileApp.Data.Providers.Local
                 }
 
                 // Cart items are matched by article and order. The matched item is removed at the
-                // end of the loop, so repeated positions take successive items. If none is left,
-                // artikelAufPickwagen is null and the box lookup below throws.
+                // end of the loop, so repeated positions take successive items. A position with no
+                // item left, e.g. one not picked yet, has nothing to fill and is left out.
                 var artikelAufPickwagen = alleArtikelAufPickwagen.FirstOrDefault(a => a.Key == position.Artikel.Key && a.BestellungKey == position.Bestellung.Key);
+                if (artikelAufPickwagen == null)
+                {
+                    continue;
+                }
                 // Box content has to match the cart item's batch and best-before date as well as
                 // the order, so that different batches are not merged.
                 var artikelInBox = BoxenPlatz.GetBox(box.Key).Artikel.FirstOrDefault(a => a.Key == position.Artikel.Key
