@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using CYLATRO.MobileApp.Shared.Core;
+using CYLATRO.MobileApp.Shared.Core.Service;
 using CYLATRO.MobileApp.Shared.Core.Service.Requests;
 using CYLATRO.MobileApp.Shared.Core.ViewModel.Base;
 using CYLATRO.WMS.MobileApp.Domain;
@@ -214,6 +215,23 @@ namespace ClientLib.Tests
 			quelle.PlatzId = position.WarenLagerPlatzKey;
 			await quelle.RefreshAsync();
 			Assert.DoesNotContain(quelle.ArtikelList, a => a.Key == position.Key);
+		}
+
+		/// <summary>
+		/// Bluetooth becomes available while the menu is built: its icon and its button both show.
+		/// </summary>
+		[Fact]
+		public void BluetoothButtonShowsWithItsIcon()
+		{
+			using var app = FakeModeScreen.Start("admin");
+			var menu = app.Get<IApplicationController>().MenuViewModel;
+			var buttonChanged = false;
+			menu.PropertyChanged += (s, e) => buttonChanged |= e.PropertyName == nameof(menu.IsBluetoothButtonVisible);
+
+			app.Post(() => app.Get<IBluetoothService>().BluetoothState = BluetoothService.ServiceBluetoothState.Disabled);
+
+			app.Until(() => menu.BluetoothIconStateResource == "Menu.bluetooth_disabled-24px");
+			Assert.True(buttonChanged && menu.IsBluetoothButtonVisible);
 		}
 
 		/// <summary>

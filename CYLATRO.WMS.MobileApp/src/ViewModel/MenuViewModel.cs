@@ -380,8 +380,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel
                                                       IsRollendeKommissionierungButtonVisible;
 
         /// <summary>
-        /// This is computed from the service state on each read, so it always reflects the current
-        /// state.
+        /// This is computed from the service state on each read; UpdateBluetoothStateIcon raises its
+        /// change, as it has no backing field.
         /// </summary>
         public bool IsBluetoothButtonVisible => _bluetoothService.BluetoothState != BluetoothService.ServiceBluetoothState.NotAvailable;
 
@@ -706,6 +706,8 @@ namespace CYLATRO.WMS.MobileApp.ViewModel
         /// </summary>
         private void UpdateBluetoothStateIcon()
         {
+            OnPropertyChanged(nameof(IsBluetoothButtonVisible));
+
             // When Bluetooth is not available, an empty resource means no icon is shown. This
             // matches IsBluetoothButtonVisible, which hides the button in the same state.
             if (_bluetoothService.BluetoothState == BluetoothService.ServiceBluetoothState.NotAvailable)
