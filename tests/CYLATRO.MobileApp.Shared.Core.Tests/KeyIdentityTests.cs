@@ -1,3 +1,4 @@
+using System.Data;
 using CYLATRO.WMS.Mobile.Contracts.Keys;
 using Xunit;
 
@@ -38,4 +39,15 @@ public class KeyIdentityTests
 		Assert.False(new ArtikelKey(1) == null);
 		Assert.False(none == new ArtikelKey(1));
 	}
+
+	[Fact]
+	public void KeyTableTakesItsColumnsFromTheKeyType()
+	{
+		var table = new[] { 7, 8 }.Select(k => new ArtikelKey(k)).KeyPropertiesToDataTable();
+
+		Assert.Equal("kArtikel", Assert.Single(table.Columns.Cast<DataColumn>()).ColumnName);
+		Assert.Equal(8, table.Rows[1]["kArtikel"]);
+		Assert.Single(new List<IIdentityKey<ArtikelKey>>().KeyPropertiesToDataTable().Columns);
+	}
+
 }

@@ -25,7 +25,7 @@ public static class IdentityKeysExtensions
 	/// </summary>
 	public static DataTable KeyPropertiesToDataTable<T>(this IEnumerable<IIdentityKey<T>> keys)
 	{
-		var dataTableResult = CreateDataTableResult(GetListItemType(keys.GetType()));
+		var dataTableResult = CreateDataTableResult(typeof(T));
 
 		foreach (var key in keys)
 		{
