@@ -158,6 +158,10 @@ namespace CYLATRO.MobileApp.Shared.Core.Data.Providers.Servers
                             break;
                         case HttpStatusCode.OK:
                             break;
+                        // Any other success status, such as NoContent, is no error either; GetAsync,
+                        // PutAsync and the delete calls then give null or false.
+                        case var _ when responseMessage.IsSuccessStatusCode && responseMessage.StatusCode != HttpStatusCode.Created:
+                            break;
                         default:
                             HandleNonSuccessfulResponse(responseMessage.StatusCode, responseContent);
                             break;
