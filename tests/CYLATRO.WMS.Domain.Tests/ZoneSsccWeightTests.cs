@@ -89,4 +89,17 @@ public class ZoneSsccWeightTests
 
         Assert.Equal(4.5m, result.FinalWeight);
     }
+
+    [Fact]
+    public void AlwaysOverrideGivesTheCustomWeight()
+    {
+        var service = new ModuleHost().Provider.GetRequiredService<IWeightCalculationService>();
+
+        var result = service
+            .SetConfig(new CalculatorConfig { WeightObligation = WeightObligation.AlwaysOverride, CustomWeight = 2.5m })
+            .SetPackageContents(new[] { new PackageContentItem { PosId = 1, ContentType = ContentType.Normal, ShippingWeight = 0.5m, Quantity = 2 } })
+            .Invoke();
+
+        Assert.Equal(2.5m, result.FinalWeight);
+    }
 }

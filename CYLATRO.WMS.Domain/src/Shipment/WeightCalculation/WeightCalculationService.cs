@@ -116,8 +116,8 @@ public class WeightCalculationService : IWeightCalculationService
                 this._bomParentFactors));
         }
 
-        // The weight obligation is applied last. PreDefined and Overwritten replace the weight
-        // with CustomWeight, and Undefined or an unknown value gives 0.
+        // The weight obligation is applied last. PreDefined, Overwritten and AlwaysOverride replace
+        // the weight with CustomWeight, and Undefined or an unknown value gives 0.
         result.FinalWeight = this.ResolveRecordedWeight(result.FinalWeight);
         return result;
     }
@@ -130,6 +130,7 @@ public class WeightCalculationService : IWeightCalculationService
             WeightObligation.Fixed => finalWeight,
             WeightObligation.PreDefined => this._calculatorConfig.CustomWeight,
             WeightObligation.Overwritten => this._calculatorConfig.CustomWeight,
+            WeightObligation.AlwaysOverride => this._calculatorConfig.CustomWeight,
             WeightObligation.Undefined => 0m,
             _ => 0m,
         };
